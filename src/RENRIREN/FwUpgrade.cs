@@ -487,7 +487,7 @@ namespace RENRIREN
             int pos = 0;
             // total is the index of the last byte, not the byte count.
             int total = mFw.Length - 1;
-            while (pos < total)
+            while (pos <= total)
             {
                 byte[] packet;
                 // Packets here are mPacketSize + 1 bytes: 128 for BSE3 and BSE32L, 32 for TRX50. A
@@ -532,7 +532,7 @@ namespace RENRIREN
                 catch (Exception ex)
                 {
                     mException = ex;
-                    mWorker.CancelAsync();
+                    Cancel();
                     break;
                 }
 

@@ -280,7 +280,7 @@ namespace RENRIREN
 							return false;
 						}
 					} catch (Exception err2) {
-						Common.AppendStatus("Exception: " + err.Message, true);
+						Common.AppendStatus("Exception: " + err2.Message, true);
 						return false;
 					}
 				}
@@ -344,12 +344,12 @@ namespace RENRIREN
 								return false;
 							}
 						} catch (Exception e) {
-							if (string.CompareOrdinal(err.Message, "Timeout") == 0) {
-								Common.AppendStatus("Exception: " + err.Message, false);
+							if (string.CompareOrdinal(e.Message, "Timeout") == 0) {
+								Common.AppendStatus("Exception: " + e.Message, false);
 								Common.AppendStatusDelimiter();
 								Common.AppendStatus("No base station found on port '" + mComPort + "'...");
 							} else {
-								Common.AppendStatus("Exception: " + err.Message, true);
+								Common.AppendStatus("Exception: " + e.Message, true);
 							}
 							return false;
 						}
@@ -402,14 +402,11 @@ namespace RENRIREN
 				} else {
 					hostname = "n/a";
 				}
-				if (mUsingMoxa) {
-					type = type + " (MOXA)";
-				}
 				Common.AppendStatusDelimiter();
 				Common.AppendStatus("HWID = " + hwid, false);
 				Common.AppendStatus("SWID = " + swid, false);
 				Common.AppendStatus("HOSTNAME = " + hostname, false);
-				Common.AppendStatus("TYPE = " + type, false);
+				Common.AppendStatus("TYPE = " + type + (mUsingMoxa ? " (MOXA)" : ""), false);
 
 
 
@@ -1218,6 +1215,9 @@ namespace RENRIREN
 					My.MyProject.Forms.frmMain.dgvTrx[9, rowIndex].Value = row[9];
 					My.MyProject.Forms.frmMain.dgvTrx[10, rowIndex].Value = row[10];
 					My.MyProject.Forms.frmMain.dgvTrx[11, rowIndex].Value = row[11];
+					My.MyProject.Forms.frmMain.dgvTrx[12, rowIndex].Value = row[12];
+					My.MyProject.Forms.frmMain.dgvTrx[13, rowIndex].Value = row[13];
+					My.MyProject.Forms.frmMain.dgvTrx[14, rowIndex].Value = row[14];
 				// Add new TrxParams
 				} else {
 					rowIndex = My.MyProject.Forms.frmMain.dgvTrx.RowCount;
@@ -1263,29 +1263,29 @@ namespace RENRIREN
 
 				// Hw Status
 				if (mTrxParams[index].HwStatusState == TrxParams.eTRX_PARAM_STATE.WARNING) {
-					My.MyProject.Forms.frmMain.dgvTrx[8, rowIndex].Style.BackColor = System.Drawing.Color.Orange;
+					My.MyProject.Forms.frmMain.dgvTrx[12, rowIndex].Style.BackColor = System.Drawing.Color.Orange;
 				} else if (mTrxParams[index].HwStatusState == TrxParams.eTRX_PARAM_STATE.FAULTY) {
-					My.MyProject.Forms.frmMain.dgvTrx[8, rowIndex].Style.BackColor = System.Drawing.Color.Red;
+					My.MyProject.Forms.frmMain.dgvTrx[12, rowIndex].Style.BackColor = System.Drawing.Color.Red;
 				} else {
-					My.MyProject.Forms.frmMain.dgvTrx[8, rowIndex].Style.BackColor = System.Drawing.SystemColors.Window;
+					My.MyProject.Forms.frmMain.dgvTrx[12, rowIndex].Style.BackColor = System.Drawing.SystemColors.Window;
 				}
 
 				// Sw Status
 				if (mTrxParams[index].SwStatusState == TrxParams.eTRX_PARAM_STATE.WARNING) {
-					My.MyProject.Forms.frmMain.dgvTrx[9, rowIndex].Style.BackColor = System.Drawing.Color.Orange;
+					My.MyProject.Forms.frmMain.dgvTrx[13, rowIndex].Style.BackColor = System.Drawing.Color.Orange;
 				} else if (mTrxParams[index].SwStatusState == TrxParams.eTRX_PARAM_STATE.FAULTY) {
-					My.MyProject.Forms.frmMain.dgvTrx[9, rowIndex].Style.BackColor = System.Drawing.Color.Red;
+					My.MyProject.Forms.frmMain.dgvTrx[13, rowIndex].Style.BackColor = System.Drawing.Color.Red;
 				} else {
-					My.MyProject.Forms.frmMain.dgvTrx[9, rowIndex].Style.BackColor = System.Drawing.SystemColors.Window;
+					My.MyProject.Forms.frmMain.dgvTrx[13, rowIndex].Style.BackColor = System.Drawing.SystemColors.Window;
 				}
 
 				// Type
 				if (mTrxParams[index].TypeState == TrxParams.eTRX_PARAM_STATE.WARNING) {
-					My.MyProject.Forms.frmMain.dgvTrx[10, rowIndex].Style.BackColor = System.Drawing.Color.Orange;
+					My.MyProject.Forms.frmMain.dgvTrx[14, rowIndex].Style.BackColor = System.Drawing.Color.Orange;
 				} else if (mTrxParams[index].TypeState == TrxParams.eTRX_PARAM_STATE.FAULTY) {
-					My.MyProject.Forms.frmMain.dgvTrx[10, rowIndex].Style.BackColor = System.Drawing.Color.Red;
+					My.MyProject.Forms.frmMain.dgvTrx[14, rowIndex].Style.BackColor = System.Drawing.Color.Red;
 				} else {
-					My.MyProject.Forms.frmMain.dgvTrx[10, rowIndex].Style.BackColor = System.Drawing.SystemColors.Window;
+					My.MyProject.Forms.frmMain.dgvTrx[14, rowIndex].Style.BackColor = System.Drawing.SystemColors.Window;
 				}
 
 				// Port

@@ -818,7 +818,7 @@ namespace RENRIREN
                         try
                         {
                             text = IPAddress.Parse(Conversions.ToString(RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg[column, row].Value)).ToString();
-                            if (this.mTableValues[idx].status == IpReg.eStatus.COMMITED && Operators.CompareString(text, this.mTableValues[idx].usrGateway, false) != 0)
+                            if (this.mTableValues[idx].status == IpReg.eStatus.COMMITED && Operators.CompareString(text, this.mTableValues[idx].usrSubnetmask, false) != 0)
                             {
                                 this.mTableValues[idx].status = IpReg.eStatus.UNCOMMITED;
                             }

@@ -1,0 +1,18 @@
+using System.Collections.Generic;
+
+namespace PDFReport.IRLT
+{
+	/// <summary>
+	/// The result of one IR link test: frames sent, the ACKs of each transceiver and the test
+	/// labels (none in default mode). Result is OK when the test ran to the end, Interrupted when
+	/// it was cancelled.
+	/// </summary>
+	public class ISTT_IRLTLog
+	{
+		public int Subcell { get; set; }
+		public int FramesSent { get; set; }
+		public List<Transceiver> Transceivers { get; set; } = new List<Transceiver>();
+		public List<string> TestLabels { get; set; } = new List<string>();
+		public TestResult Result { get; set; }
+	}
+}

@@ -424,9 +424,7 @@ namespace CommPackets
             frameBuffer[5] = 0;
             frameBuffer[6] = 0;
             frameBuffer[7] = mbProtocol;
-            // The high length byte uses rounded division, not truncation. 384 / 256 = 1.5 rounds
-            // to even, giving 2 where 1 would be expected, so the high byte can be off by one.
-            frameBuffer[8] = (byte)System.Math.Round(mMCMIDataLength / 256d);
+            frameBuffer[8] = (byte)(mMCMIDataLength >> 8);
             frameBuffer[9] = (byte)(mMCMIDataLength & 0xFF);
 
             frameBuffer[10] = mbPLCommand;

@@ -13,6 +13,9 @@ namespace CommPackets
         protected byte[] mbFrameBuffer;
 
         protected const int HEADER_INDEX = 0;
+        // Data of a frame without an address byte starts after the header and the length byte.
+        protected const int DATA_INDEX = 2;
+        protected const int SIZE_OF_CHK = 1;
         protected abstract int DataIndex { get; }
 
         public abstract Boolean FromByteArray(byte[] byteArray);
@@ -97,8 +100,8 @@ namespace CommPackets
         public byte[] AsByteBuffer()
         {
             ArrayList byteList = new ArrayList();
-            // The loop runs through the checksum at DataIndex + Length, plus one byte after it.
-            for (int i = 0; i <= DataIndex + Length + 1; i++)
+            // The loop runs through the checksum at DataIndex + Length.
+            for (int i = 0; i <= DataIndex + Length; i++)
             {
                 byteList.Add(mbFrameBuffer[i]);
             }

@@ -269,9 +269,9 @@ namespace InfraStructureComponent
 						// Each response grows both history arrays by one slot, and xx becomes the
 						// index of the new slot. A NACK also grows them but writes nothing,
 						// leaving a zero in that slot.
-						xx = mAckRes[port, cableIndex].RspID.GetUpperBound(0);
-						mAckRes[port, cableIndex].Ackstrength = (byte[]) Utils.CopyArray(mAckRes[port, cableIndex].Ackstrength, new byte[xx+1+1]);
-						mAckRes[port, cableIndex].RspID = (byte[]) Utils.CopyArray(mAckRes[port, cableIndex].RspID, new byte[xx+1+1]);
+						xx = mAckRes[port, cableIndex].RspID.GetUpperBound(0) + 1;
+						mAckRes[port, cableIndex].Ackstrength = (byte[]) Utils.CopyArray(mAckRes[port, cableIndex].Ackstrength, new byte[xx+1]);
+						mAckRes[port, cableIndex].RspID = (byte[]) Utils.CopyArray(mAckRes[port, cableIndex].RspID, new byte[xx+1]);
 					}
 					
 					

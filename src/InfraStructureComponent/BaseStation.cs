@@ -30,6 +30,11 @@ namespace InfraStructureComponent
 		public const int MAX_NOF_PORTS = 32;
 		public const int MAX_NOF_CABLEINDEX = 4;
 
+		// Header bytes of the IR calibration packet: protocol, command and length.
+		public enum PACKETTYPE { PP = 0x84 }
+		public enum CALIBRATE { CAL = 0 }
+		public enum CommandSetNumber { TEST = 0 }
+
 		private BSCommands moBSCommands;
 		private CommInterface _moInterface;
 		private CommQueue _moQueue;

@@ -90,6 +90,7 @@ namespace InfraStructureComponent
                     trxR.Exception = 0xFF;
                     trxR.DataBytes = new byte[] { (byte)0 }; ;
                 }
+                retList.Add(trxR);
             }
             else // All known TRX:s specifically, i.e. NOT broadcast!
             {
@@ -108,6 +109,7 @@ namespace InfraStructureComponent
                         trxR = new TRXResponse();
                         trxR.Exception = 0xFF;
                         trxR.DataBytes = new byte[] { (byte)0 }; ;
+                        retList.Add(trxR);
                     }
                 }
             }

@@ -1,0 +1,169 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+using System.Threading;
+using CommPackets;
+using InfraStructureCmdRsp;
+using InfraStructureComponent;
+using InfraStructureUtility;
+using LowLevelComm;
+using Xunit;
+
+namespace RENRIREN.Tests
+{
+    /// <summary>
+    /// The base station: records each request [Command, 0, FrameID, data...] and answers it with
+    /// [Command, Exception 0, FrameID, Answer(request)].
+    /// </summary>
+    class StationInterface : DebugCommInterface
+    {
+        public List<byte[]> Requests = new List<byte[]>();
+        public Func<byte[], byte[]> Answer = request => new byte[0];
+
+        public override void Transmit(ref byte[] ByteData, int Length)
+        {
+            byte[] request = ByteData.Skip(3).Take(ByteData[2]).ToArray();
+            lock (Requests)
+                Requests.Add(request);
+            byte[] reply = new byte[] { request[0], 0, request[2] }.Concat(Answer(request)).ToArray();
+            byte[] frame = new byte[] { 0x02, 0x01, (byte)reply.Length }.Concat(reply).Concat(new byte[1]).ToArray();
+            frame[frame.Length - 1] = Utility.CalculateChecksum(ref frame, frame.Length - 1);
+            SendBytesReceivedEvent(ref frame);
+        }
+
+        public override CommFrame WrapFrame(BSRequestFrame frame)
+        {
+            return new SerCommFrame { BSFrame = frame };
+        }
+
+        public override BSResponseFrame UnwrapFrame(CommFrame frame)
+        {
+            return ((SerCommFrame)frame).CreateBSResponse();
+        }
+
+        /// <summary>
+        /// The data bytes of the last request.
+        /// </summary>
+        public byte[] LastData
+        {
+            get { lock (Requests) return Requests.Last().Skip(3).ToArray(); }
+        }
+    }
+
+    public class InfraTests
+    {
+        static void WithStation(Func<byte[], byte[]> answer, Action<BaseStation, StationInterface> test)
+        {
+            StationInterface station = new StationInterface { Answer = answer };
+            BaseStation bs = new BaseStation();
+            bs.Commands.WaitForResponse = true;
+            bs.ConnectTo(station);
+            bs.CommandQueue.Timeout = 2000;
+            try
+            {
+                test(bs, station);
+            }
+            finally
+            {
+                bs.Disconnect();
+            }
+        }
+
+        [Fact]
+        public void ParametersReadOperStateHwidSwidAndSetType()
+        {
+            string[] values = { "\x01", "HW-0001", "BSE32L-S20180101150" };
+            WithStation(rq => Encoding.ASCII.GetBytes(values[rq[3]]), (bs, station) =>
+            {
+                Assert.Equal(OPERSTATE_ENUM.OPER_APPLSTATE, bs.Parameters.OperState);
+                Assert.Equal("HW-0001", bs.Parameters.HwID);
+                Assert.Equal(eBSTYPE.UNKNOWN, bs.Type);
+                Assert.Equal("BSE32L-S20180101150", bs.Parameters.SwID);
+                Assert.Equal(eBSTYPE.BSE32L, bs.Type);
+                Assert.All(station.Requests, rq => Assert.Equal((byte)BS_COMMANDS.TD_GETPAR, rq[0]));
+                Assert.Equal(new byte[] { 0, 1, 2 }, station.Requests.Select(rq => rq[3]));
+            });
+        }
+
+        [Fact]
+        public void TrxGetParamGoesOutAsGetTrxParAndReturnsTheValue()
+        {
+            WithStation(rq => new byte[] { 5 }, (bs, station) =>
+            {
+                BSResponseFrame rsp = bs.SendTrxCommand(new TRXGetParam { ParamID = TRX_PARAM_ID.TRXPAR_STATUS, Address = 3 });
+                Assert.Equal((byte)BS_COMMANDS.TD_GETTRXPAR, station.Requests[0][0]);
+                Assert.Equal(new byte[] { 3, (byte)TRX_PARAM_ID.TRXPAR_STATUS }, station.LastData);
+                Assert.Equal(new byte[] { 5 }, rsp.DataBytes);
+            });
+        }
+
+        [Fact]
+        public void Trx50ParameterIsSetWithItsAddressIdAndValue()
+        {
+            WithStation(rq => new byte[0], (bs, station) =>
+            {
+                bs.AddTransceiver50(7, 7);
+                ((Transceiver50)bs.Transceivers[0]).Parameters.C3Mode = true;
+                Assert.Equal((byte)BS_COMMANDS.TD_SETTRXPAR, station.Requests[0][0]);
+                Assert.Equal(new byte[] { 7, 89, 1 }, station.LastData);
+            });
+        }
+
+        [Fact]
+        public void TxMaskClearsTheBitOfEachSelectedPort()
+        {
+            WithStation(rq => new byte[0], (bs, station) =>
+            {
+                BitArray mask = new BitArray(128, true);
+                mask[0] = false;
+                mask[9] = false;
+                bs.SendCommand(new BSIrTxMask { Enable = mask });
+                Assert.Equal((byte)BS_COMMANDS.TD_IRTXMASK, station.Requests[0][0]);
+                Assert.Equal(new byte[] { 0xFE, 0xFD }.Concat(Enumerable.Repeat((byte)0xFF, 14)), station.LastData);
+            });
+        }
+
+        [Fact]
+        public void AckListenerCountsAckAndNackPairsPerPort()
+        {
+            // Two ACKs (strength 7 and 9) on port 3 cable 1, one NACK (code 2) on port 3 cable 0.
+            WithStation(rq => new byte[] { 0xA3, 7, 0xA3, 9, 0x03, 2 }, (bs, station) =>
+            {
+                AckListener listener = new AckListener();
+                listener.ListeningTo = bs;
+                listener.Listen = true;
+                CommPackets.BSResponseFrame response = null;
+                bs.Commands.IRTransmitSingle(new GenericDisplayPacket(), ref response);
+                Assert.True(SpinWait.SpinUntil(() => listener.get_NofNAcks(3, 0) == 1, 2000));
+                Assert.Equal(2, listener[3, 1]);
+                Assert.Equal(1, listener.get_NofAckStrengths(3, 1)[9]);
+                Assert.Equal(1, listener.get_NofNAckCodes(3, 0)[2]);
+                Assert.Equal(new byte[] { 7, 9 }, listener.get_GetAckRes(3, 1).Ackstrength);
+            });
+        }
+
+        [Fact]
+        public void TransceiverSendCommandListsEveryAnswer()
+        {
+            WithStation(rq => new byte[] { 0x42 }, (bs, station) =>
+            {
+                // Broadcast: one TD_TRXLOCCMD [FF][GO][80][00], its answer in the list
+                List<TRXResponse> answers = bs.Transceivers.SendCommand(new TRXGo { Broadcast = true, ExecutionAddress = 0x8000 });
+                Assert.Equal((byte)BS_COMMANDS.TD_TRXLOCCMD, station.Requests[0][0]);
+                Assert.Equal(new byte[] { 0xFF, (byte)TRX_COMMANDS.TRXCMD_GO, 0x80, 0x00 }, station.LastData);
+                Assert.Equal(new byte[] { 0x42 }, answers.Single().DataBytes);
+
+                // Each transceiver without an awaited reply gets a 0xFF entry
+                bs.AddTransceiver(1, 1);
+                bs.AddTransceiver(2, 2);
+                bs.Commands.WaitForResponse = false;
+                answers = bs.Transceivers.SendCommand(new TRXGo { ExecutionAddress = 0x8000 });
+                bs.CommandQueue.WaitForAllPendingOperations();
+                Assert.Equal(new byte[] { 0xFF, 0xFF }, answers.Select(a => a.Exception));
+                Assert.Equal(new byte[] { 2, (byte)TRX_COMMANDS.TRXCMD_GO, 0x80, 0x00 }, station.LastData);
+            });
+        }
+    }
+}

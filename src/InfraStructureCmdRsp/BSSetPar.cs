@@ -1,5 +1,3 @@
-using Microsoft.VisualBasic;
-
 namespace InfraStructureCmdRsp
 {
     /// <summary>

@@ -23,7 +23,7 @@ namespace BaseStationStandIn
 
         static int Main(string[] args)
         {
-            string type = "BSE32", trxList = "0:TRX50,1:TRX45,2:TRX40", dhcp = null;
+            string type = "BSE32", trxList = null, dhcp = null;
             bool boot = false;
             double falseAck = 0;
             var trx = new Dictionary<int, string>();
@@ -46,6 +46,8 @@ namespace BaseStationStandIn
                 int ports = type == "NTRX" ? 1 : type == "UBS" ? 4 : type == "BSE3" ? 3 : 32;
                 if (!new[] { "BSE3", "BSE32", "BSE32L", "NTRX", "UBS" }.Contains(type))
                     throw new ArgumentException("unknown type " + type);
+                // Without --trx: a TRX50, a TRX45 and a TRX40 on the first ports the type has.
+                trxList = trxList ?? string.Join(",", new[] { "0:TRX50", "1:TRX45", "2:TRX40" }.Take(ports));
                 foreach (string item in trxList.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
                 {
                     string[] p = item.Split(':');
@@ -227,9 +229,13 @@ namespace BaseStationStandIn
                 while (true)
                 {
                     IPEndPoint from = null;
-                    byte[] p = udp.Receive(ref from);
-                    lock (mStation)
-                        DhcpReply(p, from, xid);
+                    try
+                    {
+                        byte[] p = udp.Receive(ref from);
+                        lock (mStation)
+                            DhcpReply(p, from, xid);
+                    }
+                    catch (SocketException e) { Log("DHCP receive: " + e.Message); }
                 }
             }) { IsBackground = true }.Start();
             while (true)

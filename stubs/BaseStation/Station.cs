@@ -116,32 +116,31 @@ namespace BaseStationStandIn
                     case BsCmd.TD_TRIRPL:
                         return IrTransmit(d, out reply, out what);
                     case BsCmd.TD_WRMEM:
+                    case BsCmd.TD_RDMEM:
                         {
-                            if (d.Length < 4) return Ex.BAD_LENGTH;
-                            int addr = (d[1] << 8) | d[2], n = d.Length - 3;
-                            what = $"write {(BsMem)d[0]} {addr:X4} {n} bytes";
-                            if ((BsMem)d[0] == BsMem.FWUPGRADE)
+                            // [memory type][address, 4 bytes high first][count], then for a write the bytes
+                            if (d.Length < 6) return Ex.BAD_LENGTH;
+                            int addr = d[1] << 24 | d[2] << 16 | d[3] << 8 | d[4], n = d[5];
+                            BsMem mem = (BsMem)d[0];
+                            what = $"{(cmd == BsCmd.TD_WRMEM ? "write" : "read")} {mem} {addr:X4} {n} bytes";
+                            if (d.Length != (cmd == BsCmd.TD_WRMEM ? 6 + n : 6)) return Ex.BAD_LENGTH;
+                            if (mem == BsMem.FWUPGRADE && cmd == BsCmd.TD_WRMEM)
                             {
                                 // Firmware packets arrive at offsets 0, 128, ...; the area holds the image.
-                                addr = d[1] << 8 | d[2];
                                 while (mFwArea.Count < addr + n) mFwArea.Add(0xFF);
-                                for (int i = 0; i < n; i++) mFwArea[addr + i] = d[3 + i];
+                                for (int i = 0; i < n; i++) mFwArea[addr + i] = d[6 + i];
                                 what += $", firmware area now {mFwArea.Count} bytes";
                                 return Ex.OK;
                             }
-                            if (addr + n > 0x10000) return Ex.BAD_LENGTH;
-                            Array.Copy(d, 3, mRam, addr, n);
+                            byte[] memory = mem == BsMem.FWUPGRADE ? mFwArea.ToArray() : mRam;
+                            if (addr + n > memory.Length) return Ex.BAD_LENGTH;
+                            if (cmd == BsCmd.TD_RDMEM)
+                            {
+                                reply = memory.Skip(addr).Take(n).ToArray();
+                                return Ex.OK;
+                            }
+                            Array.Copy(d, 6, mRam, addr, n);
                             mRamWritten += n;
-                            return Ex.OK;
-                        }
-                    case BsCmd.TD_RDMEM:
-                        {
-                            if (d.Length != 4) return Ex.BAD_LENGTH;
-                            int addr = (d[1] << 8) | d[2], n = d[3];
-                            what = $"read {(BsMem)d[0]} {addr:X4} {n} bytes";
-                            byte[] mem = (BsMem)d[0] == BsMem.FWUPGRADE ? mFwArea.ToArray() : mRam;
-                            if (addr + n > mem.Length || n > 252) return Ex.BAD_LENGTH;
-                            reply = mem.Skip(addr).Take(n).ToArray();
                             return Ex.OK;
                         }
                     case BsCmd.TD_FILLMEM:
@@ -216,17 +215,26 @@ namespace BaseStationStandIn
                 return Ex.NO_TRX;
             }
             // A broadcast answers with the first transceiver that takes the command.
-            byte ex = 0xFF;
-            int taken = 0;
-            string first = null;
+            var texts = new List<string>();
+            byte error = Ex.OK;
+            string errorText = null;
             foreach (var t in targets)
             {
                 byte e = t.Command(cmd, d, out byte[] r, out string w);
-                if (e == Ex.OK && taken++ == 0) { reply = r; ex = e; first = w; }
-                else if (ex == 0xFF) { ex = e; first = w; }
+                if (e == Ex.OK)
+                {
+                    if (texts.Count == 0) reply = r;
+                    texts.Add(w);
+                }
+                else if (errorText == null) { error = e; errorText = w; }
             }
-            what += first + (address == 0xFF ? $" ({taken} of {targets.Count} took it)" : "");
-            return ex;
+            if (texts.Count == 0)
+            {
+                what += errorText;
+                return error;
+            }
+            what += string.Join("; ", texts.Distinct()) + (address == 0xFF ? $" ({texts.Count} of {targets.Count} took it)" : "");
+            return Ex.OK;
         }
 
         /// <summary>

@@ -126,6 +126,8 @@ namespace BaseStationStandIn
                         if (d.Length < 4) return Ex.BAD_LENGTH;
                         int addr = (d[1] << 8) | d[2], n = d.Length - 3;
                         if (addr + n > 0x10000) return Ex.BAD_LENGTH;
+                        // Only the TRX50 takes a firmware image.
+                        if ((TrxMem)d[0] == TrxMem.FWUPGRADE && Kind != "TRX50") return Ex.UNKNOWN_COMMAND;
                         if ((TrxMem)d[0] == TrxMem.FWUPGRADE)
                         {
                             Array.Copy(d, 3, mFwMem, addr, n);
@@ -145,6 +147,7 @@ namespace BaseStationStandIn
                         if (d.Length != 4) return Ex.BAD_LENGTH;
                         int addr = (d[1] << 8) | d[2], n = d[3];
                         if (addr + n > 0x10000) return Ex.BAD_LENGTH;
+                        if ((TrxMem)d[0] == TrxMem.FWUPGRADE && Kind != "TRX50") return Ex.UNKNOWN_COMMAND;
                         reply = new byte[n];
                         Array.Copy((TrxMem)d[0] == TrxMem.FWUPGRADE ? mFwMem : mRam, addr, reply, 0, n);
                         what = $"read {(TrxMem)d[0]} {addr:X4} {n} bytes";

@@ -77,16 +77,14 @@ namespace BaseStationStandIn
             while (true)
             {
                 TcpClient c = data.AcceptTcpClient();
+                var peer = (IPEndPoint)c.Client.RemoteEndPoint;
                 // A new connection replaces the old one: the program builds a new interface on each connect.
-                lock (typeof(Program))
-                {
-                    mClient?.Close();
-                    mClient = c;
-                }
-                Log("connection from " + c.Client.RemoteEndPoint);
+                mClient?.Close();
+                mClient = c;
+                Log("connection from " + peer);
                 if (mSyslog != null)
-                    Syslog("connection from " + ((IPEndPoint)c.Client.RemoteEndPoint).Address);
-                new Thread(() => Serve(c)) { IsBackground = true }.Start();
+                    Syslog("connection from " + peer.Address);
+                new Thread(() => Serve(c, peer.ToString())) { IsBackground = true }.Start();
             }
         }
 
@@ -116,7 +114,7 @@ namespace BaseStationStandIn
         }
 
         /// <summary>Port 950: parse the frames of one connection and answer each once, in order.</summary>
-        static void Serve(TcpClient c)
+        static void Serve(TcpClient c, string peer)
         {
             var input = new List<byte>();
             var buf = new byte[4096];
@@ -137,7 +135,7 @@ namespace BaseStationStandIn
                 }
             }
             catch (Exception e) when (e is System.IO.IOException || e is ObjectDisposedException || e is InvalidOperationException) { }
-            Log("connection from " + c.Client.RemoteEndPoint + " closed");
+            Log("connection from " + peer + " closed");
             c.Close();
         }
 

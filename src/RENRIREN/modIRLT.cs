@@ -118,8 +118,9 @@ namespace RENRIREN
             catch (System.Exception ex)
             {
             	var errorMessage = ex;
-            	// The completion handler runs before the dialog. It adds mIrltLog to the report,
-            	// which may be the previous run's log or null if the failure came early.
+            	// The test did not start, so the completion handler, which runs before the
+            	// dialog, adds no log to the report.
+            	mIrltLog = null;
             	IrLinkTestCompleted(Common.Test_Status.EXCEPTION, errorMessage.Message);
             	Interaction.MsgBox(errorMessage.Message, MsgBoxStyle.Exclamation, null);
             	Common.AppendStatus("IR linkt test failed...", false);
@@ -146,7 +147,10 @@ namespace RENRIREN
             My.MyProject.Forms.frmMain.testTimeoutTimer.Enabled = false;
             
             // Save the completed IRLT to log file
-            Common.mReport.AddIRLTreport(mIrltLog);
+            if (mIrltLog != null)
+            {
+                Common.mReport.AddIRLTreport(mIrltLog);
+            }
             
             string IRLT_time= lTimeNow.ToLongTimeString() + "." + lTimeNow.Millisecond.ToString("000");
             string IRLT_status;

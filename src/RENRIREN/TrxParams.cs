@@ -41,7 +41,7 @@ namespace RENRIREN
 		public byte HwStatus { get; set; }
 		// 5 = application running
 		public byte SwStatus { get; set; }
-		// 0 = OK, 1 = faulty, 2 = unknown
+		// 1 = OK, 0 = faulty, 2 = unknown
 		public byte IrLedStatus { get; set; }
 		// 0 when unknown
 		public int CableDelay { get; set; }
@@ -117,9 +117,9 @@ namespace RENRIREN
 		public string IrLedStatusAsString {
 			get {
 				switch (IrLedStatus) {
-					case 0:
-						return "OK";
 					case 1:
+						return "OK";
+					case 0:
 						return "Faulty";
 					default:
 						return "Unknown";
@@ -171,9 +171,9 @@ namespace RENRIREN
 		public eTRX_PARAM_STATE IrLedStatusState {
 			get {
 				switch (IrLedStatus) {
-					case 0:
-						return eTRX_PARAM_STATE.OK;
 					case 1:
+						return eTRX_PARAM_STATE.OK;
+					case 0:
 						return eTRX_PARAM_STATE.FAULTY;
 					default:
 						return eTRX_PARAM_STATE.WARNING;

@@ -53,7 +53,7 @@ namespace RENRIREN.Tests
 		public void ForeignOrTruncatedPacketIsNotValid()
 		{
 			byte[] inform = StationInform();
-			// An ordinary client's DHCP request: no key option.
+			// An ordinary client's DHCP request: the key option 254 (11 bytes from the end) becomes 250.
 			byte[] foreign = (byte[])inform.Clone();
 			foreign[foreign.Length - 11] = 250;
 			// Cut inside the options, cut inside the header, and a reply instead of a request.
@@ -113,7 +113,7 @@ namespace RENRIREN.Tests
 		public void TrxParamsStatesOfRunningAndNotRunningTransceiver()
 		{
 			// As ReadTRXparams fills a running TRX50 and a TRX40 that is not booted.
-			var running = new TrxParams(2) { Hwid = "HW0123456789506100", Swid = "TRX50-S2018010115", Type = "TRX50", SwStatus = 5, IrLedStatus = 0, CableDelay = 12, Threshold = 40, Multiplier = 3, IqOffset = 0, Noise = 77, SNRMult = 4, C3Mode = true };
+			var running = new TrxParams(2) { Hwid = "HW0123456789506100", Swid = "TRX50-S2018010115", Type = "TRX50", SwStatus = 5, IrLedStatus = 1, CableDelay = 12, Threshold = 40, Multiplier = 3, IqOffset = 0, Noise = 77, SNRMult = 4, C3Mode = true };
 			var booting = new TrxParams(3) { Hwid = "HW0123456789400100", Swid = "TRX40-BOOT", Type = "TRX40", SwStatus = 2, IrLedStatus = 2, CableDelay = 0, Threshold = 0, Multiplier = 0, IqOffsetNa = 0 };
 
 			Assert.Equal(TrxParams.eType.TRX50, running.TypeAsEnum);

@@ -11,6 +11,32 @@ namespace RENRIREN
 {
 	public partial class frmMain : System.Windows.Forms.Form
 	{
+		private System.Windows.Forms.ToolStripMenuItem _DisableOldDmModeToolStripMenuItem;
+		private System.Windows.Forms.ToolStripMenuItem _TRXLocalCommandToolStripMenuItem;
+		private System.Windows.Forms.ToolStripMenuItem _UserManualToolStripMenuItem;
+		private System.Windows.Forms.ToolStripMenuItem _AboutToolStripMenuItem;
+		private System.Windows.Forms.ToolStripMenuItem _SetHostnameToolStripMenuItem;
+		private System.Windows.Forms.Label _lblBsHostname;
+		private System.Windows.Forms.TextBox _txtBsHostname;
+		private System.Windows.Forms.GroupBox _gbIrLinkTestRelease;
+		private System.Windows.Forms.Button _btnEditTestLabels;
+		private System.Windows.Forms.Label _Label21;
+		private System.Windows.Forms.TextBox _txtIRLtrxAckCount_Rel;
+		private System.Windows.Forms.Label _Label22;
+		private System.Windows.Forms.TextBox _txtIRLtrxStrongest_Rel;
+		private System.Windows.Forms.Label _Label25;
+		private System.Windows.Forms.TextBox _txtIRLackStrength_Rel;
+		private System.Windows.Forms.Label _Label26;
+		private System.Windows.Forms.TextBox _txtIRLframesSent_Rel;
+		private System.Windows.Forms.Button _btnIrLinkTest_Rel;
+		private System.Windows.Forms.ListView _lvTestLabels;
+		private System.Windows.Forms.ColumnHeader _TestLabel;
+		private System.Windows.Forms.ColumnHeader _Number;
+		private System.Windows.Forms.ColumnHeader _TL;
+		private System.Windows.Forms.CheckBox _cbIrltAckStrenght;
+		private System.Windows.Forms.Label _lblBsMacAddress;
+		private System.Windows.Forms.TextBox _txtBsMacAddress;
+
 		internal virtual System.Windows.Forms.ToolStripMenuItem DisableOldDmModeToolStripMenuItem
 		{
 			get

@@ -5,7 +5,6 @@ namespace RENRIREN
     using System.Windows.Forms;
     using Microsoft.VisualBasic.CompilerServices;
 
-    [DesignerGenerated]
     public partial class frmMain : Form
     {
         private ToolStripMenuItem _ShowAdditionalTRX50SettingsToolStripMenuItem;

@@ -1,8 +1,13 @@
 namespace RENRIREN
 {
-    [global::Microsoft.VisualBasic.CompilerServices.DesignerGenerated()]
     public partial class frmMain : global::System.Windows.Forms.Form
     {
+        private global::System.Windows.Forms.ToolStripMenuItem _ExitToolStripMenuItem;
+        private global::System.Windows.Forms.Button _btnBaseStationConnect;
+        private global::System.Windows.Forms.ComboBox _cbBsConnection;
+        private global::System.Windows.Forms.Button _btnBaseStationReboot;
+        private global::System.Windows.Forms.TabControl _tabTrxAndConn;
+
         internal virtual global::System.Windows.Forms.MenuStrip MenuStrip1 { get; set; }
 
         internal virtual global::System.Windows.Forms.ToolStripMenuItem FileToolStripMenuItem { get; set; }

@@ -52,7 +52,7 @@ namespace RENRIREN
         /// Append text to the connection status screen
         /// </summary>
         /// <param name="s">String to be written to screen</param>
-        public static void AppendStatus(string s, bool showOnStatusBar)
+        public static void AppendStatus(string s, bool showOnStatusBar = true)
         {
             string strTime; // Current time
             DateTime now = DateTime.Now;

@@ -1,0 +1,34 @@
+using System;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+namespace RENRIREN.Tests
+{
+	public class StartTests
+	{
+		// Runs under Xvfb: the main form is the default instance, and its Load (wired in the
+		// constructor) leaves the program disconnected with the saved IP first in the list.
+		[Fact]
+		public void MainFormLoadLeavesDisconnectedState()
+		{
+			frmMain form = My.MyProject.Forms.frmMain;
+			Assert.Same(form, My.MyProject.Forms.frmMain);
+			try
+			{
+				typeof(Form).GetMethod("OnLoad", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { EventArgs.Empty });
+
+				Assert.StartsWith("ISTT ", form.Text);
+				Assert.Equal("Connect", form.btnBaseStationConnect.Text);
+				Assert.Equal(32, form.cbTrx.Length);
+				Assert.All(form.cbTrx, cb => Assert.False(cb.Enabled));
+				Assert.False(form.gbSelectTrx.Enabled);
+				Assert.Equal(My.MySettings.Default.IPAddress, form.cbBsConnection.Items[0]);
+			}
+			finally
+			{
+				Common.mIpReg?.Cancel();
+			}
+		}
+	}
+}

@@ -4,7 +4,7 @@ using System.Diagnostics;
 namespace RENRIREN.My
 {
 	/// <summary>
-	/// User settings; the defaults are also in App.config. Save() stores them per user.
+	/// User settings with their defaults; App.config declares their section. Save() stores them per user.
 	/// </summary>
 	internal sealed class MySettings : ApplicationSettingsBase
 	{

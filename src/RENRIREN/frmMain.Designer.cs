@@ -16,7 +16,7 @@ namespace RENRIREN
 		private string mCurrentConnection;
 		internal bool exitReq;
 		private int de;
-		private const string cUseManualPath = "\\UserManual.pdf";
+		private const string cUseManualPath = "\\UserManual.html";
 
 		public frmMain()
 		{

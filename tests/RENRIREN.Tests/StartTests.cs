@@ -5,6 +5,7 @@ using Xunit;
 
 namespace RENRIREN.Tests
 {
+	[Collection("Program")]
 	public class StartTests
 	{
 		// Runs under Xvfb: the main form is the default instance, and its Load (wired in the

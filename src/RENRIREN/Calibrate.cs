@@ -233,7 +233,6 @@ namespace RENRIREN
             {
                 msg = "Calibrating TRX on ports: " + s;
             }
-            Common.AppendStatus(msg, true);
             mWorker.ReportProgress(0, new string[] { msg });
             //Set default values
             bsPpmProtValue.plPar.scTx2Tx = 91;

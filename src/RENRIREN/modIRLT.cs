@@ -206,9 +206,8 @@ namespace RENRIREN
             		// Create the test label collection
             		mTestLabels = new List<TestLabelBase>();
             		// Empty old label data
-            		foreach (ListViewItem Item in My.MyProject.Forms.frmMain.lvTestLabels.Items)
+            		foreach (ListViewItem Item in My.MyProject.Forms.frmMain.lvTestLabels.Items.Cast<ListViewItem>().ToList())
             		{
-            			// Items are removed while the collection is being enumerated.
             			Item.Remove();
             		}
             		if (My.MyProject.Forms.frmMain.mBatch.BatchSize > 0)
@@ -236,7 +235,7 @@ namespace RENRIREN
             	{
             		var errorMessage = ex;
             		Interaction.MsgBox(errorMessage.Message, MsgBoxStyle.OkOnly);
-            		foreach (ListViewItem Item in My.MyProject.Forms.frmMain.lvTestLabels.Items)
+            		foreach (ListViewItem Item in My.MyProject.Forms.frmMain.lvTestLabels.Items.Cast<ListViewItem>().ToList())
             		{
             			Item.Remove();
             		}

@@ -60,7 +60,7 @@ namespace RENRIREN.Tests
 		}
 
 		// The strings of the content streams, in drawing order.
-		private static List<string> PdfStrings(string file)
+		internal static List<string> PdfStrings(string file)
 		{
 			var strings = new List<string>();
 			foreach (var page in PdfReader.Open(file, PdfDocumentOpenMode.Import).Pages) {

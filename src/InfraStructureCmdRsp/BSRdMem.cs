@@ -1,7 +1,7 @@
 namespace InfraStructureCmdRsp
 {
     /// <summary>
-    /// The frame is the command, the memory type, the start address (low 16 bits, high byte
+    /// The frame is the command, the memory type, the start address in four bytes (high byte
     /// first) and the byte count. The reply's data bytes are the memory contents.
     /// </summary>
     internal class BSRdMem : BSCommand
@@ -17,27 +17,23 @@ namespace InfraStructureCmdRsp
 
         public override CommPackets.BSRequestFrame AsBSRequestFrame
         {
-            get
-            {
-                var request = MemRequest();
-                request.AddDataByte((byte)NofBytesToRead);
-                return request;
-            }
+            get { return MemRequest(NofBytesToRead); }
         }
 
-        protected CommPackets.BSRequestFrame MemRequest()
+        protected CommPackets.BSRequestFrame MemRequest(long count)
         {
             var request = new CommPackets.BSRequestFrame();
             request.Command = (byte)Command;
             request.AddDataByte((byte)MemType);
-            request.AddDataByte((byte)(StartAddress >> 8));
-            request.AddDataByte((byte)StartAddress);
+            for (int shift = 24; shift >= 0; shift -= 8)
+                request.AddDataByte((byte)(StartAddress >> shift));
+            request.AddDataByte((byte)count);
             return request;
         }
     }
 
     /// <summary>
-    /// The command, the memory type and the start address as in BSRdMem, then the bytes to write.
+    /// Same layout as BSRdMem, followed by the bytes to write.
     /// </summary>
     internal class BSWrMem : BSRdMem
     {
@@ -59,7 +55,7 @@ namespace InfraStructureCmdRsp
         {
             get
             {
-                var request = MemRequest();
+                var request = MemRequest(NofBytesToWrite);
                 for (int i = 0; i < NofBytesToWrite; i++)
                     request.AddDataByte(mbData[i]);
                 return request;

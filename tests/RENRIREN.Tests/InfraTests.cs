@@ -74,7 +74,7 @@ namespace RENRIREN.Tests
         [Fact]
         public void ParametersReadOperStateHwidSwidAndSetType()
         {
-            string[] values = { "\0", "HW-0001", "BSE32L-S20180101150" };
+            string[] values = { "\x01", "HW-0001", "BSE32L-S20180101150" };
             WithStation(rq => Encoding.ASCII.GetBytes(values[rq[3]]), (bs, station) =>
             {
                 Assert.Equal(OPERSTATE_ENUM.OPER_APPLSTATE, bs.Parameters.OperState);

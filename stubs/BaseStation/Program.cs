@@ -19,11 +19,12 @@ namespace BaseStationStandIn
         static string mAddress = "127.0.0.1", mSyslog;
 
         const string Usage = "BaseStation.exe [--address IP] [--type BSE3|BSE32|BSE32L|NTRX|UBS] [--boot]\n"
-            + "  [--trx PORT:TRX40|TRX45|TRX50,...] [--false-ack RATE] [--dhcp SERVER-IP] [--syslog IP]";
+            + "  [--trx PORT:TRX40|TRX45|TRX50,...] [--false-ack RATE] [--dhcp SERVER-IP] [--syslog IP] [--mac XX:XX:XX:XX:XX:XX]";
 
         static int Main(string[] args)
         {
             string type = "BSE32", trxList = null, dhcp = null;
+            byte[] mac = null;
             bool boot = false;
             double falseAck = 0;
             var trx = new Dictionary<int, string>();
@@ -40,6 +41,10 @@ namespace BaseStationStandIn
                         case "--false-ack": falseAck = double.Parse(args[++i], System.Globalization.CultureInfo.InvariantCulture); break;
                         case "--dhcp": dhcp = args[++i]; break;
                         case "--syslog": mSyslog = args[++i]; break;
+                        case "--mac":
+                            mac = args[++i].Split(':').Select(h => Convert.ToByte(h, 16)).ToArray();
+                            if (mac.Length != 6) throw new ArgumentException("bad MAC " + args[i]);
+                            break;
                         default: throw new ArgumentException("unknown option " + args[i]);
                     }
                 }
@@ -65,6 +70,8 @@ namespace BaseStationStandIn
                 return 2;
             }
             mStation = new Station(type, boot, trx, falseAck, mAddress);
+            if (mac != null)
+                mac.CopyTo(mStation.Mac, 0);
             Log($"{type} stand-in on {mAddress}:950 and :966, {(boot ? "boot" : "application")} state, transceivers: "
                 + (trx.Count == 0 ? "none" : string.Join(", ", trx.OrderBy(t => t.Key).Select(t => $"port {t.Key + 1} {t.Value}"))));
             var data = new TcpListener(IPAddress.Parse(mAddress), 950);

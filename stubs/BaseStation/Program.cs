@@ -89,8 +89,10 @@ namespace BaseStationStandIn
                 mClient?.Close();
                 mClient = c;
                 Log("connection from " + peer);
+                // The line goes out 2 s after the connect: the program starts its syslog listener
+                // only once it has read the station's information.
                 if (mSyslog != null)
-                    Syslog("connection from " + peer.Address);
+                    new Thread(() => { Thread.Sleep(2000); Syslog("connection from " + peer.Address); }) { IsBackground = true }.Start();
                 new Thread(() => Serve(c, peer.ToString())) { IsBackground = true }.Start();
             }
         }

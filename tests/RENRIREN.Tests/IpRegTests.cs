@@ -1,0 +1,131 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net.NetworkInformation;
+using System.Threading;
+using Xunit;
+
+namespace RENRIREN.Tests
+{
+	/// <summary>
+	/// IpReg binds the first network card and broadcasts its replies, so these tests run only
+	/// inside the network namespace of stubs/netns, where that card is 10.99.0.1.
+	/// </summary>
+	public sealed class InNamespaceFactAttribute : FactAttribute
+	{
+		public InNamespaceFactAttribute()
+		{
+			if (!NetworkInterface.GetAllNetworkInterfaces().Any(n => n.GetIPProperties().UnicastAddresses.Any(a => a.Address.ToString() == "10.99.0.1")))
+				Skip = "runs only inside stubs/netns (no 10.99.0.1 card)";
+		}
+	}
+
+	[Collection("Program")]
+	public class IpRegTests
+	{
+		static frmMain Form => My.MyProject.Forms.frmMain;
+
+		// Stands in for the UI thread's message loop: what IpReg's worker posts (its progress and
+		// completion) runs on the test thread when Wait pumps.
+		sealed class Loop : SynchronizationContext
+		{
+			readonly Queue<Action> mPosted = new Queue<Action>();
+
+			public override void Post(SendOrPostCallback d, object state)
+			{
+				lock (mPosted)
+					mPosted.Enqueue(() => d(state));
+			}
+
+			public void Pump()
+			{
+				while (true) {
+					Action posted;
+					lock (mPosted) {
+						if (mPosted.Count == 0)
+							return;
+						posted = mPosted.Dequeue();
+					}
+					posted();
+				}
+			}
+		}
+
+		static Loop sLoop;
+
+		// Starts IpReg on the namespace card with the stand-in announcing itself to it, waits for
+		// its row, runs the test and stops IpReg.
+		static void WithStation(Action<StandIn> test)
+		{
+			using (var s = new StandIn("--dhcp 10.99.0.1")) {
+				SynchronizationContext old = SynchronizationContext.Current;
+				SynchronizationContext.SetSynchronizationContext(sLoop = new Loop());
+				Form.dgvIpReg.Rows.Clear();
+				Common.mIpReg = new IpReg();
+				try {
+					Wait(() => Form.dgvIpReg.RowCount == 1);
+					test(s);
+				} finally {
+					Common.mIpReg.Cancel();
+					SynchronizationContext.SetSynchronizationContext(old);
+				}
+			}
+		}
+
+		static void Wait(Func<bool> done)
+		{
+			for (int i = 0; i < 200 && !done(); i++) {
+				Thread.Sleep(50);
+				sLoop.Pump();
+			}
+			Assert.True(done());
+		}
+
+		// What the grid does when the user edits a cell of the first row.
+		static void Edit(int column, object value)
+		{
+			Form.dgvIpReg.CurrentCell = Form.dgvIpReg[column, 0];
+			Common.mIpReg.CellBeginEdit();
+			Form.dgvIpReg[column, 0].Value = value;
+			Common.mIpReg.CellEndEdit();
+		}
+
+		[InNamespaceFact]
+		public void StationInGridGetsAppliedSettingsOnItsNextInform()
+		{
+			WithStation(s => {
+				Assert.Equal(s.Address, Form.dgvIpReg[3, 0].Value);
+				Assert.Equal("02:99:00:00:00:02", Form.dgvIpReg[6, 0].Value);
+
+				Edit(8, true);
+				Edit(4, "255.255.0.0");
+				Edit(7, 7);
+				Assert.True(Form.btnIpRegApply.Enabled);
+				Common.mIpReg.SaveSettings();
+
+				Assert.StartsWith("Time left before settings are saved in base station:", Form.labIpRegTimeLeft.Text);
+				Wait(() => Form.labIpRegTimeLeft.Text == "Settings saved in base station!");
+				Assert.True(s.Printed("DHCP ACK from 10.99.0.1:67 applied: ip " + s.Address + " mask 255.255.0.0 gateway 0.0.0.0 interval 7 min static True"));
+			});
+		}
+
+		[InNamespaceFact]
+		public void RowEditedWhileCommittedIsNotSentUntilAppliedAgain()
+		{
+			WithStation(s => {
+				Edit(7, 7);
+				Common.mIpReg.SaveSettings();
+				Assert.False(Form.btnIpRegApply.Enabled);
+
+				Edit(7, 9);
+				Assert.True(Form.btnIpRegApply.Enabled);
+				Func<int> informs = () => { lock (s.Lines) return s.Lines.Count(l => l.Contains("DHCP INFORM")); };
+				int before = informs();
+				Wait(() => informs() > before);
+				Thread.Sleep(500);
+				sLoop.Pump();
+				Assert.False(s.Printed("DHCP ACK"));
+			});
+		}
+	}
+}

@@ -39,6 +39,7 @@ namespace RENRIREN
 				lstBatch.Items.Clear();
 				lstBatch.Items.AddRange(Batch);
 				txtBarcode.Text = "";
+				ActiveControl = txtBarcode;
 				lblInfo.Text = "Scan or type the barcodes of up to " + MaxBatchSize + " test labels (type " + PlType + "), Enter after each.";
 			}
 		}

@@ -267,6 +267,10 @@ namespace RENRIREN
             {
                 My.MyProject.Forms.frmMain.rbTRX50.Enabled = false;
             }
+
+            My.MyProject.Forms.frmMain.PPM4ToolStripMenuItem.Enabled = true;
+            My.MyProject.Forms.frmMain.PPM16ToolStripMenuItem.Enabled = true;
+            My.MyProject.Forms.frmMain.MCMIToolStripMenuItem.Enabled = true;
         }
 
         public static void SetDisconnectedState()

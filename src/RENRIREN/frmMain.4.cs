@@ -240,6 +240,15 @@ namespace RENRIREN
 			num = 0;
 			do
 			{
+				// Unticks every port first, so the ticks of the previous subcell do not count
+				// against the twelve while the chosen subcell's ticks are loaded below.
+				this.cbTrx[num].Checked = false;
+				num = checked(num + 1);
+			}
+			while (num <= 31);
+			num = 0;
+			do
+			{
 				// Loads all 32 port states for the chosen subcell. This assumes SelectedIndex is
 				// never -1, because a negative row index would throw.
 				this.cbTrx[num].Checked = this.mSubcell[this.ComboBoxSubcell.SelectedIndex, num];

@@ -27,7 +27,9 @@ namespace RENRIREN.Tests
 
 		public StandIn(string options = "")
 		{
-			Address = "127.0.0." + Interlocked.Increment(ref sNext);
+			// The process id keeps test runs that go on at the same time apart.
+			int pid = Process.GetCurrentProcess().Id;
+			Address = "127." + (pid >> 8 & 255) + "." + (pid & 255) + "." + Interlocked.Increment(ref sNext);
 			string dir = AppDomain.CurrentDomain.BaseDirectory;
 			while (!Directory.Exists(Path.Combine(dir, "stubs")))
 				dir = Path.GetDirectoryName(dir);

@@ -21,7 +21,7 @@ namespace BaseStationStandIn
     }
 
     /// <summary>Operating states (OPERSTATE_ENUM), sent as one byte.</summary>
-    enum OperState : byte { APPL = 0, BOOT = 1, LOOPBACK = 2 }
+    enum OperState : byte { BOOT = 0, APPL = 1, LOOPBACK = 2 }
 
     /// <summary>Base-station memory types (BS_MEMTYPE).</summary>
     enum BsMem : byte { RAM = 0, FWUPGRADE = 1 }
@@ -30,13 +30,13 @@ namespace BaseStationStandIn
     enum SendMode : byte { NORMAL = 0, WAKEUP = 1, WAKEUP_TERM = 2 }
 
     /// <summary>Protocol send modes (PROTOCOL_SEND_MODE), added to the send mode.</summary>
-    enum ProtocolMode : byte { PP4 = 0, PP16 = 3, MCMI = 6 }
+    enum ProtocolMode : byte { PP4 = 0x00, PP16 = 0x10, MCMI = 0x20 }
 
     /// <summary>Transceiver commands (TRX_COMMANDS).</summary>
     enum TrxCmd : byte
     {
-        SETPARAM = 0x00, TEST = 0x01, GETPARAM = 0x02, READMEM = 0x03, GO = 0x04, NRFRAME = 0x05,
-        RAMTEST = 0x06, FILLMEM = 0x07, TXMASK = 0x08, FILTFRAME = 0x09, WRITEMEM = 0x1E
+        SETPARAM = 0x00, TEST = 0x01, GETPARAM = 0x02, NRFRAME = 0x03, RAMTEST = 0x04, FILLMEM = 0x05,
+        GO = 0x06, TXMASK = 0x08, FILTFRAME = 0x09, WRITEMEM = 0x1E, READMEM = 0x1F
     }
 
     /// <summary>Transceiver memory types (TRX_MEM_TYPE).</summary>
@@ -45,12 +45,12 @@ namespace BaseStationStandIn
     /// <summary>Transceiver parameters (TRX_PARAM_ID).</summary>
     enum TrxPar : byte
     {
-        STATUS = 0, TYPE = 1, HWID = 2, HWID_REAL = 3, TIME = 4, CMD = 5, PROT = 6,
-        EXTRA_CONFIG_LEVEL = 7, NEW_VCO_ON = 8, DDSVAL = 9, PWMVAL = 10, DEBUG = 11, IRDUTYVAL = 12,
-        PLDVERSION = 13, DCOFFSET = 14, RXDATA = 15, NDLEV = 16, IRRXCOEFF = 17, CORRECTIONTABLEON = 18,
-        HALFWAYTORAIL = 19, AVERAGENOISE = 20, NDT = 21, HWREV = 22, DISPLAY = 23, IQOFFSET50 = 24,
-        NOISE = 25, SNRMULT = 26, SIGNAL_INFO_CH1 = 27, SIGNAL_INFO_CH2 = 28, SWID = 29, HWSTATUS = 30,
-        LEDCHAIN = 31, DELAY = 32, THRESH = 33, TRSHMULT = 34, IQOFFSET = 35,
+        STATUS = 0, TYPE = 1, HWID = 2, HWID_REAL = 3, SWID = 4, HWSTATUS = 5, TIME = 6, CMD = 7,
+        PROT = 8, EXTRA_CONFIG_LEVEL = 9, NEW_VCO_ON = 10, DDSVAL = 11, PWMVAL = 12, DEBUG = 13,
+        IRDUTYVAL = 14, PLDVERSION = 15, DCOFFSET = 16, RXDATA = 17, NDLEV = 18, IRRXCOEFF = 19,
+        CORRECTIONTABLEON = 20, HALFWAYTORAIL = 21, AVERAGENOISE = 22, NDT = 23, HWREV = 24,
+        DISPLAY = 25, IQOFFSET50 = 26, NOISE = 27, SNRMULT = 28, SIGNAL_INFO_CH1 = 29,
+        SIGNAL_INFO_CH2 = 30, LEDCHAIN = 31, DELAY = 32, THRESH = 33, TRSHMULT = 34, IQOFFSET = 35,
         LEDS = 36, C3MODE = 89, OLDDMMODE = 92
     }
 

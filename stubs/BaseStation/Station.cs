@@ -118,17 +118,17 @@ namespace BaseStationStandIn
                     case BsCmd.TD_WRMEM:
                     case BsCmd.TD_RDMEM:
                         {
-                            // [memory type][address, 2 bytes high first], then the count (read) or the bytes (write)
-                            if (d.Length < 4) return Ex.BAD_LENGTH;
-                            int addr = d[1] << 8 | d[2], n = cmd == BsCmd.TD_WRMEM ? d.Length - 3 : d[3];
+                            // [memory type][address, 4 bytes high first][count], then for a write the bytes
+                            if (d.Length < 6) return Ex.BAD_LENGTH;
+                            int addr = d[1] << 24 | d[2] << 16 | d[3] << 8 | d[4], n = d[5];
                             BsMem mem = (BsMem)d[0];
                             what = $"{(cmd == BsCmd.TD_WRMEM ? "write" : "read")} {mem} {addr:X4} {n} bytes";
-                            if (cmd == BsCmd.TD_RDMEM && d.Length != 4) return Ex.BAD_LENGTH;
+                            if (d.Length != (cmd == BsCmd.TD_WRMEM ? 6 + n : 6)) return Ex.BAD_LENGTH;
                             if (mem == BsMem.FWUPGRADE && cmd == BsCmd.TD_WRMEM)
                             {
                                 // Firmware packets arrive at offsets 0, 128, ...; the area holds the image.
                                 while (mFwArea.Count < addr + n) mFwArea.Add(0xFF);
-                                for (int i = 0; i < n; i++) mFwArea[addr + i] = d[3 + i];
+                                for (int i = 0; i < n; i++) mFwArea[addr + i] = d[6 + i];
                                 what += $", firmware area now {mFwArea.Count} bytes";
                                 return Ex.OK;
                             }
@@ -139,7 +139,7 @@ namespace BaseStationStandIn
                                 reply = memory.Skip(addr).Take(n).ToArray();
                                 return Ex.OK;
                             }
-                            Array.Copy(d, 3, mRam, addr, n);
+                            Array.Copy(d, 6, mRam, addr, n);
                             mRamWritten += n;
                             return Ex.OK;
                         }

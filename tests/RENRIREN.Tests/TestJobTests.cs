@@ -16,16 +16,42 @@ namespace RENRIREN.Tests
 	[Collection("Program")]
 	public class TestJobTests
 	{
-		// The main form, loaded once.
-		static frmMain Form()
+		// Holds what the program's workers post (progress, completion) until Until runs it on the
+		// test thread.
+		sealed class Posts : SynchronizationContext
 		{
-			SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
-			frmMain f = My.MyProject.Forms.frmMain;
-			if (f.cbTrx[0] == null) {
-				typeof(Form).GetMethod("OnLoad", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(f, new object[] { EventArgs.Empty });
-				Common.mIpReg?.Cancel();
+			readonly System.Collections.Concurrent.ConcurrentQueue<Action> mPosts = new System.Collections.Concurrent.ConcurrentQueue<Action>();
+
+			public override void Post(SendOrPostCallback d, object state) => mPosts.Enqueue(() => d(state));
+
+			public void Run()
+			{
+				for (Action a; mPosts.TryDequeue(out a);)
+					a();
 			}
-			return f;
+		}
+
+		static readonly Posts sPosts = new Posts();
+
+		// Runs test on the main form (loaded once) with the workers' posts held for Until. Mono's
+		// controls would otherwise put in a context of their own, bound to the first thread that
+		// made one.
+		static void Posted(Action<frmMain> test)
+		{
+			SynchronizationContext old = SynchronizationContext.Current;
+			SynchronizationContext.SetSynchronizationContext(sPosts);
+			WindowsFormsSynchronizationContext.AutoInstall = false;
+			try {
+				frmMain f = My.MyProject.Forms.frmMain;
+				if (f.cbTrx[0] == null) {
+					typeof(Form).GetMethod("OnLoad", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(f, new object[] { EventArgs.Empty });
+					Common.mIpReg?.Cancel();
+				}
+				test(f);
+			} finally {
+				WindowsFormsSynchronizationContext.AutoInstall = true;
+				SynchronizationContext.SetSynchronizationContext(old);
+			}
 		}
 
 		// Connects the main form to the stand-in with the Connect button.
@@ -40,15 +66,16 @@ namespace RENRIREN.Tests
 		// Runs test on the main form connected to a stand-in started with options, then disconnects.
 		static void Connected(string options, Action<frmMain, StandIn> test)
 		{
-			frmMain f = Form();
-			using (var s = new StandIn(options)) {
-				Connect(f, s);
-				try {
-					test(f, s);
-				} finally {
-					Disconnect(f);
+			Posted(f => {
+				using (var s = new StandIn(options)) {
+					Connect(f, s);
+					try {
+						test(f, s);
+					} finally {
+						Disconnect(f);
+					}
 				}
-			}
+			});
 		}
 
 		static void Disconnect(frmMain f)
@@ -63,11 +90,12 @@ namespace RENRIREN.Tests
 			typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(c, new object[] { EventArgs.Empty });
 		}
 
-		// Pumps the window messages (the workers report through them) until done.
+		// Runs the workers' posts and pumps the window messages until done.
 		static void Until(Func<bool> done, int seconds = 60)
 		{
 			for (DateTime end = DateTime.Now.AddSeconds(seconds); !done(); Thread.Sleep(20)) {
 				Assert.True(DateTime.Now < end, "timed out");
+				sPosts.Run();
 				Application.DoEvents();
 			}
 		}
@@ -252,22 +280,23 @@ namespace RENRIREN.Tests
 		public void FirmwareWriteFailureIsNotReportedComplete()
 		{
 			string file = HexFile(new byte[200]);
-			frmMain f = Form();
-			var s = new StandIn("--type BSE32L --trx 0:TRX50");
-			Connect(f, s);
-			s.Dispose();
-			try {
-				f.rbBS.Checked = true;
-				modFW.mFwFile = file;
-				WithDialogs(() => Click(f.btnStartFwUpgrade));
-				Until(() => Common.mStatus == Common.App_Status.READY);
-				string[] log = f.lvFwUpgrade.Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text).ToArray();
-				Assert.Contains(log, l => l.StartsWith("Firmware upgrade stopped with exception"));
-				Assert.DoesNotContain("Download complete", log);
-			} finally {
-				Disconnect(f);
-				File.Delete(file);
-			}
+			Posted(f => {
+				var s = new StandIn("--type BSE32L --trx 0:TRX50");
+				Connect(f, s);
+				s.Dispose();
+				try {
+					f.rbBS.Checked = true;
+					modFW.mFwFile = file;
+					WithDialogs(() => Click(f.btnStartFwUpgrade));
+					Until(() => Common.mStatus == Common.App_Status.READY);
+					string[] log = f.lvFwUpgrade.Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text).ToArray();
+					Assert.Contains(log, l => l.StartsWith("Firmware upgrade stopped with exception"));
+					Assert.DoesNotContain("Download complete", log);
+				} finally {
+					Disconnect(f);
+					File.Delete(file);
+				}
+			});
 		}
 
 		// A BSE32 zip needs M501K, M501R and one more entry (the SWID).

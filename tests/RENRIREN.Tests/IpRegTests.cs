@@ -58,9 +58,14 @@ namespace RENRIREN.Tests
 		static void WithStation(Action<StandIn> test)
 		{
 			using (var s = new StandIn("--dhcp 10.99.0.1")) {
+				// The form and the card menu first: making a control installs the WinForms context,
+				// which Loop then replaces.
+				Form.dgvIpReg.Rows.Clear();
+				Form.ActiveNetworkInterfaceToolStripMenuItem1.DropDown.CreateControl();
 				SynchronizationContext old = SynchronizationContext.Current;
 				SynchronizationContext.SetSynchronizationContext(sLoop = new Loop());
-				Form.dgvIpReg.Rows.Clear();
+				// Only this IpReg listens: one started by an earlier Load would share port 67.
+				Common.mIpReg?.Cancel();
 				Common.mIpReg = new IpReg();
 				try {
 					Wait(() => Form.dgvIpReg.RowCount == 1);

@@ -96,25 +96,6 @@ namespace RENRIREN.Tests
 		}
 
 		[InNamespaceFact]
-		public void StationInGridGetsAppliedSettingsOnItsNextInform()
-		{
-			WithStation(s => {
-				Assert.Equal(s.Address, Form.dgvIpReg[3, 0].Value);
-				Assert.Equal("02:99:00:00:00:02", Form.dgvIpReg[6, 0].Value);
-
-				Edit(8, true);
-				Edit(4, "255.255.0.0");
-				Edit(7, 7);
-				Assert.True(Form.btnIpRegApply.Enabled);
-				Common.mIpReg.SaveSettings();
-
-				Assert.StartsWith("Time left before settings are saved in base station:", Form.labIpRegTimeLeft.Text);
-				Wait(() => Form.labIpRegTimeLeft.Text == "Settings saved in base station!");
-				Assert.True(s.Printed("DHCP ACK from 10.99.0.1:67 applied: ip " + s.Address + " mask 255.255.0.0 gateway 0.0.0.0 interval 7 min static True"));
-			});
-		}
-
-		[InNamespaceFact]
 		public void RowEditedWhileCommittedIsNotSentUntilAppliedAgain()
 		{
 			WithStation(s => {

@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
@@ -25,9 +26,19 @@ namespace RENRIREN.Tests
 				Assert.All(form.cbTrx, cb => Assert.False(cb.Enabled));
 				Assert.False(form.gbSelectTrx.Enabled);
 				Assert.Equal(My.MySettings.Default.IPAddress, form.cbBsConnection.Items[0]);
+
+				// The login saves the settings before any connection (a fresh settings folder); the
+				// next start still finds the default address.
+				Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(Path.GetTempPath(), Path.GetRandomFileName()));
+				var login = new My.MySettings { User = "tester" };
+				login.Save();
+				var next = new My.MySettings();
+				Assert.Equal("127.0.0.1", next.IPAddress);
+				Assert.Equal("tester", next.User);
 			}
 			finally
 			{
+				Environment.SetEnvironmentVariable("XDG_DATA_HOME", null);
 				Common.mIpReg?.Cancel();
 			}
 		}

@@ -15,6 +15,19 @@ namespace RENRIREN.My
 			get { return defaultInstance; }
 		}
 
+		/// <summary>
+		/// Mono saves a setting that was never set as an empty value, which then wins over its default:
+		/// each setting is set to its own value first.
+		/// </summary>
+		public override void Save()
+		{
+			foreach (SettingsProperty property in Properties)
+			{
+				this[property.Name] = this[property.Name];
+			}
+			base.Save();
+		}
+
 		[UserScopedSetting, DebuggerNonUserCode, DefaultSettingValue("")]
 		public string BsName
 		{

@@ -1,8 +1,18 @@
 namespace InfraStructureCmdRsp
 {
-    // My.Settings of this folder; it has no settings of its own.
+    /// <summary>
+    /// The settings class behind My.Settings; this layer keeps no settings.
+    /// </summary>
     internal sealed class Settings : System.Configuration.ApplicationSettingsBase
     {
-        public static Settings Default { get; } = new Settings();
+        private static Settings defaultInstance = (Settings)Synchronized(new Settings());
+
+        public static Settings Default
+        {
+            get
+            {
+                return defaultInstance;
+            }
+        }
     }
 }

@@ -50,10 +50,6 @@ namespace PDFReport.Infra
 		public bool AddFATresult(ISTT_FATLog log, out string errMesg)
 		{
 			errMesg = "";
-			if (log == null || log.Transceivers.Count == 0) {
-				errMesg = "False ACK test result holds no transceivers, it is left out of the report.";
-				return false;
-			}
 			mFATresults.Add(log);
 			return true;
 		}
@@ -66,10 +62,6 @@ namespace PDFReport.Infra
 		public bool AddIRLTresult(ISTT_IRLTLog log, out string errMesg)
 		{
 			errMesg = "";
-			if (log == null || log.Transceivers.Count == 0) {
-				errMesg = "IR link test result holds no transceivers, it is left out of the report.";
-				return false;
-			}
 			mIRLTresults.Add(log);
 			return true;
 		}

@@ -4,8 +4,8 @@ namespace PDFReport.IRLT
 {
 	/// <summary>
 	/// The result of one IR link test: frames sent, the ACKs of each transceiver and the test
-	/// labels (none in default mode). Result is OK when the test ran to the end, Interrupted when
-	/// it was cancelled.
+	/// labels (none in default mode). Result is OK when the test was stopped, Interrupted when an
+	/// exception ended it.
 	/// </summary>
 	public class ISTT_IRLTLog
 	{

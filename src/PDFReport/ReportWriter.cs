@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Linq;
 using PdfSharp.Drawing;
 using PdfSharp.Pdf;
 
@@ -27,11 +26,15 @@ namespace PDFReport
 			return new XFont("DejaVu Sans", size, bold ? XFontStyleEx.Bold : XFontStyleEx.Regular, new XPdfFontOptions(PdfFontEncoding.WinAnsi));
 		}
 
-		private double Width => mGfx.PageSize.Width - 2 * Margin;
+		private double Width {
+			get { return mGfx.PageSize.Width - 2 * Margin; }
+		}
 
 		private void NewPage()
 		{
-			mGfx?.Dispose();
+			if (mGfx != null) {
+				mGfx.Dispose();
+			}
 			mGfx = XGraphics.FromPdfPage(mDocument.AddPage());
 			mY = Margin;
 		}
@@ -84,13 +87,22 @@ namespace PDFReport
 		public void Table(List<string[]> rows)
 		{
 			double size = 8;
-			double[] widths;
+			double[] widths = new double[rows[0].Length];
 			while (true) {
 				var font = Font(size, true);
-				widths = Enumerable.Range(0, rows[0].Length)
-					.Select(c => rows.Max(r => mGfx.MeasureString(r[c] ?? "", font).Width) + size)
-					.ToArray();
-				if (widths.Sum() <= Width || size <= 5) {
+				double sum = 0;
+				for (int c = 0; c < widths.Length; c++) {
+					widths[c] = 0;
+					foreach (var row in rows) {
+						double width = mGfx.MeasureString(row[c] ?? "", font).Width;
+						if (width > widths[c]) {
+							widths[c] = width;
+						}
+					}
+					widths[c] += size;
+					sum += widths[c];
+				}
+				if (sum <= Width || size <= 5) {
 					break;
 				}
 				size -= 0.5;

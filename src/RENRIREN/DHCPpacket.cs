@@ -16,11 +16,7 @@ namespace RENRIREN
 		{
 			DISCOVER = 1,
 			OFFER = 2,
-			REQUEST = 3,
-			DECLINE = 4,
 			ACK = 5,
-			NAK = 6,
-			RELEASE = 7,
 			INFORM = 8
 		}
 
@@ -127,12 +123,9 @@ namespace RENRIREN
 			get { return this[12] == null ? "" : Encoding.ASCII.GetString(this[12]).TrimEnd('\0'); }
 		}
 
-		// The station's current address: ciaddr, or the requested address (option 50)
+		// The station's current address (ciaddr)
 		public string IpAddress {
-			get {
-				string ip = AsDottedQuad(ciaddr);
-				return ip == "0.0.0.0" && this[50] != null ? AsDottedQuad(this[50]) : ip;
-			}
+			get { return AsDottedQuad(ciaddr); }
 		}
 
 		public string SubnetMask {

@@ -12,7 +12,6 @@ namespace RENRIREN
 			this.txtBarcode = new System.Windows.Forms.TextBox();
 			this.btnAdd = new System.Windows.Forms.Button();
 			this.lstBatch = new System.Windows.Forms.ListBox();
-			this.btnClear = new System.Windows.Forms.Button();
 			this.btnOK = new System.Windows.Forms.Button();
 			this.btnCancel = new System.Windows.Forms.Button();
 			this.SuspendLayout();
@@ -46,14 +45,6 @@ namespace RENRIREN
 			this.lstBatch.Size = new System.Drawing.Size(270, 170);
 			this.lstBatch.TabIndex = 2;
 			// 
-			// btnClear
-			// 
-			this.btnClear.Location = new System.Drawing.Point(292, 76);
-			this.btnClear.Name = "btnClear";
-			this.btnClear.Size = new System.Drawing.Size(80, 25);
-			this.btnClear.TabIndex = 3;
-			this.btnClear.Text = "Clear";
-			// 
 			// btnOK
 			// 
 			this.btnOK.Location = new System.Drawing.Point(211, 258);
@@ -80,7 +71,6 @@ namespace RENRIREN
 			this.Controls.Add(this.txtBarcode);
 			this.Controls.Add(this.btnAdd);
 			this.Controls.Add(this.lstBatch);
-			this.Controls.Add(this.btnClear);
 			this.Controls.Add(this.btnOK);
 			this.Controls.Add(this.btnCancel);
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
@@ -98,7 +88,6 @@ namespace RENRIREN
 		internal System.Windows.Forms.ListBox lstBatch;
 		internal System.Windows.Forms.Button btnCancel;
 		private System.Windows.Forms.Button _btnAdd;
-		private System.Windows.Forms.Button _btnClear;
 		private System.Windows.Forms.Button _btnOK;
 
 		internal virtual System.Windows.Forms.Button btnAdd
@@ -121,30 +110,6 @@ namespace RENRIREN
 				if (_btnAdd != null)
 				{
 					_btnAdd.Click += val;
-				}
-			}
-		}
-
-		internal virtual System.Windows.Forms.Button btnClear
-		{
-			get
-			{
-				return _btnClear;
-			}
-
-			[MethodImpl(MethodImplOptions.Synchronized)]
-			set
-			{
-				System.EventHandler val = btnClear_Click;
-				if (_btnClear != null)
-				{
-					_btnClear.Click -= val;
-				}
-
-				_btnClear = value;
-				if (_btnClear != null)
-				{
-					_btnClear.Click += val;
 				}
 			}
 		}

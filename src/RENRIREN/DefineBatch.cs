@@ -64,12 +64,6 @@ namespace RENRIREN
 			txtBarcode.Focus();
 		}
 
-		private void btnClear_Click(object sender, EventArgs e)
-		{
-			lstBatch.Items.Clear();
-			txtBarcode.Focus();
-		}
-
 		private void btnOK_Click(object sender, EventArgs e)
 		{
 			string[] batch = new string[lstBatch.Items.Count];

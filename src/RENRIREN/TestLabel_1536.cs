@@ -1,10 +1,7 @@
-using System;
-
 namespace RENRIREN
 {
 	/// <summary>
-	/// Test label of type 1536. Its barcode names the label id (17 or 27 characters, read by
-	/// GenericDisplayPacket.CreateId).
+	/// Test label of type 1536. Its barcode names the label id (read by GenericDisplayPacket.CreateId).
 	/// </summary>
 	public class TestLabel_1536 : TestLabelBase
 	{
@@ -12,9 +9,6 @@ namespace RENRIREN
 
 		public TestLabel_1536(string barcode) : base(barcode)
 		{
-			if (barcode.Length != 17 && barcode.Length != 27) {
-				throw new Exception("Invalid test label barcode: " + barcode);
-			}
 			// ACK request to the label, as the single frame of the false ACK test
 			mIrFrame = new CommPackets.GenericDisplayPacket();
 			mIrFrame.Protocol = 0x80;

@@ -1,5 +1,3 @@
-using Microsoft.VisualBasic;
-
 namespace RENRIREN
 {
 	/// <summary>
@@ -74,28 +72,10 @@ namespace RENRIREN
 		}
 
 		/// <summary>
-		/// Same rules as Infrastructure.ScanForTrx: the HWID first, then the type text.
+		/// The type that Infrastructure.ScanForTrx chose, from the type text.
 		/// </summary>
 		public eType TypeAsEnum {
 			get {
-				if (Hwid != null && Hwid.StartsWith("NO_HWID")) {
-					return eType.TRX50;
-				}
-				if (Hwid != null && Hwid.Length >= 17) {
-					switch (Strings.Mid(Hwid, 13, 4)) {
-						case "5041":
-						case "5042":
-						case "5043":
-						case "5051":
-						case "5052":
-						case "5053":
-							return eType.TRX45;
-						case "5060":
-						case "5061":
-						case "5062":
-							return eType.TRX50;
-					}
-				}
 				if (Type != null && Type.Contains("TRX50")) {
 					return eType.TRX50;
 				}

@@ -34,18 +34,34 @@ namespace BaseStationStandIn
                 {
                     switch (args[i])
                     {
-                        case "--address": mAddress = args[++i]; break;
-                        case "--type": type = args[++i].ToUpperInvariant(); break;
-                        case "--boot": boot = true; break;
-                        case "--trx": trxList = args[++i]; break;
-                        case "--false-ack": falseAck = double.Parse(args[++i], System.Globalization.CultureInfo.InvariantCulture); break;
-                        case "--dhcp": dhcp = args[++i]; break;
-                        case "--syslog": mSyslog = args[++i]; break;
+                        case "--address":
+                            mAddress = args[++i];
+                            break;
+                        case "--type":
+                            type = args[++i].ToUpperInvariant();
+                            break;
+                        case "--boot":
+                            boot = true;
+                            break;
+                        case "--trx":
+                            trxList = args[++i];
+                            break;
+                        case "--false-ack":
+                            falseAck = double.Parse(args[++i], System.Globalization.CultureInfo.InvariantCulture);
+                            break;
+                        case "--dhcp":
+                            dhcp = args[++i];
+                            break;
+                        case "--syslog":
+                            mSyslog = args[++i];
+                            break;
                         case "--mac":
                             mac = args[++i].Split(':').Select(h => Convert.ToByte(h, 16)).ToArray();
-                            if (mac.Length != 6) throw new ArgumentException("bad MAC " + args[i]);
+                            if (mac.Length != 6)
+                                throw new ArgumentException("bad MAC " + args[i]);
                             break;
-                        default: throw new ArgumentException("unknown option " + args[i]);
+                        default:
+                            throw new ArgumentException("unknown option " + args[i]);
                     }
                 }
                 int ports = type == "NTRX" ? 1 : type == "UBS" ? 4 : type == "BSE3" ? 3 : 32;
@@ -92,7 +108,11 @@ namespace BaseStationStandIn
                 // The line goes out 2 s after the connect: the program starts its syslog listener
                 // only once it has read the station's information.
                 if (mSyslog != null)
-                    new Thread(() => { Thread.Sleep(2000); Syslog("connection from " + peer.Address); }) { IsBackground = true }.Start();
+                    new Thread(() =>
+                    {
+                        Thread.Sleep(2000);
+                        Syslog("connection from " + peer.Address);
+                    }) { IsBackground = true }.Start();
                 new Thread(() => Serve(c, peer.ToString())) { IsBackground = true }.Start();
             }
         }
@@ -113,7 +133,9 @@ namespace BaseStationStandIn
                         while (b.Count < 6 && (n = c.GetStream().Read(buf, 0, buf.Length)) > 0)
                             b.AddRange(buf.Take(n));
                     }
-                    catch (Exception) { }
+                    catch (Exception)
+                    {
+                    }
                     if (b.Count == 6 && b[0] == 0x17 && b[1] == 0x04)
                         Log($"baud rate set to {b[2] | b[3] << 8 | b[4] << 16 | b[5] << 24}");
                     else
@@ -143,7 +165,9 @@ namespace BaseStationStandIn
                     }
                 }
             }
-            catch (Exception e) when (e is System.IO.IOException || e is ObjectDisposedException || e is InvalidOperationException) { }
+            catch (Exception e) when (e is System.IO.IOException || e is ObjectDisposedException || e is InvalidOperationException)
+            {
+            }
             Log("connection from " + peer + " closed");
             c.Close();
         }
@@ -160,12 +184,14 @@ namespace BaseStationStandIn
                 if (input[0] != 0x02)
                 {
                     int skip = input.IndexOf(0x02);
-                    if (skip < 0) skip = input.Count;
+                    if (skip < 0)
+                        skip = input.Count;
                     Log($"BAD: {skip} stray bytes skipped: {Transceiver.Hex(input.Take(skip).ToArray())}");
                     input.RemoveRange(0, skip);
                     continue;
                 }
-                if (input.Count < 4) return null;
+                if (input.Count < 4)
+                    return null;
                 if (input[1] != 0x01 && input[1] != 0x02)
                 {
                     Log($"BAD: frame type {input[1]:X2}");
@@ -174,9 +200,11 @@ namespace BaseStationStandIn
                 }
                 int head = input[1] == 0x01 ? 3 : 4;
                 int length = input[1] == 0x01 ? input[2] : input[2] << 8 | input[3];
-                if (input.Count < head + length + 1) return null;
+                if (input.Count < head + length + 1)
+                    return null;
                 byte sum = 0;
-                for (int i = 0; i < head + length; i++) sum += input[i];
+                for (int i = 0; i < head + length; i++)
+                    sum += input[i];
                 if (sum != input[head + length])
                 {
                     Log($"BAD: checksum {input[head + length]:X2}, expected {sum:X2}: {Transceiver.Hex(input.Take(head + length + 1).ToArray())}");
@@ -242,7 +270,10 @@ namespace BaseStationStandIn
                         lock (mStation)
                             DhcpReply(p, from, xid);
                     }
-                    catch (SocketException e) { Log("DHCP receive: " + e.Message); }
+                    catch (SocketException e)
+                    {
+                        Log("DHCP receive: " + e.Message);
+                    }
                 }
             }) { IsBackground = true }.Start();
             while (true)
@@ -252,7 +283,9 @@ namespace BaseStationStandIn
                 {
                     xid = (uint)rnd.Next();
                     p = new byte[300];
-                    p[0] = 1; p[1] = 1; p[2] = 6;
+                    p[0] = 1;
+                    p[1] = 1;
+                    p[2] = 6;
                     BitConverter.GetBytes(IPAddress.HostToNetworkOrder((int)xid)).CopyTo(p, 4);
                     IPAddress.Parse(mStation.Ip).GetAddressBytes().CopyTo(p, 12);
                     mStation.Mac.CopyTo(p, 28);
@@ -274,12 +307,18 @@ namespace BaseStationStandIn
 
         static void DhcpReply(byte[] p, IPEndPoint from, uint xid)
         {
-            if (p.Length < 240 || p[0] != 2 || !p.Skip(28).Take(6).SequenceEqual(mStation.Mac)) return;
+            if (p.Length < 240 || p[0] != 2 || !p.Skip(28).Take(6).SequenceEqual(mStation.Mac))
+                return;
             var o = new Dictionary<int, byte[]>();
             for (int i = 240; i < p.Length && p[i] != 255;)
             {
-                if (p[i] == 0) { i++; continue; }
-                if (i + 1 >= p.Length || i + 2 + p[i + 1] > p.Length) break;
+                if (p[i] == 0)
+                {
+                    i++;
+                    continue;
+                }
+                if (i + 1 >= p.Length || i + 2 + p[i + 1] > p.Length)
+                    break;
                 o[p[i]] = p.Skip(i + 2).Take(p[i + 1]).ToArray();
                 i += 2 + p[i + 1];
             }
@@ -294,13 +333,17 @@ namespace BaseStationStandIn
                 Log($"DHCP {(type == 2 ? "OFFER" : "ACK")} from {from} ignored: transaction id does not match the last INFORM");
                 return;
             }
-            if (o.ContainsKey(252) && o[252].Length == 2) mStation.IntervalMinutes = o[252][0] << 8 | o[252][1];
-            if (o.ContainsKey(253) && o[253].Length == 1) mStation.Static = o[253][0] == 1;
+            if (o.ContainsKey(252) && o[252].Length == 2)
+                mStation.IntervalMinutes = o[252][0] << 8 | o[252][1];
+            if (o.ContainsKey(253) && o[253].Length == 1)
+                mStation.Static = o[253][0] == 1;
             if (mStation.Static)
             {
                 mStation.Ip = new IPAddress(p.Skip(16).Take(4).ToArray()).ToString();
-                if (o.ContainsKey(1) && o[1].Length == 4) mStation.Mask = new IPAddress(o[1]).ToString();
-                if (o.ContainsKey(3) && o[3].Length == 4) mStation.Gateway = new IPAddress(o[3]).ToString();
+                if (o.ContainsKey(1) && o[1].Length == 4)
+                    mStation.Mask = new IPAddress(o[1]).ToString();
+                if (o.ContainsKey(3) && o[3].Length == 4)
+                    mStation.Gateway = new IPAddress(o[3]).ToString();
             }
             Log($"DHCP {(type == 2 ? "OFFER" : "ACK")} from {from} applied: ip {mStation.Ip} mask {mStation.Mask} gateway {mStation.Gateway} interval {mStation.IntervalMinutes} min static {mStation.Static}");
         }

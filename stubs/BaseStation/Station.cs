@@ -1,4 +1,4 @@
-// Stand-in for the base station itself: its parameters, memory, IR masks, firmware upload
+// Stand-in for the base station itself: its parameters, memory, IR TX mask, firmware upload
 // and the base-station commands it answers; transceiver commands go to Transceiver.
 using System;
 using System.Collections.Generic;
@@ -18,7 +18,7 @@ namespace BaseStationStandIn
         readonly byte[] mRam = new byte[0x10000];
         int mRamWritten;
         readonly List<byte> mFwArea = new List<byte>();
-        byte[] mTxMask = AllOff(), mRxMask = AllOff(), mIs2Mask = AllOff();
+        byte[] mTxMask = AllOff();
         double mFalseAckDue;
         int mFalseAckNext;
         // BSE32 image upload: the image being received, and the two that arrived whole.
@@ -62,7 +62,7 @@ namespace BaseStationStandIn
             {
                 reply = new byte[0];
                 what = "";
-                bool bootCommand = cmd == BsCmd.TD_GETPAR || cmd == BsCmd.TD_SETPAR || cmd == BsCmd.TD_WRMEM || cmd == BsCmd.TD_RDMEM
+                bool bootCommand = cmd == BsCmd.TD_GETPAR || cmd == BsCmd.TD_SETPAR || cmd == BsCmd.TD_WRMEM
                     || cmd == BsCmd.TD_FILLMEM || cmd == BsCmd.TD_CALCCHK || cmd == BsCmd.TD_RAMTST || cmd == BsCmd.TD_GO;
                 if (mState == OperState.BOOT && !bootCommand)
                 {
@@ -72,7 +72,8 @@ namespace BaseStationStandIn
                 switch (cmd)
                 {
                     case BsCmd.TD_GETPAR:
-                        if (d.Length != 1) return Ex.BAD_LENGTH;
+                        if (d.Length != 1)
+                            return Ex.BAD_LENGTH;
                         what = "get " + (BsPar)d[0];
                         if ((BsPar)d[0] == BsPar.OPERSTATE)
                             reply = new[] { (byte)mState };
@@ -84,12 +85,15 @@ namespace BaseStationStandIn
                         return Ex.OK;
                     case BsCmd.TD_SETPAR:
                         {
-                            if (d.Length < 2) return Ex.BAD_LENGTH;
+                            if (d.Length < 2)
+                                return Ex.BAD_LENGTH;
                             BsPar id = (BsPar)d[0];
                             byte[] value = d.Skip(1).ToArray();
                             what = $"set {id} = {Transceiver.Show(value)}";
-                            if (!mPar.ContainsKey(id)) return Ex.UNKNOWN_PARAM;
-                            if (id != BsPar.HOSTNAME && value.Length != mPar[id].Length) return Ex.BAD_LENGTH;
+                            if (!mPar.ContainsKey(id))
+                                return Ex.UNKNOWN_PARAM;
+                            if (id != BsPar.HOSTNAME && value.Length != mPar[id].Length)
+                                return Ex.BAD_LENGTH;
                             mPar[id] = value;
                             if (id == BsPar.TRXDRESET)
                                 what += ": reset" + Reset();
@@ -97,48 +101,43 @@ namespace BaseStationStandIn
                         }
                     case BsCmd.TD_GETTRXPAR:
                     case BsCmd.TD_SETTRXPAR:
-                        if (d.Length < 2 || (cmd == BsCmd.TD_GETTRXPAR && d.Length != 2)) return Ex.BAD_LENGTH;
+                        if (d.Length < 2 || (cmd == BsCmd.TD_GETTRXPAR && d.Length != 2))
+                            return Ex.BAD_LENGTH;
                         return ToTrx(d[0], cmd == BsCmd.TD_GETTRXPAR ? TrxCmd.GETPARAM : TrxCmd.SETPARAM, d.Skip(1).ToArray(), out reply, out what);
                     case BsCmd.TD_TRXLOCCMD:
-                        if (d.Length < 2) return Ex.BAD_LENGTH;
+                        if (d.Length < 2)
+                            return Ex.BAD_LENGTH;
                         return ToTrx(d[0], (TrxCmd)d[1], d.Skip(2).ToArray(), out reply, out what);
-                    case BsCmd.TD_TRXLOCCMD2:
-                        // [port][address][command][data]; the port picks the transceiver.
-                        if (d.Length < 3) return Ex.BAD_LENGTH;
-                        return ToTrx(d[0], (TrxCmd)d[2], d.Skip(3).ToArray(), out reply, out what);
                     case BsCmd.TD_IRTXMASK:
-                    case BsCmd.TD_IRRXMASK:
-                    case BsCmd.TD_IRTXIS2MASK:
-                        if (d.Length != 16) return Ex.BAD_LENGTH;
-                        if (cmd == BsCmd.TD_IRTXMASK) mTxMask = d; else if (cmd == BsCmd.TD_IRRXMASK) mRxMask = d; else mIs2Mask = d;
+                        if (d.Length != 16)
+                            return Ex.BAD_LENGTH;
+                        mTxMask = d;
                         what = "ports " + Ports(d);
                         return Ex.OK;
                     case BsCmd.TD_TRIRPL:
                         return IrTransmit(d, out reply, out what);
                     case BsCmd.TD_WRMEM:
-                    case BsCmd.TD_RDMEM:
                         {
-                            // [memory type][address, 4 bytes high first][count], then for a write the bytes
-                            if (d.Length < 6) return Ex.BAD_LENGTH;
+                            // [memory type][address, 4 bytes high first][count][the bytes]
+                            if (d.Length < 6)
+                                return Ex.BAD_LENGTH;
                             int addr = d[1] << 24 | d[2] << 16 | d[3] << 8 | d[4], n = d[5];
                             BsMem mem = (BsMem)d[0];
-                            what = $"{(cmd == BsCmd.TD_WRMEM ? "write" : "read")} {mem} {addr:X4} {n} bytes";
-                            if (d.Length != (cmd == BsCmd.TD_WRMEM ? 6 + n : 6)) return Ex.BAD_LENGTH;
-                            if (mem == BsMem.FWUPGRADE && cmd == BsCmd.TD_WRMEM)
+                            what = $"write {mem} {addr:X4} {n} bytes";
+                            if (d.Length != 6 + n)
+                                return Ex.BAD_LENGTH;
+                            if (mem == BsMem.FWUPGRADE)
                             {
                                 // Firmware packets arrive at offsets 0, 128, ...; the area holds the image.
-                                while (mFwArea.Count < addr + n) mFwArea.Add(0xFF);
-                                for (int i = 0; i < n; i++) mFwArea[addr + i] = d[6 + i];
+                                while (mFwArea.Count < addr + n)
+                                    mFwArea.Add(0xFF);
+                                for (int i = 0; i < n; i++)
+                                    mFwArea[addr + i] = d[6 + i];
                                 what += $", firmware area now {mFwArea.Count} bytes";
                                 return Ex.OK;
                             }
-                            byte[] memory = mem == BsMem.FWUPGRADE ? mFwArea.ToArray() : mRam;
-                            if (addr + n > memory.Length) return Ex.BAD_LENGTH;
-                            if (cmd == BsCmd.TD_RDMEM)
-                            {
-                                reply = memory.Skip(addr).Take(n).ToArray();
-                                return Ex.OK;
-                            }
+                            if (addr + n > mRam.Length)
+                                return Ex.BAD_LENGTH;
                             Array.Copy(d, 6, mRam, addr, n);
                             mRamWritten += n;
                             return Ex.OK;
@@ -148,50 +147,43 @@ namespace BaseStationStandIn
                     case BsCmd.TD_CALCCHK:
                         {
                             int at = cmd == BsCmd.TD_FILLMEM ? 1 : 0;
-                            if (d.Length != (cmd == BsCmd.TD_FILLMEM ? 6 : 4)) return Ex.BAD_LENGTH;
+                            if (d.Length != (cmd == BsCmd.TD_FILLMEM ? 6 : 4))
+                                return Ex.BAD_LENGTH;
                             int start = (d[at] << 8) | d[at + 1], end = (d[at + 2] << 8) | d[at + 3];
-                            if (end < start) return Ex.BAD_LENGTH;
+                            if (end < start)
+                                return Ex.BAD_LENGTH;
                             if (cmd == BsCmd.TD_CALCCHK)
                             {
                                 int sum = 0;
-                                for (int a = start; a <= end; a++) sum += mRam[a];
+                                for (int a = start; a <= end; a++)
+                                    sum += mRam[a];
                                 reply = new[] { (byte)(sum >> 8), (byte)sum };
                                 what = $"checksum {start:X4}-{end:X4} = {sum & 0xFFFF:X4}";
                                 return Ex.OK;
                             }
                             byte fill = cmd == BsCmd.TD_FILLMEM ? d[5] : (byte)0x55;
-                            for (int a = start; a <= end; a++) mRam[a] = fill;
+                            for (int a = start; a <= end; a++)
+                                mRam[a] = fill;
                             what = cmd == BsCmd.TD_FILLMEM ? $"fill {(BsMem)d[0]} {start:X4}-{end:X4} with {fill:X2}" : $"RAM test {start:X4}-{end:X4} passed";
                             return Ex.OK;
                         }
                     case BsCmd.TD_GO:
                         {
-                            if (d.Length != 2) return Ex.BAD_LENGTH;
+                            if (d.Length != 2)
+                                return Ex.BAD_LENGTH;
                             int addr = (d[0] << 8) | d[1];
                             what = $"go {addr:X4}";
                             if (mState == OperState.BOOT)
                             {
                                 // BSE3, BSE32 and BSE32L keep the application in flash; the others load it into RAM.
                                 bool flash = Type == "BSE3" || Type == "BSE32" || Type == "BSE32L";
-                                if (!flash && mRamWritten == 0) return Ex.NOT_BOOTED;
+                                if (!flash && mRamWritten == 0)
+                                    return Ex.NOT_BOOTED;
                                 mState = OperState.APPL;
                                 what += flash ? ": application started" : $": application started from {mRamWritten} bytes of RAM";
                             }
                             return Ex.OK;
                         }
-                    case BsCmd.TD_CABLELEN:
-                        if (d.Length != 1) return Ex.BAD_LENGTH;
-                        if (d[0] >= 32 || Trx[d[0]] == null) return Ex.NO_TRX;
-                        reply = new byte[] { 0 };
-                        what = $"port {d[0] + 1}: cable 0";
-                        return Ex.OK;
-                    case BsCmd.TD_HWTEST:
-                        if (d.Length < 1 || d.Length > 2) return Ex.BAD_LENGTH;
-                        reply = new[] { d[0] };
-                        what = $"test {d[0]} passed";
-                        return Ex.OK;
-                    case BsCmd.TD_DLPLD:
-                        return Ex.OK;
                     case BsCmd.TD_IMAGE:
                     case BsCmd.TD_PACKET:
                     case BsCmd.TD_SWITCHENV:
@@ -223,10 +215,15 @@ namespace BaseStationStandIn
                 byte e = t.Command(cmd, d, out byte[] r, out string w);
                 if (e == Ex.OK)
                 {
-                    if (texts.Count == 0) reply = r;
+                    if (texts.Count == 0)
+                        reply = r;
                     texts.Add(w);
                 }
-                else if (errorText == null) { error = e; errorText = w; }
+                else if (errorText == null)
+                {
+                    error = e;
+                    errorText = w;
+                }
             }
             if (texts.Count == 0)
             {
@@ -245,28 +242,41 @@ namespace BaseStationStandIn
         byte IrTransmit(byte[] d, out byte[] reply, out string what)
         {
             reply = new byte[0];
-            if (d.Length < 2) { what = ""; return Ex.BAD_LENGTH; }
+            if (d.Length < 2)
+            {
+                what = "";
+                return Ex.BAD_LENGTH;
+            }
             SendMode mode = 0;
             ProtocolMode protocol = 0;
             bool known = false;
             foreach (ProtocolMode p in Enum.GetValues(typeof(ProtocolMode)))
                 foreach (SendMode m in Enum.GetValues(typeof(SendMode)))
-                    if ((byte)p + (byte)m == d[0]) { protocol = p; mode = m; known = true; }
+                    if ((byte)p + (byte)m == d[0])
+                    {
+                        protocol = p;
+                        mode = m;
+                        known = true;
+                    }
             byte[] frame = d.Skip(1).ToArray();
             what = $"{(known ? mode + " " + protocol : "tag " + d[0])} frame {Transceiver.Hex(frame)}";
-            if (!known) return Ex.BAD_LENGTH;
-            if (mode != SendMode.NORMAL) return Ex.OK;
+            if (!known)
+                return Ex.BAD_LENGTH;
+            if (mode != SendMode.NORMAL)
+                return Ex.OK;
             var sending = Trx.Where(t => t != null && t.Booted && (mTxMask[t.Port / 8] & (1 << (t.Port % 8))) == 0).ToList();
             bool fat = frame.Length >= 6 && frame[0] == 0x80 && frame.Skip(1).Take(4).SequenceEqual(FatTagId) && frame[5] == 0x97;
             if (fat)
             {
                 mFalseAckDue += mFalseAckRate;
                 sending = mFalseAckDue >= 1 && sending.Count > 0 ? new List<Transceiver> { sending[mFalseAckNext++ % sending.Count] } : new List<Transceiver>();
-                if (sending.Count > 0) mFalseAckDue -= 1;
+                if (sending.Count > 0)
+                    mFalseAckDue -= 1;
                 what += sending.Count > 0 ? ": false ACK" : ": no label";
             }
             reply = sending.SelectMany(t => new[] { (byte)(0x80 | t.Port), t.Strength }).ToArray();
-            if (reply.Length > 0) what += " -> ACK " + string.Join(",", sending.Select(t => $"port {t.Port + 1}/{t.Strength}"));
+            if (reply.Length > 0)
+                what += " -> ACK " + string.Join(",", sending.Select(t => $"port {t.Port + 1}/{t.Strength}"));
             return Ex.OK;
         }
 
@@ -278,7 +288,8 @@ namespace BaseStationStandIn
             {
                 // [type][tag][length, 4 bytes LSB first][CCITT CRC, 2 bytes LSB first]
                 what = "image header";
-                if (d.Length != 8 || d[0] > 1) return Ex.BAD_LENGTH;
+                if (d.Length != 8 || d[0] > 1)
+                    return Ex.BAD_LENGTH;
                 mImageType = d[0];
                 mImageTag = d[1];
                 mImageLength = d[2] | d[3] << 8 | d[4] << 16 | d[5] << 24;
@@ -293,26 +304,37 @@ namespace BaseStationStandIn
             {
                 // [frame number from 1][tag][length, 2 bytes LSB first][data]
                 what = "image packet";
-                if (mImage == null || d.Length < 4) return Ex.FW_PROTOCOL;
+                if (mImage == null || d.Length < 4)
+                    return Ex.FW_PROTOCOL;
                 int n = d[2] | d[3] << 8;
                 what = $"{names[mImageType]} packet {d[0]}, {n} bytes";
-                if (d[0] != mImageFrame || d[1] != mImageTag) return Ex.FW_PROTOCOL;
-                if (n != d.Length - 4 || mImage.Length + n > mImageLength) return Ex.FW_CRC;
+                if (d[0] != mImageFrame || d[1] != mImageTag)
+                    return Ex.FW_PROTOCOL;
+                if (n != d.Length - 4 || mImage.Length + n > mImageLength)
+                    return Ex.FW_CRC;
                 mImage.Write(d, 4, n);
                 mImageFrame++;
                 what += $", {mImage.Length} of {mImageLength}";
-                if (mImage.Length < mImageLength) return Ex.OK;
+                if (mImage.Length < mImageLength)
+                    return Ex.OK;
                 int crc = Crc(mImage.ToArray());
                 what += $", CRC {crc:X4}";
-                if (crc != mImageCrc) { mImage = null; what += " mismatch"; return Ex.FW_CRC; }
+                if (crc != mImageCrc)
+                {
+                    mImage = null;
+                    what += " mismatch";
+                    return Ex.FW_CRC;
+                }
                 mImageDone[mImageType] = mImageLength;
                 mImage = null;
                 what += " OK, written to flash";
                 return Ex.OK;
             }
             what = $"switch environment: kernel {mImageDone[0]} bytes, ramdisk {mImageDone[1]} bytes";
-            if (mImageDone[0] == 0 || mImageDone[1] == 0) return Ex.FW_PROTOCOL;
-            mImageDone[0] = mImageDone[1] = 0;
+            if (mImageDone[0] == 0 || mImageDone[1] == 0)
+                return Ex.FW_PROTOCOL;
+            mImageDone[0] = 0;
+            mImageDone[1] = 0;
             return Ex.OK;
         }
 
@@ -323,8 +345,6 @@ namespace BaseStationStandIn
             mState = mStartInBoot ? OperState.BOOT : OperState.APPL;
             mRamWritten = 0;
             mTxMask = AllOff();
-            mRxMask = AllOff();
-            mIs2Mask = AllOff();
             if (mFwArea.Count > 0)
             {
                 what = $", firmware image of {mFwArea.Count} bytes installed (sum {mFwArea.Sum(b => b) & 0xFFFF:X4})";

@@ -13,7 +13,6 @@ namespace BaseStationStandIn
         public readonly string Kind;
         /// <summary>A TRX40 runs from RAM: it is booted by a RAM write and GO, and a reset stops it.</summary>
         public bool Booted;
-        public byte[] TxMask = Enumerable.Repeat((byte)0xFF, 16).ToArray();
         readonly Dictionary<TrxPar, byte[]> mPar = new Dictionary<TrxPar, byte[]>();
         readonly byte[] mRam = new byte[0x10000];
         readonly byte[] mFwMem = new byte[0x10000];
@@ -48,43 +47,16 @@ namespace BaseStationStandIn
             Add(TrxPar.IQOFFSET, 0, (byte)(10 + port));
             Add(TrxPar.LEDS, 0);
             if (kind != "TRX40")
-            {
                 mPar[TrxPar.HWID_REAL] = hwid;
-                Add(TrxPar.DISPLAY, 0);
-            }
-            if (kind == "TRX45")
-            {
-                Add(TrxPar.DDSVAL, 0x12, 0x34, 0x56, 0x78);
-                Add(TrxPar.PWMVAL, 0x01, 0x80);
-                Add(TrxPar.DEBUG, 0x00, 0x64);
-                Add(TrxPar.IRDUTYVAL, 50);
-                Add(TrxPar.PLDVERSION, 7);
-                Add(TrxPar.DCOFFSET, 0x02, 0x00);
-                Add(TrxPar.RXDATA, 0x01, 0x00, 0x02, 0x00);
-                Add(TrxPar.NDLEV, 0x00, 0x10, 0x00, 0x40, 0x00, 0x20);
-                Add(TrxPar.IRRXCOEFF, 1, 2, 3, 4, 5, 6, 7, 8);
-                Add(TrxPar.CORRECTIONTABLEON, 1);
-                Add(TrxPar.HALFWAYTORAIL, 0x08, 0x00);
-                Add(TrxPar.AVERAGENOISE, 0x00, 0x30);
-                Add(TrxPar.NDT, 0x00, 0x50);
-                byte[] rev = new byte[16];
-                Text("REV-B").CopyTo(rev, 0);
-                mPar[TrxPar.HWREV] = rev;
-            }
             if (kind == "TRX50")
             {
-                byte[] iq = new byte[32];
-                for (int i = 0; i < 8; i++)
-                    BigEndian(iq, 4 * i, 4, (i - 4) * 25 + port);
-                mPar[TrxPar.IQOFFSET50] = iq;
+                Add(TrxPar.DISPLAY, 0);
                 Add(TrxPar.C3MODE, 0);
                 Add(TrxPar.OLDDMMODE, 0);
                 byte[] noise = new byte[4];
                 BigEndian(noise, 0, 4, 1000 + 10 * port);
                 mPar[TrxPar.NOISE] = noise;
                 Add(TrxPar.SNRMULT, 4);
-                mPar[TrxPar.SIGNAL_INFO_CH1] = SignalInfo(1);
-                mPar[TrxPar.SIGNAL_INFO_CH2] = SignalInfo(2);
             }
         }
 
@@ -99,10 +71,12 @@ namespace BaseStationStandIn
             switch (cmd)
             {
                 case TrxCmd.SETPARAM:
-                    if (d.Length < 1) return Ex.BAD_LENGTH;
+                    if (d.Length < 1)
+                        return Ex.BAD_LENGTH;
                     return SetParam((TrxPar)d[0], d.Skip(1).ToArray(), out what);
                 case TrxCmd.GETPARAM:
-                    if (d.Length != 1) return Ex.BAD_LENGTH;
+                    if (d.Length != 1)
+                        return Ex.BAD_LENGTH;
                     return GetParam((TrxPar)d[0], out reply, out what);
                 case TrxCmd.TEST:
                     what = "test " + Hex(d);
@@ -113,21 +87,16 @@ namespace BaseStationStandIn
                         what = "LEDs " + (mLedOn ? "on" : "off");
                     }
                     return Ex.OK;
-                case TrxCmd.TXMASK:
-                    if (d.Length != 17 || d[0] != 16) return Ex.BAD_LENGTH;
-                    TxMask = d.Skip(1).ToArray();
-                    what = "TX mask " + Hex(TxMask);
-                    return Ex.OK;
-                case TrxCmd.FILTFRAME:
-                case TrxCmd.NRFRAME:
-                    return Ex.OK;
                 case TrxCmd.WRITEMEM:
                     {
-                        if (d.Length < 4) return Ex.BAD_LENGTH;
+                        if (d.Length < 4)
+                            return Ex.BAD_LENGTH;
                         int addr = (d[1] << 8) | d[2], n = d.Length - 3;
-                        if (addr + n > 0x10000) return Ex.BAD_LENGTH;
+                        if (addr + n > 0x10000)
+                            return Ex.BAD_LENGTH;
                         // Only the TRX50 takes a firmware image.
-                        if ((TrxMem)d[0] == TrxMem.FWUPGRADE && Kind != "TRX50") return Ex.UNKNOWN_COMMAND;
+                        if ((TrxMem)d[0] == TrxMem.FWUPGRADE && Kind != "TRX50")
+                            return Ex.UNKNOWN_COMMAND;
                         if ((TrxMem)d[0] == TrxMem.FWUPGRADE)
                         {
                             Array.Copy(d, 3, mFwMem, addr, n);
@@ -144,10 +113,13 @@ namespace BaseStationStandIn
                     }
                 case TrxCmd.READMEM:
                     {
-                        if (d.Length != 4) return Ex.BAD_LENGTH;
+                        if (d.Length != 4)
+                            return Ex.BAD_LENGTH;
                         int addr = (d[1] << 8) | d[2], n = d[3];
-                        if (addr + n > 0x10000) return Ex.BAD_LENGTH;
-                        if ((TrxMem)d[0] == TrxMem.FWUPGRADE && Kind != "TRX50") return Ex.UNKNOWN_COMMAND;
+                        if (addr + n > 0x10000)
+                            return Ex.BAD_LENGTH;
+                        if ((TrxMem)d[0] == TrxMem.FWUPGRADE && Kind != "TRX50")
+                            return Ex.UNKNOWN_COMMAND;
                         reply = new byte[n];
                         Array.Copy((TrxMem)d[0] == TrxMem.FWUPGRADE ? mFwMem : mRam, addr, reply, 0, n);
                         what = $"read {(TrxMem)d[0]} {addr:X4} {n} bytes";
@@ -155,11 +127,14 @@ namespace BaseStationStandIn
                     }
                 case TrxCmd.GO:
                     {
-                        if (d.Length != 2) return Ex.BAD_LENGTH;
+                        if (d.Length != 2)
+                            return Ex.BAD_LENGTH;
                         int addr = (d[0] << 8) | d[1];
                         what = $"go {addr:X4}";
-                        if (Booted) return Ex.OK;
-                        if (mRamWritten == 0) return Ex.NOT_BOOTED;
+                        if (Booted)
+                            return Ex.OK;
+                        if (mRamWritten == 0)
+                            return Ex.NOT_BOOTED;
                         Booted = true;
                         what += $", booted from {mRamWritten} bytes of RAM";
                         return Ex.OK;
@@ -167,9 +142,11 @@ namespace BaseStationStandIn
                 case TrxCmd.RAMTEST:
                 case TrxCmd.FILLMEM:
                     {
-                        if (d.Length != (cmd == TrxCmd.RAMTEST ? 4 : 5)) return Ex.BAD_LENGTH;
+                        if (d.Length != (cmd == TrxCmd.RAMTEST ? 4 : 5))
+                            return Ex.BAD_LENGTH;
                         int start = (d[0] << 8) | d[1], end = (d[2] << 8) | d[3];
-                        if (end < start) return Ex.BAD_LENGTH;
+                        if (end < start)
+                            return Ex.BAD_LENGTH;
                         byte fill = cmd == TrxCmd.RAMTEST ? (byte)0x55 : d[4];
                         for (int a = start; a <= end; a++)
                             mRam[a] = fill;
@@ -186,8 +163,10 @@ namespace BaseStationStandIn
             value = new byte[0];
             if (id == TrxPar.STATUS)
                 mPar[id] = new byte[] { (byte)(Booted ? 5 : 1) };
-            if (!mPar.ContainsKey(id)) return Ex.UNKNOWN_PARAM;
-            if (!Booted && !BootPars.Contains(id)) return Ex.NOT_BOOTED;
+            if (!mPar.ContainsKey(id))
+                return Ex.UNKNOWN_PARAM;
+            if (!Booted && !BootPars.Contains(id))
+                return Ex.NOT_BOOTED;
             value = (byte[])mPar[id].Clone();
             what += " = " + Show(value);
             return Ex.OK;
@@ -196,13 +175,17 @@ namespace BaseStationStandIn
         public byte SetParam(TrxPar id, byte[] value, out string what)
         {
             what = $"set {id} = {Show(value)}";
-            if (!mPar.ContainsKey(id) || id == TrxPar.STATUS || id == TrxPar.TYPE || id == TrxPar.HWID_REAL) return Ex.UNKNOWN_PARAM;
-            if (!Booted && !BootPars.Contains(id)) return Ex.NOT_BOOTED;
-            if (value.Length != mPar[id].Length && id != TrxPar.HWID && id != TrxPar.SWID) return Ex.BAD_LENGTH;
+            if (!mPar.ContainsKey(id) || id == TrxPar.STATUS || id == TrxPar.TYPE || id == TrxPar.HWID_REAL)
+                return Ex.UNKNOWN_PARAM;
+            if (!Booted && !BootPars.Contains(id))
+                return Ex.NOT_BOOTED;
+            if (value.Length != mPar[id].Length && id != TrxPar.HWID && id != TrxPar.SWID)
+                return Ex.BAD_LENGTH;
             if (id == TrxPar.CMD)
             {
                 // 07 BE EF resets the transceiver.
-                if (!value.SequenceEqual(new byte[] { 0x07, 0xBE, 0xEF })) return Ex.UNKNOWN_PARAM;
+                if (!value.SequenceEqual(new byte[] { 0x07, 0xBE, 0xEF }))
+                    return Ex.UNKNOWN_PARAM;
                 what = "reset" + Reset();
                 return Ex.OK;
             }
@@ -224,24 +207,6 @@ namespace BaseStationStandIn
             mRamWritten = 0;
             mLedOn = false;
             return what;
-        }
-
-        byte[] SignalInfo(int channel)
-        {
-            byte[] b = new byte[30];
-            b[0] = 1;
-            b[1] = (byte)channel;
-            b[2] = (byte)(0x40 + Port);
-            BigEndian(b, 3, 4, 5000 - 50 * Port);
-            BigEndian(b, 7, 4, 300 + Port);
-            BigEndian(b, 11, 4, 100);
-            BigEndian(b, 15, 2, 120 - Port);
-            BigEndian(b, 17, 2, -80 + Port);
-            BigEndian(b, 19, 2, 12);
-            b[21] = 24;
-            BigEndian(b, 22, 4, 2400);
-            BigEndian(b, 26, 4, 2350);
-            return b;
         }
 
         void Add(TrxPar id, params byte[] value) => mPar[id] = value;

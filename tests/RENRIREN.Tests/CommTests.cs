@@ -84,15 +84,6 @@ namespace RENRIREN.Tests
         }
 
         [Fact]
-        public void RequestIsAnsweredThroughTheQueue()
-        {
-            BSResponseFrame response = Exchange(new AnsweringInterface());
-            Assert.Equal(4, response.Response);
-            Assert.Equal(0x22, response.Exception);
-            Assert.Equal(new byte[] { 0x10, 0x20 }, response.DataBytes);
-        }
-
-        [Fact]
         public void UnansweredRequestTimesOut()
         {
             var ex = Assert.Throws<QueueTimeoutException>(() => Exchange(new AnsweringInterface { Silent = true }));
@@ -105,6 +96,8 @@ namespace RENRIREN.Tests
             int corruptFrames = 0;
             BSResponseFrame response = Exchange(new AnsweringInterface { CorruptFirst = true }, (value, text) => corruptFrames++);
             Assert.Equal(1, corruptFrames);
+            Assert.Equal(4, response.Response);
+            Assert.Equal(0x22, response.Exception);
             Assert.Equal(new byte[] { 0x10, 0x20 }, response.DataBytes);
         }
 

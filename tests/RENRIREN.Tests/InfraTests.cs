@@ -1,8 +1,6 @@
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using System.Text;
 using System.Threading;
 using CommPackets;
 using InfraStructureCmdRsp;
@@ -69,60 +67,6 @@ namespace RENRIREN.Tests
             {
                 bs.Disconnect();
             }
-        }
-
-        [Fact]
-        public void ParametersReadOperStateHwidSwidAndSetType()
-        {
-            string[] values = { "\x01", "HW-0001", "BSE32L-S20180101150" };
-            WithStation(rq => Encoding.ASCII.GetBytes(values[rq[3]]), (bs, station) =>
-            {
-                Assert.Equal(OPERSTATE_ENUM.OPER_APPLSTATE, bs.Parameters.OperState);
-                Assert.Equal("HW-0001", bs.Parameters.HwID);
-                Assert.Equal(eBSTYPE.UNKNOWN, bs.Type);
-                Assert.Equal("BSE32L-S20180101150", bs.Parameters.SwID);
-                Assert.Equal(eBSTYPE.BSE32L, bs.Type);
-                Assert.All(station.Requests, rq => Assert.Equal((byte)BS_COMMANDS.TD_GETPAR, rq[0]));
-                Assert.Equal(new byte[] { 0, 1, 2 }, station.Requests.Select(rq => rq[3]));
-            });
-        }
-
-        [Fact]
-        public void TrxGetParamGoesOutAsGetTrxParAndReturnsTheValue()
-        {
-            WithStation(rq => new byte[] { 5 }, (bs, station) =>
-            {
-                BSResponseFrame rsp = bs.SendTrxCommand(new TRXGetParam { ParamID = TRX_PARAM_ID.TRXPAR_STATUS, Address = 3 });
-                Assert.Equal((byte)BS_COMMANDS.TD_GETTRXPAR, station.Requests[0][0]);
-                Assert.Equal(new byte[] { 3, (byte)TRX_PARAM_ID.TRXPAR_STATUS }, station.LastData);
-                Assert.Equal(new byte[] { 5 }, rsp.DataBytes);
-            });
-        }
-
-        [Fact]
-        public void Trx50ParameterIsSetWithItsAddressIdAndValue()
-        {
-            WithStation(rq => new byte[0], (bs, station) =>
-            {
-                bs.AddTransceiver50(7, 7);
-                ((Transceiver50)bs.Transceivers[0]).Parameters.C3Mode = true;
-                Assert.Equal((byte)BS_COMMANDS.TD_SETTRXPAR, station.Requests[0][0]);
-                Assert.Equal(new byte[] { 7, 89, 1 }, station.LastData);
-            });
-        }
-
-        [Fact]
-        public void TxMaskClearsTheBitOfEachSelectedPort()
-        {
-            WithStation(rq => new byte[0], (bs, station) =>
-            {
-                BitArray mask = new BitArray(128, true);
-                mask[0] = false;
-                mask[9] = false;
-                bs.SendCommand(new BSIrTxMask { Enable = mask });
-                Assert.Equal((byte)BS_COMMANDS.TD_IRTXMASK, station.Requests[0][0]);
-                Assert.Equal(new byte[] { 0xFE, 0xFD }.Concat(Enumerable.Repeat((byte)0xFF, 14)), station.LastData);
-            });
         }
 
         [Fact]

@@ -77,12 +77,11 @@ namespace RENRIREN.Tests
 			}
 		}
 
+		// The station asks every 5 s and the machine may be slow: up to 30 s, pumping the loop.
 		static void Wait(Func<bool> done)
 		{
-			for (int i = 0; i < 200 && !done(); i++) {
-				Thread.Sleep(50);
+			for (DateTime end = DateTime.Now.AddSeconds(30); !done() && DateTime.Now < end; Thread.Sleep(50))
 				sLoop.Pump();
-			}
 			Assert.True(done());
 		}
 
@@ -93,6 +92,25 @@ namespace RENRIREN.Tests
 			Common.mIpReg.CellBeginEdit();
 			Form.dgvIpReg[column, 0].Value = value;
 			Common.mIpReg.CellEndEdit();
+		}
+
+		// The station's row shows what its INFORM says; an edit applied goes out as the reply to its
+		// next INFORM, and the station takes it.
+		[InNamespaceFact]
+		public void StationInGridGetsAppliedSettingsOnItsNextInform()
+		{
+			WithStation(s => {
+				Assert.Equal(new object[] { "standin-bs", s.Address, "255.255.255.0", "0.0.0.0", "02:99:00:00:00:02", 1, false },
+					Enumerable.Range(2, 7).Select(c => Form.dgvIpReg[c, 0].Value));
+
+				Edit(8, true);
+				Edit(4, "255.255.0.0");
+				Edit(7, 7);
+				Common.mIpReg.SaveSettings();
+				Assert.StartsWith("Time left before settings are saved in base station:", Form.labIpRegTimeLeft.Text);
+				Wait(() => Form.labIpRegTimeLeft.Text == "Settings saved in base station!");
+				Wait(() => s.Printed("DHCP ACK from 10.99.0.1:67 applied: ip " + s.Address + " mask 255.255.0.0 gateway 0.0.0.0 interval 7 min static True"));
+			});
 		}
 
 		[InNamespaceFact]

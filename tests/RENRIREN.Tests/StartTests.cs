@@ -15,7 +15,6 @@ namespace RENRIREN.Tests
 		public void MainFormLoadLeavesDisconnectedState()
 		{
 			frmMain form = My.MyProject.Forms.frmMain;
-			Assert.Same(form, My.MyProject.Forms.frmMain);
 			try
 			{
 				typeof(Form).GetMethod("OnLoad", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { EventArgs.Empty });

@@ -1,10 +1,14 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Ionic.Zip;
+using PdfSharp.Pdf.Content;
+using PdfSharp.Pdf.Content.Objects;
+using PdfSharp.Pdf.IO;
 using Xunit;
 
 namespace RENRIREN.Tests
@@ -221,8 +225,8 @@ namespace RENRIREN.Tests
 		}
 
 		// Set reports root directory: the next connection's report goes to
-		// <root>\<store>\<date>_<time>_BS_<name>.pdf; after a false-ACK test and an IR link test
-		// (default mode) it holds both results, and View test report writes it again.
+		// <root>\<store>\<date>_<time>_BS_<name>.pdf; after a false-ACK test (two false ACKs) and an
+		// IR link test (default mode) it holds both results, and View test report writes it again.
 		[Fact]
 		public void ReportUnderTheReportsRootHoldsInstallationFatAndIrltResults()
 		{
@@ -230,7 +234,7 @@ namespace RENRIREN.Tests
 			Directory.CreateDirectory(root);
 			My.MySettings.Default.ReportRootDir = root + "\\";
 			try {
-				Connected("--type BSE32L --trx 0:TRX50", (f, s) => {
+				Connected("--type BSE32L --trx 0:TRX50 --false-ack 0.025", (f, s) => {
 					Tick(f, 0);
 					f.txtFATframesToSend.Text = "100";
 					Common.mStatus = Common.App_Status.FAT_RUNNING;
@@ -247,8 +251,9 @@ namespace RENRIREN.Tests
 					Assert.Matches(@"\d{8}_\d{6}_BS_BS1\.pdf$", pdf);
 					File.Delete(pdf);
 					WithDialogs(Common.mReport.ViewTestReport);
-					string text = string.Join("|", PdfReportTests.PdfStrings(pdf));
-					foreach (string t in new[] { "Installation record", "Base station: BS1", "TRX50-01000-5060-A1", "False ACK test, subcell 1", "NotEnoughFrames", "IR link test, subcell 1", "none (default mode)" })
+					string text = string.Join("|", PdfStrings(pdf));
+					foreach (string t in new[] { "Installation record", "Base station: BS1", "|1|TRX50-01000-5060-A1|TRX50|", "False ACK test, subcell 1",
+					                             "|1|TRX50-01000-5060-A1|TRX50|100|2|Fail|", "|Test started|1|", "|False ACK|1|16|", "IR link test, subcell 1", "Result: OK", "none (default mode)" })
 						Assert.Contains(t, text);
 				});
 			} finally {
@@ -322,6 +327,26 @@ namespace RENRIREN.Tests
 			} finally {
 				File.Delete(file);
 			}
+		}
+
+		// The strings of the PDF's content streams, in drawing order.
+		static List<string> PdfStrings(string file)
+		{
+			var strings = new List<string>();
+			foreach (var page in PdfReader.Open(file, PdfDocumentOpenMode.Import).Pages)
+				Collect(ContentReader.ReadContent(page), strings);
+			return strings;
+		}
+
+		static void Collect(CObject obj, List<string> strings)
+		{
+			if (obj is CString s)
+				strings.Add(s.Value);
+			else if (obj is COperator op)
+				Collect(op.Operands, strings);
+			else if (obj is CSequence seq)
+				foreach (var o in seq)
+					Collect(o, strings);
 		}
 
 		// An Intel HEX file of the image at 0x8000, 16 bytes a record.

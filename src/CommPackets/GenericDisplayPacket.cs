@@ -39,13 +39,14 @@ namespace CommPackets
         public GenericDisplayPacket(string hexStr) : base()
         {
             mbPLXfield = new byte[2];
+            mbIDData = new byte[4];
             // Every byte needs two hex digits, so an odd length cannot be parsed.
             if (hexStr.Length % 2 != 0)
                 throw new System.Exception("hexStr.Length must be a multiple of 2");
             int bufferSize = (int)System.Math.Round(hexStr.Length / 2d);
             
-            // This packet has no ID, protocol or payload. AsByteBuffer returns these bytes
-            // unchanged and never adds a CRC.
+            // This packet has a zero ID and no protocol or payload. AsByteBuffer returns these
+            // bytes unchanged and never adds a CRC.
             mFrameData = new byte[bufferSize-1 + 1];
             short j = 0;
             var whileEnd1 = bufferSize - 1;

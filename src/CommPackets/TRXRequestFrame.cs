@@ -40,8 +40,9 @@ namespace CommPackets
                     if (value)
                     {   // Shift the Frame contents down by one byte
                         // DataIndex still reflects the old addressed layout here, so the copy
-                        // starts at the length byte and runs through the checksum byte.
-                        for (int i = DataIndex - 1; i <= DataIndex + Length; ++i)
+                        // starts at the address byte and runs through the checksum byte; the end
+                        // is taken once, because the copy overwrites the length byte.
+                        for (int i = ADDRESS_INDEX, last = DataIndex + Length; i < last; ++i)
                             mbFrameBuffer[i] = mbFrameBuffer[i + 1];
                     }
                     else

@@ -12,7 +12,8 @@ namespace InfraStructureCmdRsp
     /// <summary>
     /// Wraps each base station command object in a request frame and sends it through CommandQueue.
     /// WaitForResponse decides, per call, whether the queue waits for the station's reply. Most
-    /// helpers return true once the send returns, so a failed send only shows up as an exception.
+    /// helpers return true once the send returns, so a failed send only shows up as an exception;
+    /// the write, go and mask helpers also throw when the station's reply refuses the command.
     /// </summary>
     public class BSCommands
     {
@@ -87,6 +88,18 @@ namespace InfraStructureCmdRsp
         }
 
         /// <summary>
+        /// Throws for a reply that carries a nonzero exception code; no reply, when none is
+        /// awaited, passes.
+        /// </summary>
+        private static void CheckException(CommPackets.BSResponseFrame rsp)
+        {
+            if ((rsp != null) && (rsp.Exception != 0))
+                throw new InfraStructureCommandException("Send command exception",
+                    InfraStructureCommandException.EXCEPTION_SOURCE.BASESTATION,
+                    rsp.Exception);
+        }
+
+        /// <summary>
         /// Same as the overload above, for a request frame the caller has already built.
         /// </summary>
         public CommPackets.BSResponseFrame SendCommand(CommPackets.BSRequestFrame requestFrame, [Optional, DefaultParameterValue((byte)0)] ref byte reqID)
@@ -132,7 +145,7 @@ namespace InfraStructureCmdRsp
             oBSCommands.NofBytesToWrite = NofBytesToWrite;
 
             byte reqID = 0;
-            SendCommand(oBSCommands, ref reqID);
+            CheckException(SendCommand(oBSCommands, ref reqID));
             return true;
         }
 
@@ -180,7 +193,7 @@ namespace InfraStructureCmdRsp
             // Forces waiting on for this command and for every later call.
             WaitForResponse = true;
             byte reqID = 0;
-            SendCommand(command, ref reqID);
+            CheckException(SendCommand(command, ref reqID));
             return true;
         }
 
@@ -267,45 +280,53 @@ namespace InfraStructureCmdRsp
                 MyTrace.Trace.Switch.Level = SourceLevels.Error;
             }
             // UBound gives the last index. An empty array gives -1, so no frames are sent.
-            for (int i = 0, loopTo1 = Information.UBound(irFrames, 1); i <= loopTo1; i++)
+            try
             {
-                // HoldOff is a delay in milliseconds before this frame.
-                if (irFrames[i].HoldOff > 0)
+                for (int i = 0, loopTo1 = Information.UBound(irFrames, 1); i <= loopTo1; i++)
                 {
-                    Thread.Sleep(irFrames[i].HoldOff);
+                    // HoldOff is a delay in milliseconds before this frame.
+                    if (irFrames[i].HoldOff > 0)
+                    {
+                        Thread.Sleep(irFrames[i].HoldOff);
+                    }
+
+                    // Tx frame
+                    if (reqID == null)
+                    {
+                        byte singleReqID = 0;
+                        IRTransmitSingle(irFrames[i], ref singleReqID);
+                    }
+                    else
+                    {
+                        IRTransmitSingle(irFrames[i], ref reqID[i]);
+                    }
+
+                    // break queue build so that exceptions can be detected in time: 10 request are ~300ms @ 32Kbit/s, timeout is 5s
+                    if ((i + 1) % 10 == 0)
+                        CommandQueue.WaitForPendingQueue();
+
+                    // Cancel stops sending, but the restore and wakeup stop below still run, and
+                    // the method returns true.
+                    if (worker != null && worker.CancellationPending)
+                        break;
                 }
 
-                // Tx frame
-                if (reqID == null)
-                {
-                    byte singleReqID = 0;
-                    IRTransmitSingle(irFrames[i], ref singleReqID);
-                }
-                else
-                {
-                    IRTransmitSingle(irFrames[i], ref reqID[i]);
-                }
-
-                // break queue build so that exceptions can be detected in time: 10 request are ~300ms @ 32Kbit/s, timeout is 5s
-                if ((i + 1) % 10 == 0)
-                    CommandQueue.WaitForPendingQueue();
-
-                // Cancel stops sending, but the restore and wakeup stop below still run, and the
-                // method returns true.
-                if (worker != null && worker.CancellationPending)
-                    break;
-            }
-
-            if (hiSpeed)
-            {
                 // Drain before restoring, so every frame sent above completes under the hiSpeed
                 // settings.
-                CommandQueue.WaitForAllPendingOperations();
-                WaitForResponse = currentWaitForResponse;
-                CommandQueue.CommandDepth = oldCommandDepth;
+                if (hiSpeed)
+                    CommandQueue.WaitForAllPendingOperations();
+            }
+            finally
+            {
+                // A send that throws still gets the settings put back.
+                if (hiSpeed)
+                {
+                    WaitForResponse = currentWaitForResponse;
+                    CommandQueue.CommandDepth = oldCommandDepth;
 
-                // reset trace level
-                MyTrace.Trace.Switch.Level = (SourceLevels)oldTraceLevel;
+                    // reset trace level
+                    MyTrace.Trace.Switch.Level = (SourceLevels)oldTraceLevel;
+                }
             }
 
             // Stop the wakeup only if this call started one.
@@ -401,19 +422,20 @@ namespace InfraStructureCmdRsp
         }
 
         /// <summary>
-        /// Each listed port number is set to true in the mask; ports not listed keep the mask's
-        /// defaults. Timeout is 4000 ms for this command and is then set to 5000 ms, whatever it
-        /// was before.
+        /// Each listed port number is set to false in the mask, which clears its bit; ports not
+        /// listed keep the mask's defaults. Timeout is 4000 ms for this command and is then set
+        /// to 5000 ms, whatever it was before.
         /// </summary>
         public bool TxMask(int[] enabledPorts)
         {
             var oBSIrTxMask = new BSIrTxMask();
             for (int i = 0, loopTo = Information.UBound(enabledPorts, 1); i <= loopTo; i++)
-                oBSIrTxMask[enabledPorts[i]] = true;
+                oBSIrTxMask[enabledPorts[i]] = false;
             CommandQueue.Timeout = 4000L;
             byte reqID = 0;
             var response = SendCommand(oBSIrTxMask, ref reqID);
             CommandQueue.Timeout = 5000L;
+            CheckException(response);
             return true;
         }
 
@@ -421,11 +443,12 @@ namespace InfraStructureCmdRsp
         {
             var oBSIrTxMask = new BSIrTxIS2Mask();
             for (int i = 0, loopTo = Information.UBound(enabledPorts, 1); i <= loopTo; i++)
-                oBSIrTxMask[enabledPorts[i]] = true;
+                oBSIrTxMask[enabledPorts[i]] = false;
             CommandQueue.Timeout = 4000L;
             byte reqID = 0;
             var response = SendCommand(oBSIrTxMask, ref reqID);
             CommandQueue.Timeout = 5000L;
+            CheckException(response);
             return true;
         }
 
@@ -450,17 +473,18 @@ namespace InfraStructureCmdRsp
         }
 
         /// <summary>
-        /// In BSIrRxMask, true at a port clears that port's bit in the frame.
+        /// In BSIrRxMask, false at a port clears that port's bit in the frame.
         /// </summary>
         public bool RxMask(int[] enabledPorts)
         {
             var oBSIrRxMask = new InfraStructureCmdRsp.BSIrRxMask();
             for (int i = 0, loopTo = Information.UBound(enabledPorts, 1); i <= loopTo; i++)
-                oBSIrRxMask[enabledPorts[i]] = true;
+                oBSIrRxMask[enabledPorts[i]] = false;
             CommandQueue.Timeout = 4000L;
             byte reqID = 0;
             var response = SendCommand(oBSIrRxMask, ref reqID);
             CommandQueue.Timeout = 5000L;
+            CheckException(response);
             return true;
         }
 

@@ -46,7 +46,7 @@ namespace InfraStructureCmdRsp
         {
             get
             {
-                // for the BSMasks: TRUE means bit not set
+                // for the BSMasks: TRUE means bit set, as in Enable
                 return mbitMask[port];
             }
             set
@@ -55,7 +55,7 @@ namespace InfraStructureCmdRsp
                 int intByteNumber = port / 8;
                 int intByteBit = port - intByteNumber * 8;
                 byte bytBitValue = (byte)Math.Round(Math.Pow(2d, intByteBit));
-                if (value)
+                if (!value)
                 {
                     // Disable the port; reset bit
                     mbMask[intByteNumber] = (byte)(mbMask[intByteNumber] & ~bytBitValue);

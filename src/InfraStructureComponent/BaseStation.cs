@@ -86,10 +86,17 @@ namespace InfraStructureComponent
 
 		/// <summary>
 		/// Opens the link only if it is not already open, then builds a fresh parser and queue on
-		/// it. No Disconnect runs first, and the queue timeout is left at the queue's own default.
+		/// it. The queue of an earlier connect, and an earlier interface other than comm, are
+		/// closed first; the queue timeout is left at the queue's own default.
 		/// </summary>
 		public void ConnectTo(CommInterface comm)
 		{
+			if (moQueue != null) {
+				moQueue.Close();
+			}
+			if (moInterface != null && moInterface != comm) {
+				moInterface.Close();
+			}
 			if (!comm.IsOpen) {
 				comm.Open();
 			}
@@ -548,6 +555,7 @@ namespace InfraStructureComponent
 		public bool BootReportProgress(string fileName, bool waitForInfrastructure, BackgroundWorker worker, DoWorkEventArgs e)
 		{
 			int loadAddress = 0;
+			SourceLevels originalLevel = MyTrace.Trace.Switch.Level;
 			try {
 				// Read S-record file:
 				ArrayList applicationCodeLines = InfraStructureUtility.Utility.ReadHexFile(fileName, ref loadAddress);
@@ -574,9 +582,8 @@ namespace InfraStructureComponent
 				// Turn off trace to increase speed
 				MyTrace.TraceEvent(TraceEventType.Warning, 1, "Minimizing trace output during TRXD boot");
 				MyTrace.Trace.Flush(); // Make sure nothing is on the queue
-				SourceLevels originalLevel = MyTrace.Trace.Switch.Level;
-				// Tracing is lowered to Error during the download and restored after the loop, but
-				// cancelling or an exception skips the restore.
+				// Tracing is lowered to Error during the download and restored after the loop, on
+				// cancelling and on an exception.
 				MyTrace.Trace.Switch.Level = SourceLevels.Error;
 
 				double totLines = applicationCodeLines.Count;
@@ -603,6 +610,7 @@ namespace InfraStructureComponent
 						if (worker.CancellationPending) {
 							// Returns false with the application not started and the timeout left
 							// at 5000.
+							MyTrace.Trace.Switch.Level = originalLevel;
 							e.Cancel = true;
 							return false;
 						}
@@ -635,6 +643,7 @@ namespace InfraStructureComponent
 				}
 
 			} catch (Exception ex) {
+				MyTrace.Trace.Switch.Level = originalLevel;
 				MyTrace.TraceEvent(TraceEventType.Error, 1, "Boot failed, exception=" + ex.Message);
 				// "throw ex" resets the stack trace to this line.
 				throw ex;

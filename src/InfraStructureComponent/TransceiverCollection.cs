@@ -133,6 +133,7 @@ namespace InfraStructureComponent
         public bool BootReportProgress(string fileName, BackgroundWorker worker, DoWorkEventArgs e)
         {
             int goAddress = 0;
+            SourceLevels saveTraceLevel = MyTrace.Trace.Switch.Level;
             try
             {
                 MyTrace.TraceEvent(TraceEventType.Information, (int)CommonTraceEvent.STARTUP, "Booting TRX:es");
@@ -163,9 +164,8 @@ namespace InfraStructureComponent
                 //minimize trace!
                 MyTrace.TraceEvent(TraceEventType.Warning, (int)CommonTraceEvent.STARTUP, "Minimizing trace output during TRXC boot");
                 MyTrace.Trace.Flush();
-                SourceLevels saveTraceLevel = MyTrace.Trace.Switch.Level;
                 // Tracing is cut to errors while the many segment writes run. The saved level is
-                // put back both on cancel and after the loop.
+                // put back on cancel, after the loop and on an exception.
                 MyTrace.Trace.Switch.Level = SourceLevels.Error;
 
                 double segCount = fileHolder.Count;
@@ -215,6 +215,7 @@ namespace InfraStructureComponent
             }
             catch (Exception ex)
             {
+                MyTrace.Trace.Switch.Level = saveTraceLevel;
                 MyTrace.TraceEvent(TraceEventType.Error, (int)CommonTraceEvent.STARTUP, "Boot failed, exception=" + ex.Message);
                 return false;
             }
@@ -308,6 +309,7 @@ namespace InfraStructureComponent
                 bs.Parameters.PpmProtBsE32 = BaseStationParameters.DefaultPP16Protocol;
             }
             Commands.SetParam(TRX_PARAM_ID.TRXPAR_PROT, trxp.AsByteBuffer);
+            retVal = true;
 
             return retVal;
         }

@@ -245,9 +245,8 @@ namespace InfraStructureComponent
                 strRet.NoSignalStrength = (uint)ToUInteger(buf, 11);
                 strRet.I = (int)ToShort(buf, 15);
                 strRet.Q = (int)ToShort(buf, 17);
-                // The spread is decoded as signed and then cast, so a negative value becomes a
-                // large uint.
-                strRet.PhaseAngleSpread = (uint)ToShort(buf, 19);
+                // The spread is unsigned, so it is decoded as such.
+                strRet.PhaseAngleSpread = (uint)ToUShort(buf, 19);
                 strRet.Length = (uint)buf[21];
                 strRet.FirstHalf = (uint)ToUInteger(buf, 22);
                 strRet.SecondHalf = (uint)ToUInteger(buf, 26);

@@ -83,6 +83,7 @@ namespace LowLevelComm
             moCommInterface = commInterface;
 
             miCommandDepth = 1; // Default to 1 command at a time
+            miTimeout = TIMEOUT_DEFAULT;
             moInProgressQueue = new Queue();
             // Initial capacity 10 with growth factor 5; the queue still grows beyond this when
             // callers enqueue faster than frames are sent.
@@ -167,12 +168,13 @@ namespace LowLevelComm
         /// IDs roll 0..255 and wrap, e.g. after 255 the next frame gets 0; the check on 256 keeps
         /// the checked byte cast from ever overflowing.
         /// </summary>
+        [MethodImpl(MethodImplOptions.Synchronized)]
         private void GenerateRequestID(CommFrame frame)
         {
             if (mblnAutoGenerateRequestID == true)
             {
-                // Not locked, so two threads enqueueing at once can read the same counter and hand
-                // out the same ID.
+                // Synchronized, so two threads enqueueing at once never read the same counter and
+                // hand out the same ID.
                 frame.FrameID = checked((byte)miRequestIDGenerator);
                 miRequestIDGenerator += 1;
                 if (miRequestIDGenerator == 256)
@@ -224,6 +226,7 @@ namespace LowLevelComm
                 {
                     // The handle is created before the frame is queued, so a response that arrives
                     // fast still finds a handle to signal and is not lost.
+                    moPendingResponses[frame.FrameID]?.Close();
                     moPendingResponses[frame.FrameID] = new EventWaitHandle(false, EventResetMode.AutoReset);
                 }
             }
@@ -242,8 +245,8 @@ namespace LowLevelComm
             if (waitForResponse == true)
             {
                 MyTrace.TraceEvent(TraceEventType.Information, TraceEventsClass.CommQueue_ID, "Waiting for response ID=" + Utility.ToBHex(frame.FrameID));
-                // A Timeout of 0 makes this return at once; with the default field value of 0, a
-                // caller that never sets Timeout always times out.
+                // A Timeout of 0 makes this return at once; a caller that never sets Timeout
+                // waits TIMEOUT_DEFAULT.
                 if (moPendingResponses[frame.FrameID].WaitOne(miTimeout, false) == false)
                 {
                     lock (moInProgressQueue)
@@ -661,9 +664,9 @@ namespace LowLevelComm
         }
 
         /// <summary>
-        /// Each thread gets 100 ms to see its end flag; if still alive it is aborted and the throw
-        /// skips stopping the receive thread. All exceptions are swallowed, so callers get no
-        /// failure.
+        /// Each thread gets 100 ms to see its end flag; if still alive it is aborted. The receive
+        /// thread's end flag is set even when the transmit thread's throw skips that step. All
+        /// exceptions are swallowed, so callers get no failure.
         /// </summary>
         public void Close()
         {
@@ -695,6 +698,10 @@ namespace LowLevelComm
             }
             catch (System.Exception)
             {
+                lock (accessLockReceiveThread)
+                {
+                    endReceiveThread = true;
+                }
             }
         }
 

@@ -260,6 +260,10 @@ namespace LowLevelComm
             {
                 s = newS;
             }
+            else
+            {
+                newS.Close();
+            }
 
             // Recorded even when null is returned, so IpAddr shows the last address tried.
             this.mIPaddress = ipaddress;
@@ -294,10 +298,16 @@ namespace LowLevelComm
             cmd[3] = (byte)((baud >> 8) & 0xFF);
             cmd[4] = (byte)((baud >> 16) & 0xFF);
             cmd[5] = (byte)((baud >> 24) & 0xFF);
-            nets.Write(cmd, 0, 6);
-            nets.Flush();
-            // The stream owns the socket, so closing it also closes the connection.
-            nets.Close();
+            try
+            {
+                nets.Write(cmd, 0, 6);
+                nets.Flush();
+            }
+            finally
+            {
+                // The stream owns the socket, so closing it also closes the connection.
+                nets.Close();
+            }
         }
 
         public override void Open()
@@ -314,7 +324,8 @@ namespace LowLevelComm
             this.moNetworkStream = new NetworkStream(moSocket, true);
 
             // The thread starts only after the stream exists, because it reads the stream
-            // immediately.
+            // immediately. The flag left by an earlier Close is cleared first.
+            this.mblnTerminateRxThread = false;
             this.moRxThread = new Thread(new ThreadStart(this.RxThread));
             this.moRxThread.Name = "Moxa RxThread";
             this.moRxThread.Start();
@@ -338,6 +349,7 @@ namespace LowLevelComm
                 if (this.moNetworkStream.DataAvailable)
                 {
                     int rxLen = this.moNetworkStream.Read(recvData, 0, 32);
+                    this.miBytesReceived += rxLen;
                     // Copies into an array of the exact received length, so handlers see only the
                     // bytes actually read.
                     byte[] data = new byte[rxLen - 1 + 1];

@@ -136,6 +136,8 @@ public class FalseAckTest
 			RENRIREN.My.MyProject.Forms.frmMain.lvFAT.Items.Add(lvi);
 			miTotalResponses = 0;
 			miAckResponses = 0;
+			miFalseAcks = new int[32];
+			mException = null;
 			
 			Common.SetProgressValue(0, 100);
 			
@@ -156,8 +158,8 @@ public class FalseAckTest
 		bool oldWaitForResponse;
 		int oldCommandDepth;
 		int i;
-		oldWaitForResponse = false;
-		oldCommandDepth = 0;
+		oldWaitForResponse = mBasestation.Commands.WaitForResponse;
+		oldCommandDepth = mBasestation.CommandQueue.CommandDepth;
 		i = 0;
 		try
 		{
@@ -167,8 +169,8 @@ public class FalseAckTest
 			mBasestation.CommandQueue.WaitForAllPendingOperations();
 			
 			// Waiting for responses is turned off and the queue depth is raised so frames can be
-			// pipelined. Both values are saved here and restored on the normal path and the error
-			// path.
+			// pipelined. Both values are saved (also at the start, for a failing wakeup) and
+			// restored on the normal path and the error path.
 			oldWaitForResponse = mBasestation.Commands.WaitForResponse;
 			mBasestation.Commands.WaitForResponse = false;
 			oldCommandDepth = mBasestation.CommandQueue.CommandDepth;
@@ -327,7 +329,7 @@ public class FalseAckTest
 				// the loop bound of Length - 2 skips it.
 				for (idi = 0; idi <= (details_items.Length - 1) - 1; ++idi)
 				{
-					lvi = new ListViewItem(timestamp, miAckResponses);
+					lvi = new ListViewItem(timestamp, 0);
 					lvi.SubItems.Add(details_items[idi]);
 					RENRIREN.My.MyProject.Forms.frmMain.lvFAT.Items.Add(lvi);
 					RENRIREN.My.MyProject.Forms.frmMain.lvFAT.EnsureVisible(RENRIREN.My.MyProject.Forms.frmMain.lvFAT.Items.Count - 1);

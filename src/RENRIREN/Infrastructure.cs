@@ -361,7 +361,7 @@ namespace RENRIREN
 			}
 			// Inventory
 			try {
-				string swVersion = null;
+				string swVersion = "0";
 				string hwid = mBasestation.Parameters.HwID;
 				string swid = mBasestation.Parameters.SwID;
 				string hostname;
@@ -369,8 +369,7 @@ namespace RENRIREN
 
 				try {
 					// The software version is taken as characters 12 to 15 of SWID. If SWID is too
-					// short it stays null, and int.Parse below then throws into the outer catch
-					// for BSE3 and BSE32.
+					// short it stays "0", so the hostname below is the trimmed HWID.
 					swVersion = swid.Substring(12, 4);
 				} catch (Exception e) {
 				}
@@ -476,6 +475,7 @@ namespace RENRIREN
 					Common.AppendStatus("Fill mem complete", false);
 
 					// Do not pollute the log file during the boot process.
+					SourceLevels traceLevel = InfraStructureUtility.MyTrace.Trace.Switch.Level;
 					InfraStructureUtility.MyTrace.Trace.Switch.Level = SourceLevels.Off;
 
 					// Transfer hex file bytes
@@ -498,6 +498,7 @@ namespace RENRIREN
 						}
 					}
 
+					InfraStructureUtility.MyTrace.Trace.Switch.Level = traceLevel;
 					Common.AppendStatus("Download complete", true);
 					Common.AppendStatus("Calculating checksum...", false);
 					mBasestation.Commands.CalcSum(0x4000, 0xBFFF);
@@ -556,7 +557,8 @@ namespace RENRIREN
 				Common.AppendStatusDelimiter();
 				Common.AppendStatus("Scanning for transceivers...");
 
-				// connect to receive scan exception
+				// connect to receive scan exception, once however often the station is scanned
+				mBasestation.ScanForTRXReceived -= TRXfound;
 				mBasestation.ScanForTRXReceived += TRXfound;
 
 				// Set BS_TRXScan command max port, Max 32

@@ -126,6 +126,7 @@ namespace RENRIREN
             {
                 ProjectData.SetProjectError(ex);
                 Exception ex2 = ex;
+                this._UDPClient?.Close();
                 throw ex2;
             }
         }
@@ -658,9 +659,9 @@ namespace RENRIREN
         /// </summary>
         private void CreateResponsePacket(int index)
         {
-            // The local address is read again rather than taken from mIPAddress. This call also
-            // rebuilds the interface menu.
-            IPAddress localIP = GetLocalIP();
+            // The address the worker is bound to. This runs on the worker thread, so the interface
+            // menu that GetLocalIP rebuilds is not touched here.
+            IPAddress localIP = mIPAddress;
             if (mDHCPPackets[index].MessageType == DHCPpacket.MESSTYPE.INFORM)
             {
                 mAnswerDHCPPacket = new DHCPpacket(DHCPpacket.MESSTYPE.ACK);

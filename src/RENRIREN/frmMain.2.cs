@@ -766,9 +766,9 @@ namespace RENRIREN
 				Common.mInfra = null;
 			}
 			// The IP registration and MAC address helpers are cancelled on every close attempt,
-			// including cancelled ones.
-			Common.mIpReg.Cancel();
-			Common.mMacAddress.Cancel();
+			// including cancelled ones, when the load made them.
+			Common.mIpReg?.Cancel();
+			Common.mMacAddress?.Cancel();
 		}
 
 		private void RescanCOMPortsToolStripMenuItem_Click(object sender, EventArgs e)

@@ -753,8 +753,8 @@ namespace RENRIREN
 					lvi.SubItems.Add(itemText);
 					lvFwUpgrade.Items.Clear();
 					lvFwUpgrade.Items.Add(lvi);
-					// The chosen file path is stored as the next starting directory.
-					OpenFwFileDialog.InitialDirectory = OpenFwFileDialog.FileName;
+					// The chosen file's folder is stored as the next starting directory.
+					OpenFwFileDialog.InitialDirectory = Path.GetDirectoryName(OpenFwFileDialog.FileName);
 				} else {
 					btnStartFwUpgrade.Enabled = false;
 				}

@@ -151,7 +151,7 @@ namespace RENRIREN
 
         public static void SetConnectedState()
         {
-            string swbuild = null;
+            string swbuild = "0";
 
             My.MyProject.Forms.frmMain.cbBsConnection.Visible = false;
             My.MyProject.Forms.frmMain.txtBsConnection.Text = My.MyProject.Forms.frmMain.cbBsConnection.Text;
@@ -184,7 +184,7 @@ namespace RENRIREN
             {
                 // Four characters from index 12 of the SWID text are read as the firmware number.
                 // For the sample above this gives "0101", read as 101. On a text shorter than 16
-                // characters the exception is swallowed and swbuild stays null.
+                // characters the exception is swallowed and swbuild stays "0", below both minimums.
                 swbuild = My.MyProject.Forms.frmMain.txtBsSwid.Text.Substring(12, 4); // stringtype BSSWID: BSE32-S20180101150
             }
             catch (Exception)

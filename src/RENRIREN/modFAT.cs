@@ -209,7 +209,7 @@ namespace RENRIREN
         	}
         	
         	// insert lginfo to list
-        	var lvi = new ListViewItem(FAT_time, Microsoft.VisualBasic.CompilerServices.Conversions.ToInteger(My.MyProject.Forms.frmMain.txtFATframesToSend.Text));
+        	var lvi = new ListViewItem(FAT_time, 0);
         	lvi.SubItems.Add(FAT_status);
         	if (reason == Common.Test_Status.FAILED)
         	{

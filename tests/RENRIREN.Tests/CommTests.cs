@@ -2,6 +2,9 @@ using System;
 using System.Collections;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
 using CommPackets;
 using InfraStructureUtility;
 using LowLevelComm;
@@ -11,16 +14,20 @@ namespace RENRIREN.Tests
 {
     /// <summary>
     /// A base station on the other end of the wire: answers each request with
-    /// [Command, Exception 0x22, FrameID, the request's data], optionally after a corrupt frame.
+    /// [Command, Exception 0x22, FrameID, the request's data], optionally after a corrupt frame;
+    /// a hanging one takes a second over each send and answers nothing.
     /// </summary>
     class AnsweringInterface : CommInterface
     {
         public bool Silent;
         public bool CorruptFirst;
+        public bool Hanging;
 
         public override void Transmit(ref byte[] ByteData, int Length)
         {
-            if (Silent)
+            if (Hanging)
+                Thread.Sleep(1000);
+            if (Silent || Hanging)
                 return;
             // request: 02 01 L [cmd, 00, id, data...] CHK
             byte[] answer = Frame(ByteData.Skip(3).Take(ByteData[2]).Select((b, i) => i == 1 ? (byte)0x22 : b).ToArray());
@@ -99,6 +106,82 @@ namespace RENRIREN.Tests
             Assert.Equal(4, response.Response);
             Assert.Equal(0x22, response.Exception);
             Assert.Equal(new byte[] { 0x10, 0x20 }, response.DataBytes);
+        }
+
+        // A queue whose Timeout was never set waits the default time for the reply.
+        [Fact]
+        public void ReplyIsAwaitedWithoutATimeoutSet()
+        {
+            CommQueue queue = new CommQueue(new AnsweringInterface(), new SerCommFrameParser());
+            try
+            {
+                BSRequestFrame request = new BSRequestFrame();
+                request.Command = 4;
+                byte id = 0;
+                Assert.Equal(4, queue.EnqueueBSRequest(request, true, ref id).Response);
+            }
+            finally
+            {
+                queue.Close();
+            }
+        }
+
+        // Close while a send hangs aborts the transmit thread and still ends the receive thread.
+        [Fact]
+        public void CloseDuringAHangingSendEndsTheReceiveThread()
+        {
+            CommQueue queue = new CommQueue(new AnsweringInterface { Hanging = true }, new SerCommFrameParser());
+            Thread receiveThread = (Thread)typeof(CommQueue).GetField("moReceiveThread", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(queue);
+            byte id = 0;
+            queue.EnqueueBSRequest(new BSRequestFrame(), false, ref id);
+            Thread.Sleep(200);
+            queue.Close();
+            Assert.True(receiveThread.Join(5000));
+        }
+
+        // A network link opened again after Close receives again.
+        [Fact]
+        public void ReopenedNetworkLinkReceives()
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            MoxaCommInterface link = new MoxaCommInterface { ServerName = IPAddress.Loopback.ToString(), ServerPort = ((IPEndPoint)listener.LocalEndpoint).Port };
+            byte[] received = null;
+            link.BytesReceived += (ref byte[] data) => received = data;
+            try
+            {
+                link.Open();
+                listener.AcceptSocket().Close();
+                link.Close();
+                link.Open();
+                using (Socket server = listener.AcceptSocket())
+                {
+                    Thread.Sleep(200);
+                    server.Send(new byte[] { 1, 2, 3 });
+                    Assert.True(SpinWait.SpinUntil(() => received != null, 3000));
+                }
+                Assert.Equal(new byte[] { 1, 2, 3 }, received);
+            }
+            finally
+            {
+                link.Close();
+                listener.Stop();
+            }
+        }
+
+        // An addressed transceiver frame with data made broadcast loses only its address byte.
+        [Fact]
+        public void AddressedTrxFrameMadeBroadcastKeepsLengthAndData()
+        {
+            TRXRequestFrame frame = new TRXRequestFrame();
+            frame.Command = 5;
+            frame.Address = 7;
+            frame.AddDataByte(0x59);
+            frame.AddDataByte(0x01);
+            frame.AddChecksum();
+            frame.Broadcast = true;
+            Assert.Equal(new byte[] { 0x16, 2, 0x59, 0x01 }, frame.AsByteBuffer().Take(4));
+            Assert.Equal(5, frame.AsByteBuffer().Length);
         }
 
         [Fact]

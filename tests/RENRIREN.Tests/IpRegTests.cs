@@ -106,9 +106,12 @@ namespace RENRIREN.Tests
 				Edit(8, true);
 				Edit(4, "255.255.0.0");
 				Edit(7, 7);
+				var card = Form.ActiveNetworkInterfaceToolStripMenuItem1.DropDownItems[0];
 				Common.mIpReg.SaveSettings();
 				Assert.StartsWith("Time left before settings are saved in base station:", Form.labIpRegTimeLeft.Text);
 				Wait(() => Form.labIpRegTimeLeft.Text == "Settings saved in base station!");
+				// The reply is built on the worker, which leaves the card menu alone.
+				Assert.Same(card, Form.ActiveNetworkInterfaceToolStripMenuItem1.DropDownItems[0]);
 				Wait(() => s.Printed("DHCP ACK from 10.99.0.1:67 applied: ip " + s.Address + " mask 255.255.0.0 gateway 0.0.0.0 interval 7 min static True"));
 			});
 		}

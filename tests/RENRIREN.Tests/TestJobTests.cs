@@ -159,6 +159,14 @@ namespace RENRIREN.Tests
 				Assert.Equal(11, f.lvFAT.Items.Cast<ListViewItem>().Count(i => i.SubItems[1].Text.StartsWith("False ACK on port")));
 				Assert.Equal(new[] { 6, 5 }, modFAT.mFatLog.Transceivers.Select(t => t.ReceivedACKS));
 				Assert.Equal(new[] { PDFReport.TestResult.Fail, PDFReport.TestResult.OK }, modFAT.mFatLog.Transceivers.Select(t => t.Result).ToArray());
+
+				// The same test run again counts its own false ACKs only: the next 11 start on port 2.
+				var fat = (FalseAckTest)typeof(Infrastructure).GetField("mFAT", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Common.mInfra);
+				modFAT.mFatLog = new PDFReport.FAT.ISTT_FATLog();
+				Common.mStatus = Common.App_Status.FAT_RUNNING;
+				fat.Run(2000);
+				Until(() => Common.mStatus == Common.App_Status.READY);
+				Assert.Equal(new[] { 5, 6 }, modFAT.mFatLog.Transceivers.Select(t => t.ReceivedACKS));
 			});
 		}
 

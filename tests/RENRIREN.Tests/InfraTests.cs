@@ -115,7 +115,6 @@ namespace RENRIREN.Tests
                 Assert.Equal(new byte[] { 2, (byte)TRX_COMMANDS.TRXCMD_GO, 0x80, 0x00 }, station.LastData);
             });
         }
-    
 
         // The station refuses (exception 0x22) a memory write, a go and a TX mask: each throws.
         [Fact]

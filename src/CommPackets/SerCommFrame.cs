@@ -97,15 +97,9 @@ namespace CommPackets
         {
             // STX, type and length bytes, then the data and the checksum.
             int totalLen = 4 + Length;
-            byte[] frameBuffer = new byte[totalLen - 1 + 1];
-            {
-                var withBlock = this;
-                short i = 0;
-                var whileEnd1 = totalLen - 1;
-                int index = i;
-                for (; index <= whileEnd1; index++)
-                    frameBuffer[index] = withBlock[index];
-            }
+            byte[] frameBuffer = new byte[totalLen];
+            for (int index = 0; index < totalLen; index++)
+                frameBuffer[index] = this[index];
             return frameBuffer;
 
         }
@@ -115,13 +109,8 @@ namespace CommPackets
             // One byte beyond the data is copied, so the buffer handed to the parser ends with the
             // checksum.
             byte[] tBuffer = new byte[Length + 1];
-            {
-                short i = 0;
-                int encodingIndex = Length;
-                int tBufferIndex = i;
-                for (; tBufferIndex <= encodingIndex; tBufferIndex++)
-                    tBuffer[tBufferIndex] = this[DATA_INDEX + tBufferIndex];
-            }
+            for (int i = 0; i <= Length; i++)
+                tBuffer[i] = this[DATA_INDEX + i];
             moFrame = BSResponseFrame.ParseFromByteArray(ref tBuffer);
             return (BSResponseFrame)moFrame;
         }
@@ -130,13 +119,8 @@ namespace CommPackets
         public BSRequestFrame CreateBSRequest()
         {
             byte[] tBuffer = new byte[Length + 1];
-            {
-                short i = 0;
-                int encodingIndex = Length;
-                int tBufferIndex = i;
-                for (; tBufferIndex <= encodingIndex; tBufferIndex++)
-                    tBuffer[tBufferIndex] = this[DATA_INDEX + tBufferIndex];
-            }
+            for (int i = 0; i <= Length; i++)
+                tBuffer[i] = this[DATA_INDEX + i];
             moFrame = BSRequestFrame.ParseFromByteArray(ref tBuffer);
             return (BSRequestFrame)moFrame;
         }

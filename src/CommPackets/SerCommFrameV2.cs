@@ -26,27 +26,21 @@ namespace CommPackets
 
         private void UpdateChecksum()
         {
-            {
-                var withBlock = this;
-                var tBuffer = FrameBuffer;
-                withBlock[ChecksumIndex] = Utility.CalculateChecksum(ref tBuffer, ChecksumIndex);
-                FrameBuffer = tBuffer;
-            }
+            var tBuffer = FrameBuffer;
+            this[ChecksumIndex] = Utility.CalculateChecksum(ref tBuffer, ChecksumIndex);
+            FrameBuffer = tBuffer;
         }
 
         // Construct an empty frame
         public SerCommFrameV2()
         {
-            {
-                var withBlock = this;
-                // Initialize a frame with .STX and .
-                withBlock[0] = 0x02;
-                // Frame type 0x02 tells this framing apart from the one-byte-length frame, which
-                // uses 0x01.
-                withBlock[1] = 0x02;
-                withBlock[2] = 0x00;
-                withBlock[3] = 0x00;
-            }
+            // Initialize a frame with .STX and .
+            this[0] = 0x02;
+            // Frame type 0x02 tells this framing apart from the one-byte-length frame, which
+            // uses 0x01.
+            this[1] = 0x02;
+            this[2] = 0x00;
+            this[3] = 0x00;
             UpdateChecksum();
         }
 
@@ -54,11 +48,9 @@ namespace CommPackets
         {
             get
             {
-                ushort result;
                 // The length is stored most significant byte first. For example, 0x01 followed by
                 // 0x2C is 300.
-                result = (ushort)((ushort)(this[LEN_MSB_INDEX] << 8) + ((ushort)this[LEN_LSB_INDEX] << 0));
-                return result;
+                return (ushort)((this[LEN_MSB_INDEX] << 8) + (this[LEN_LSB_INDEX] << 0));
             }
 
             set
@@ -117,15 +109,9 @@ namespace CommPackets
             // Returns the FrameBuffer as a byte-Array
 
             int totalLen = 5 + Length;
-            byte[] frameBuffer = new byte[totalLen - 1 + 1];
-            {
-                var withBlock = this;
-                short i = 0;
-                var whileEnd1 = totalLen - 1;
-                int index = i;
-                for (; index <= whileEnd1; index++)
-                    frameBuffer[index] = withBlock[index];
-            }
+            byte[] frameBuffer = new byte[totalLen];
+            for (int index = 0; index < totalLen; index++)
+                frameBuffer[index] = this[index];
             return frameBuffer;
         }
 
@@ -134,13 +120,8 @@ namespace CommPackets
             // Length plus one bytes are taken, so the checksum byte is passed to the parser along
             // with the data.
             var tBuffer = new byte[Length + 1];
-            {
-                short i = 0;
-                int encodingIndex = Length;
-                int tBufferIndex = i;
-                for (; tBufferIndex <= encodingIndex; tBufferIndex++)
-                    tBuffer[tBufferIndex] = this[DATA_INDEX + tBufferIndex];
-            }
+            for (int i = 0; i <= Length; i++)
+                tBuffer[i] = this[DATA_INDEX + i];
             moFrame = BSResponseFrame.ParseFromByteArray(ref tBuffer);
             return (BSResponseFrame)moFrame;
         }
@@ -149,13 +130,8 @@ namespace CommPackets
         public BSRequestFrame CreateBSRequest()
         {
             var tBuffer = new byte[Length + 1];
-            {
-                short i = 0;
-                int encodingIndex = Length;
-                int tBufferIndex = i;
-                for (; tBufferIndex <= encodingIndex; tBufferIndex++)
-                    tBuffer[tBufferIndex] = this[DATA_INDEX + tBufferIndex];
-            }
+            for (int i = 0; i <= Length; i++)
+                tBuffer[i] = this[DATA_INDEX + i];
             moFrame = BSRequestFrame.ParseFromByteArray(ref tBuffer);
             return (BSRequestFrame)moFrame;
         }

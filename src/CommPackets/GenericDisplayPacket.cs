@@ -47,11 +47,8 @@ namespace CommPackets
             
             // This packet has a zero ID and no protocol or payload. AsByteBuffer returns these
             // bytes unchanged and never adds a CRC.
-            mFrameData = new byte[bufferSize-1 + 1];
-            short j = 0;
-            var whileEnd1 = bufferSize - 1;
-            int i = j;
-            for (; i <= whileEnd1; i++)
+            mFrameData = new byte[bufferSize];
+            for (int i = 0; i < bufferSize; i++)
                 mFrameData[i] = System.Convert.ToByte(hexStr.Substring(i * 2, 2), 16);
             mHasFrameData = true;
         }
@@ -398,21 +395,16 @@ namespace CommPackets
             else
                 frameLength = (int)13;
 
-            int newFramelength;
             // Except for command 0x96, the frame is padded with zeros up to the next multiple of
             // 30 bytes. For example, 13 header bytes plus 20 payload bytes is 33, which becomes
             // 60.
             if (mbPLCommand != 0x96 && frameLength % 30 != 0)
             {
-                newFramelength = (int)(frameLength - frameLength % 30 + 30);
-                frameLength = newFramelength;
+                frameLength = frameLength - frameLength % 30 + 30;
             }
 
-            byte[] frameBuffer = new byte[frameLength - 1 + 1];
-            short i = 0;
-            var whileEnd1 = frameLength - 1;
-            int index = i;
-            for (; index <= whileEnd1; index++)
+            byte[] frameBuffer = new byte[frameLength];
+            for (int index = 0; index < frameLength; index++)
                 frameBuffer[index] = 0;
             // The MCMI frame starts with the ID most significant byte first, the reverse of the
             // stored order.
@@ -435,10 +427,7 @@ namespace CommPackets
             int pl_index = 13;
             if (mbPLData != null)
             {
-                short i1 = 0;
-                var whileEnd2 = mbPLData.Length - 1;
-                int idx = i1;
-                for (; idx <= whileEnd2; idx++)
+                for (int idx = 0; idx < mbPLData.Length; idx++)
                 {
                     frameBuffer[pl_index] = mbPLData[idx];
                     pl_index += 1;
@@ -459,7 +448,7 @@ namespace CommPackets
             else
                 frameLength = 11;
 
-            byte[] frameBuffer = new byte[frameLength - 1 + 1];
+            byte[] frameBuffer = new byte[frameLength];
             frameBuffer[0] = mbProtocol;
             // Unlike MCMI, the Pricer frame writes the ID in stored order.
             frameBuffer[1] = mbIDData[0];
@@ -472,10 +461,7 @@ namespace CommPackets
             frameBuffer[8] = mbPLXfield[1];
             if (mbPLData != null)
             {
-                short i = 0;
-                var whileEnd1 = mbPLData.Length - 1;
-                int idx = i;
-                for (; idx <= whileEnd1; idx++)
+                for (int idx = 0; idx < mbPLData.Length; idx++)
                 {
                     frameBuffer[9 + idx] = mbPLData[idx];
                 }
@@ -494,10 +480,7 @@ namespace CommPackets
             string result = "";
             string hexStr;
             byte[] buffer = AsByteBuffer();
-            short i = 0;
-            var whileEnd1 = buffer.Length - 1;
-            int j = i;
-            for (; j <= whileEnd1; j++)
+            for (int j = 0; j < buffer.Length; j++)
             {
                 // Hex omits the leading zero, so it is padded to keep every byte at two
                 // characters.

@@ -43,7 +43,7 @@ namespace CommPackets
             // Every byte needs two hex digits, so an odd length cannot be parsed.
             if (hexStr.Length % 2 != 0)
                 throw new System.Exception("hexStr.Length must be a multiple of 2");
-            int bufferSize = (int)System.Math.Round(hexStr.Length / 2d);
+            int bufferSize = hexStr.Length / 2;
             
             // This packet has a zero ID and no protocol or payload. AsByteBuffer returns these
             // bytes unchanged and never adds a CRC.
@@ -391,9 +391,9 @@ namespace CommPackets
                 throw new System.Exception("AsByteBuffer_MCMI(): The MCMIDataLength must be set!");
             int frameLength;
             if (mbPLData != null)
-                frameLength = (int)(13 + mbPLData.Length);
+                frameLength = 13 + mbPLData.Length;
             else
-                frameLength = (int)13;
+                frameLength = 13;
 
             // Except for command 0x96, the frame is padded with zeros up to the next multiple of
             // 30 bytes. For example, 13 header bytes plus 20 payload bytes is 33, which becomes
@@ -444,7 +444,7 @@ namespace CommPackets
             int frameLength;
             // Nine header bytes plus the payload plus two CRC bytes.
             if (mbPLData != null)
-                frameLength = (int)(11 + mbPLData.Length);
+                frameLength = 11 + mbPLData.Length;
             else
                 frameLength = 11;
 

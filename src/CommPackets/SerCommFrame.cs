@@ -14,9 +14,9 @@ namespace CommPackets
         {
             // The checksum position depends on Length, so Length must be set before the checksum
             // is read or verified.
-            byte checksum = this[(int)ChecksumIndex];
+            byte checksum = this[ChecksumIndex];
             byte[] tBuffer = FrameBuffer;
-            var calcChecksum = Utility.CalculateChecksum(ref tBuffer, (int)ChecksumIndex);
+            var calcChecksum = Utility.CalculateChecksum(ref tBuffer, ChecksumIndex);
             FrameBuffer = tBuffer;
             return checksum == calcChecksum;
         }
@@ -24,7 +24,7 @@ namespace CommPackets
         private void UpdateChecksum()
         {
             byte[] tBuffer = FrameBuffer;
-            this[(int)ChecksumIndex] = Utility.CalculateChecksum(ref tBuffer, (int)ChecksumIndex);
+            this[ChecksumIndex] = Utility.CalculateChecksum(ref tBuffer, ChecksumIndex);
             FrameBuffer = tBuffer;
         }
 
@@ -58,7 +58,7 @@ namespace CommPackets
         {
             get
             {
-                return (int)(DATA_INDEX + Length);
+                return DATA_INDEX + Length;
             }
         }
         public byte Checksum

@@ -67,7 +67,7 @@ namespace CommPackets
         {
             get
             {
-                return (int)(DATA_INDEX + Length);
+                return DATA_INDEX + Length;
             }
         }
 

@@ -35,7 +35,7 @@ namespace CommPackets
             this[0] = 0x02;
             // Byte 1 is 0x01 for this one-byte-length framing, while SerCommFrameV2 uses 0x02.
             this[1] = 0x01;
-            this[2] = 0x00;
+            this[LEN_INDEX] = 0x00;
             UpdateChecksum();
         }
         public byte Length
@@ -89,7 +89,7 @@ namespace CommPackets
                 // The data is copied before Length is set, so the checksum computed by the Length
                 // setter covers the new data. A message longer than 255 bytes throws at the
                 // checked cast after it has already been copied.
-                msg.CopyTo(FrameBuffer, (int)3);
+                msg.CopyTo(FrameBuffer, DATA_INDEX);
                 Length = checked((byte)msg.Length);
             }
         }

@@ -70,7 +70,7 @@ namespace CommPackets
                 case PrivateParseState.ExpectingLEN:
                     // The length byte is stored before the data arrives, because DATA handling
                     // compares against it and the checksum position is derived from it.
-                    moParsedFrame[2] = b;
+                    moParsedFrame[SerCommFrame.LEN_INDEX] = b;
                     if (b > 0)
                     {
                         miParseDataBytes = 0;

@@ -39,8 +39,8 @@ namespace CommPackets
             // Frame type 0x02 tells this framing apart from the one-byte-length frame, which
             // uses 0x01.
             this[1] = 0x02;
-            this[2] = 0x00;
-            this[3] = 0x00;
+            this[LEN_MSB_INDEX] = 0x00;
+            this[LEN_LSB_INDEX] = 0x00;
             UpdateChecksum();
         }
 
@@ -99,7 +99,7 @@ namespace CommPackets
                 var msg = moFrame.AsByteBuffer();
                 // Copied before Length is set, so the checksum in the Length setter covers the new
                 // data. The checked cast throws above 65535 bytes.
-                msg.CopyTo(FrameBuffer, (int)4);
+                msg.CopyTo(FrameBuffer, DATA_INDEX);
                 Length = checked((ushort)msg.Length);
             }
         }

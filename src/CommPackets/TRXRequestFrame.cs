@@ -29,7 +29,7 @@ namespace CommPackets
         {
             get
             {
-                return (mbFrameBuffer[0] & 0x02) == 0x02;
+                return (mbFrameBuffer[HEADER_INDEX] & 0x02) == 0x02;
             }
             set
             {
@@ -58,9 +58,9 @@ namespace CommPackets
                 // The header bit is set after the shift because DataIndex reads it; changing it
                 // first would make the loops use the new layout.
                 if (value)
-                    mbFrameBuffer[0] |= 0x02;
+                    mbFrameBuffer[HEADER_INDEX] |= 0x02;
                 else
-                    mbFrameBuffer[0] &= unchecked((byte)~0x02);
+                    mbFrameBuffer[HEADER_INDEX] &= unchecked((byte)~0x02);
             }
         }
         public byte Address

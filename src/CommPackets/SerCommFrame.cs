@@ -31,7 +31,7 @@ namespace CommPackets
         // Construct an empty frame
         public SerCommFrame()
         {
-            // Initialize a frame with .STX and .
+            // Initialize a frame with STX, the frame type and a zero length.
             this[0] = 0x02;
             // Byte 1 is 0x01 for this one-byte-length framing, while SerCommFrameV2 uses 0x02.
             this[1] = 0x01;

@@ -34,7 +34,7 @@ namespace CommPackets
         // Construct an empty frame
         public SerCommFrameV2()
         {
-            // Initialize a frame with .STX and .
+            // Initialize a frame with STX, the frame type and a zero length.
             this[0] = 0x02;
             // Frame type 0x02 tells this framing apart from the one-byte-length frame, which
             // uses 0x01.

@@ -44,16 +44,16 @@ namespace CommPackets
             {
                 // The low 2 bits of the header belong to another field, so the command is read by
                 // shifting them away.
-                byte cmdMask = mbFrameBuffer[HEADER_INDEX];
-                return (byte)(cmdMask >> 2);
+                byte header = mbFrameBuffer[HEADER_INDEX];
+                return (byte)(header >> 2);
             }
             set
             {
                 // The low 2 bits are kept. Command bits above 6 are lost in the byte cast, so only
                 // 0 to 63 round-trip.
-                byte cmdMask = (byte)(mbFrameBuffer[HEADER_INDEX] & 0x03);
-                cmdMask |= (byte)(value << 2);
-                mbFrameBuffer[HEADER_INDEX] = cmdMask;
+                byte header = (byte)(mbFrameBuffer[HEADER_INDEX] & 0x03);
+                header |= (byte)(value << 2);
+                mbFrameBuffer[HEADER_INDEX] = header;
             }
         }
 

@@ -442,10 +442,10 @@ namespace LowLevelComm
         /// </summary>
         private void TransmitThread()
         {
-            bool loop_Renamed = true;
+            bool keepRunning = true;
 
             MyTrace.TraceEvent(TraceEventType.Information, TraceEventsClass.CommQueue_ID, "Transmit Thread Started");
-            while (loop_Renamed == true)
+            while (keepRunning == true)
             {
                 bool bWorked = false;
                 lock (moPendingQueue)
@@ -490,7 +490,7 @@ namespace LowLevelComm
                 {
                     if (endTransmitThread == true)
                     {
-                        loop_Renamed = false;
+                        keepRunning = false;
                     }
                 }
             }
@@ -498,7 +498,7 @@ namespace LowLevelComm
 
         private void ReceiveThread()
         {
-            bool loop_Renamed = true;
+            bool keepRunning = true;
 
             MyTrace.TraceEvent(TraceEventType.Information, TraceEventsClass.CommQueue_ID, "Receive Thread Started");
             try
@@ -510,14 +510,14 @@ namespace LowLevelComm
                     moParser.ResetParser();
                 }
 
-                while (loop_Renamed == true)
+                while (keepRunning == true)
                 {
                     try
                     {
                         if (moReceiveFifo.WaitForData(2000) == true)
                         {
                             MyTrace.TraceEvent(TraceEventType.Information, TraceEventsClass.CommQueue_ID, "Receive Thread got bytes");
-                            while (moReceiveFifo.NofBytes > 0 & loop_Renamed == true)
+                            while (moReceiveFifo.NofBytes > 0 & keepRunning == true)
                             {
                                 byte nxtByte = moReceiveFifo.Read();
                                 // A false return is treated as a corrupt frame; the parser is
@@ -630,7 +630,7 @@ namespace LowLevelComm
                                 {
                                     if (endReceiveThread == true)
                                     {
-                                        loop_Renamed = false;
+                                        keepRunning = false;
                                     }
                                 }
                             }
@@ -639,7 +639,7 @@ namespace LowLevelComm
                         {
                             if (endReceiveThread == true)
                             {
-                                loop_Renamed = false;
+                                keepRunning = false;
                             }
                         }
                     }
@@ -650,7 +650,7 @@ namespace LowLevelComm
                         {
                             if (endReceiveThread == true)
                             {
-                                loop_Renamed = false;
+                                keepRunning = false;
                             }
                         }
                     }

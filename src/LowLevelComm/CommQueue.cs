@@ -395,13 +395,13 @@ namespace LowLevelComm
         {
             lock (moPendingResponses)
             {
-                for (int txt = 0; txt < moPendingResponses.Length; txt++)
+                for (int i = 0; i < moPendingResponses.Length; i++)
                 {
-                    if (moPendingResponses[txt] != null)
+                    if (moPendingResponses[i] != null)
                     {
-                        moPendingResponses[txt].Set();
+                        moPendingResponses[i].Set();
                     }
-                    moPendingResponseFrame[txt] = null;
+                    moPendingResponseFrame[i] = null;
                 }
             }
         }

@@ -572,10 +572,10 @@ namespace LowLevelComm
                                                             MyTrace.TraceEvent(TraceEventType.Warning, 3, "Queue size:" + Conversion.Str(moInProgressQueue.Count));
                                                             foreach (CommFrame queuedFrame in moInProgressQueue)
                                                             {
-                                                                int cc = queuedFrame.FrameID;
+                                                                byte queuedID = queuedFrame.FrameID;
                                                                 ctr = ctr + 1;
-                                                                MyTrace.TraceEvent(TraceEventType.Information, 4, "Queue pos" + Conversion.Str(ctr) + ": ID=" + Utility.ToBHex(checked((byte)cc)));
-                                                                if (cc == rxFrame.FrameID)
+                                                                MyTrace.TraceEvent(TraceEventType.Information, 4, "Queue pos" + Conversion.Str(ctr) + ": ID=" + Utility.ToBHex(queuedID));
+                                                                if (queuedID == rxFrame.FrameID)
                                                                 {
                                                                     MyTrace.TraceEvent(TraceEventType.Information, 5, "Found it in the queue at wrong position=" + Conversion.Str(ctr));
                                                                 }

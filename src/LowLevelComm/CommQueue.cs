@@ -556,8 +556,7 @@ namespace LowLevelComm
                                                 {
                                                     if (moInProgressQueue.Count > 0)
                                                     {
-                                                        CommFrame temp = null;
-                                                        temp = (CommFrame)moInProgressQueue.Peek();
+                                                        CommFrame temp = (CommFrame)moInProgressQueue.Peek();
                                                         // Responses are expected in send order, so only the
                                                         // head of the in-progress queue is compared.
                                                         if (temp.FrameID == rxFrame.FrameID) // Its what we were expecting!

@@ -61,7 +61,6 @@ namespace LowLevelComm
                 catch (Exception ex)
                 {
                     ProjectData.SetProjectError(ex);
-                    var ex2 = ex;
                     ProjectData.ClearProjectError();
                 }
 
@@ -72,7 +71,6 @@ namespace LowLevelComm
                 catch (Exception ex)
                 {
                     ProjectData.SetProjectError(ex);
-                    var ex3 = ex;
                     ProjectData.ClearProjectError();
                 }
 
@@ -87,7 +85,6 @@ namespace LowLevelComm
                 catch (Exception ex)
                 {
                     ProjectData.SetProjectError(ex);
-                    var ex4 = ex;
                     ProjectData.ClearProjectError();
                 }
 
@@ -102,7 +99,6 @@ namespace LowLevelComm
                 catch (Exception ex)
                 {
                     ProjectData.SetProjectError(ex);
-                    var ex5 = ex;
                     ProjectData.ClearProjectError();
                 }
 
@@ -118,7 +114,6 @@ namespace LowLevelComm
                 catch (Exception ex)
                 {
                     ProjectData.SetProjectError(ex);
-                    var ex6 = ex;
                     ProjectData.ClearProjectError();
                 }
 

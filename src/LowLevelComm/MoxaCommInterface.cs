@@ -123,8 +123,7 @@ namespace LowLevelComm
         {
             get
             {
-                int i = 0;
-                return i;
+                return 0;
             }
         }
 
@@ -239,12 +238,10 @@ namespace LowLevelComm
         private Socket ConnectSocket(string ipaddr, int port, int timeout = 5000)
         {
             Socket s = null;
-            IPHostEntry hostInfo = null;
-            IPAddress ipaddress = IPAddress.Any;
 
             // The server name must be a numeric IP address. IPAddress.Parse throws FormatException
             // for a host name.
-            ipaddress = IPAddress.Parse(ipaddr);
+            IPAddress ipaddress = IPAddress.Parse(ipaddr);
 
             IPEndPoint ep = new IPEndPoint(ipaddress, port);
             Socket newS = new Socket(ep.AddressFamily, SocketType.Stream, ProtocolType.Tcp);
@@ -352,7 +349,7 @@ namespace LowLevelComm
                     this.miBytesReceived += rxLen;
                     // Copies into an array of the exact received length, so handlers see only the
                     // bytes actually read.
-                    byte[] data = new byte[rxLen - 1 + 1];
+                    byte[] data = new byte[rxLen];
                     Array.Copy(recvData, data, rxLen);
 
                     SendBytesReceivedEvent(ref data);
@@ -408,9 +405,7 @@ namespace LowLevelComm
         public override CommPackets.BSResponseFrame UnwrapFrame(CommFrame frame)
         {
             CommPackets.SerCommFrame sercommFrame = (CommPackets.SerCommFrame)frame;
-            BSResponseFrame bsResp = sercommFrame.CreateBSResponse();
-
-            return bsResp;
+            return sercommFrame.CreateBSResponse();
         }
      
         /// <summary>

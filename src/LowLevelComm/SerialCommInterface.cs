@@ -174,9 +174,8 @@ namespace LowLevelComm
 			}
 			catch (Exception ex)
 			{
-				System.Exception e = ex;
-				moSerialTrace.TraceEvent(System.Diagnostics.TraceEventType.Error, 1, e.ToString());
-				throw e;
+				moSerialTrace.TraceEvent(System.Diagnostics.TraceEventType.Error, 1, ex.ToString());
+				throw ex;
 			}
 
 			// Drops any bytes left in the driver buffers from before this open.
@@ -282,9 +281,7 @@ namespace LowLevelComm
 		public override BSResponseFrame UnwrapFrame(CommFrame frame)
 		{
 			SerCommFrame sercommFrame = (SerCommFrame)frame;
-			BSResponseFrame bsResp = sercommFrame.CreateBSResponse();
-
-			return bsResp;
+			return sercommFrame.CreateBSResponse();
 		}
 
 		public override CommFrame WrapFrame(BSRequestFrame frame)

@@ -3,7 +3,6 @@ using System.Runtime.InteropServices;
 using System.ComponentModel;
 using System.Diagnostics;
 using System.Threading;
-using Microsoft.VisualBasic;
 using LowLevelComm;
 using InfraStructureUtility;
 
@@ -140,7 +139,7 @@ namespace InfraStructureCmdRsp
             var oBSCommands = new BSWrMem();
             oBSCommands.MemType = MemType;
             oBSCommands.StartAddress = StartAddress;
-            for (int i = 0, loopTo = (int)(NofBytesToWrite - 1L); i <= loopTo; i++)
+            for (int i = 0; i < NofBytesToWrite; i++)
                 oBSCommands[i] = ByteData[i];
             oBSCommands.NofBytesToWrite = NofBytesToWrite;
 
@@ -163,7 +162,7 @@ namespace InfraStructureCmdRsp
 
             byte reqID = 0;
             var response = SendCommand(oBSCommands, ref reqID);
-            for (int i = 0, loopTo1 = response.Length - 1; i <= loopTo1; i++)
+            for (int i = 0; i < response.Length; i++)
                 ByteData[i] = response.DataBytes[i];
             return true;
         }
@@ -242,7 +241,7 @@ namespace InfraStructureCmdRsp
                         // The end value is included. For example, 200 ms gives i = 0, 50, 100,
                         // 150, 200, reports 0/25/50/75/100 percent, and sleeps five times, 250 ms
                         // in all.
-                        for (int i = 0, loopTo = wakeupTimeMs; i <= loopTo; i += 50)
+                        for (int i = 0; i <= wakeupTimeMs; i += 50)
                         {
                             worker.ReportProgress((int)Math.Round((double)i / wakeupTimeMs * 100.0));
                             Thread.Sleep(50);
@@ -279,10 +278,9 @@ namespace InfraStructureCmdRsp
                 oldTraceLevel = (TraceLevel)MyTrace.Trace.Switch.Level;
                 MyTrace.Trace.Switch.Level = SourceLevels.Error;
             }
-            // UBound gives the last index. An empty array gives -1, so no frames are sent.
             try
             {
-                for (int i = 0, loopTo1 = Information.UBound(irFrames, 1); i <= loopTo1; i++)
+                for (int i = 0; i < irFrames.Length; i++)
                 {
                     // HoldOff is a delay in milliseconds before this frame.
                     if (irFrames[i].HoldOff > 0)
@@ -429,7 +427,7 @@ namespace InfraStructureCmdRsp
         public bool TxMask(int[] enabledPorts)
         {
             var oBSIrTxMask = new BSIrTxMask();
-            for (int i = 0, loopTo = Information.UBound(enabledPorts, 1); i <= loopTo; i++)
+            for (int i = 0; i < enabledPorts.Length; i++)
                 oBSIrTxMask[enabledPorts[i]] = false;
             CommandQueue.Timeout = 4000L;
             byte reqID = 0;
@@ -442,7 +440,7 @@ namespace InfraStructureCmdRsp
         public bool TxMaskIS2(int[] enabledPorts)
         {
             var oBSIrTxMask = new BSIrTxIS2Mask();
-            for (int i = 0, loopTo = Information.UBound(enabledPorts, 1); i <= loopTo; i++)
+            for (int i = 0; i < enabledPorts.Length; i++)
                 oBSIrTxMask[enabledPorts[i]] = false;
             CommandQueue.Timeout = 4000L;
             byte reqID = 0;
@@ -478,7 +476,7 @@ namespace InfraStructureCmdRsp
         public bool RxMask(int[] enabledPorts)
         {
             var oBSIrRxMask = new InfraStructureCmdRsp.BSIrRxMask();
-            for (int i = 0, loopTo = Information.UBound(enabledPorts, 1); i <= loopTo; i++)
+            for (int i = 0; i < enabledPorts.Length; i++)
                 oBSIrRxMask[enabledPorts[i]] = false;
             CommandQueue.Timeout = 4000L;
             byte reqID = 0;

@@ -180,8 +180,7 @@ namespace InfraStructureCmdRsp
             oBSCommands.NofBytesToRead = NofBytesToRead;
 
             byte reqID = 0;
-            var response = SendCommand(oBSCommands, ref reqID);
-            return response;
+            return SendCommand(oBSCommands, ref reqID);
         }
 
         public bool Go(int executionAddress)
@@ -343,7 +342,7 @@ namespace InfraStructureCmdRsp
             // uses the same sum.
             oBSTrIrPl.TagId = (SEND_MODE)((byte)SEND_MODE.NORMAL + (byte)moProtocolSendMode);
             oBSTrIrPl.PlData = irFrame.AsByteBuffer();
-            var response = SendCommand(oBSTrIrPl, ref reqID);
+            SendCommand(oBSTrIrPl, ref reqID);
             return true;
         }
 
@@ -368,7 +367,7 @@ namespace InfraStructureCmdRsp
             oBSTrIrPl.TagId = (SEND_MODE)((byte)tag + (byte)moProtocolSendMode);
             oBSTrIrPl.PlData = irFrame.AsByteBuffer();
             byte reqID = 0;
-            var response = SendCommand(oBSTrIrPl, ref reqID);
+            SendCommand(oBSTrIrPl, ref reqID);
             return true;
         }
 
@@ -382,7 +381,7 @@ namespace InfraStructureCmdRsp
             oBSTrIrPl.TagId = (SEND_MODE)((byte)SEND_MODE.WAKEUP + (byte)moProtocolSendMode);
             oBSTrIrPl.PlData = wakeupFrame.AsByteBuffer();
             byte reqID = 0;
-            var response = SendCommand(oBSTrIrPl, ref reqID);
+            SendCommand(oBSTrIrPl, ref reqID);
 
             if (waitTimeMs > 0)
                 Thread.Sleep(waitTimeMs);
@@ -404,7 +403,7 @@ namespace InfraStructureCmdRsp
             oBSTrIrPl.TagId = (SEND_MODE)((byte)SEND_MODE.WAKEUP_TERM + (byte)moProtocolSendMode);
             oBSTrIrPl.PlData = wakeupFrame.AsByteBuffer();
             byte reqID = 0;
-            var response = SendCommand(oBSTrIrPl, ref reqID);
+            SendCommand(oBSTrIrPl, ref reqID);
             return true;
         }
 
@@ -555,8 +554,7 @@ namespace InfraStructureCmdRsp
             oBSCalcChk.StartAddress = startAddress;
             oBSCalcChk.EndAddress = endAddress;
             byte reqID = 0;
-            var retVal = SendCommand(oBSCalcChk, ref reqID);
-            return retVal;
+            return SendCommand(oBSCalcChk, ref reqID);
         }
 
         public CommPackets.BSResponseFrame RamTest(int startAddress, int endAddress)
@@ -565,8 +563,7 @@ namespace InfraStructureCmdRsp
             oBSRamTest.StartAddress = startAddress;
             oBSRamTest.EndAddress = endAddress;
             byte reqID = 0;
-            var retVal = SendCommand(oBSRamTest, ref reqID);
-            return retVal;
+            return SendCommand(oBSRamTest, ref reqID);
         }
 
         public CommPackets.BSResponseFrame FillMem(int startAddress, int endAddress, byte pattern)
@@ -578,8 +575,7 @@ namespace InfraStructureCmdRsp
             // This helper always fills RAM.
             oBSFillMem.MemType = BS_MEMTYPE.MEM_RAM;
             byte reqID = 0;
-            var retVal = SendCommand(oBSFillMem, ref reqID);
-            return retVal;
+            return SendCommand(oBSFillMem, ref reqID);
         }
 
         public bool MeasureCableLength(byte trxAddress)
@@ -588,7 +584,7 @@ namespace InfraStructureCmdRsp
             oBSCableLen.TrxAddress = trxAddress;
             byte reqID = 0;
             // The reply is not passed back; callers get true once the send returns.
-            var retval = SendCommand(oBSCableLen, ref reqID);
+            SendCommand(oBSCableLen, ref reqID);
             return true;
         }
 

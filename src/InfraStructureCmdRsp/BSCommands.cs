@@ -136,15 +136,15 @@ namespace InfraStructureCmdRsp
         public bool WriteMem(BS_MEMTYPE MemType, long StartAddress, long NofBytesToWrite, byte[] ByteData)
         {
             // create memory write command
-            var oBSCommands = new BSWrMem();
-            oBSCommands.MemType = MemType;
-            oBSCommands.StartAddress = StartAddress;
+            var oBSWrMem = new BSWrMem();
+            oBSWrMem.MemType = MemType;
+            oBSWrMem.StartAddress = StartAddress;
             for (int i = 0; i < NofBytesToWrite; i++)
-                oBSCommands[i] = ByteData[i];
-            oBSCommands.NofBytesToWrite = NofBytesToWrite;
+                oBSWrMem[i] = ByteData[i];
+            oBSWrMem.NofBytesToWrite = NofBytesToWrite;
 
             byte reqID = 0;
-            CheckException(SendCommand(oBSCommands, ref reqID));
+            CheckException(SendCommand(oBSWrMem, ref reqID));
             return true;
         }
 
@@ -155,13 +155,13 @@ namespace InfraStructureCmdRsp
         public bool ReadMem(BS_MEMTYPE MemType, long StartAddress, long NofBytesToRead, ref byte[] ByteData)
         {
             // create memory read command
-            var oBSCommands = new BSRdMem();
-            oBSCommands.MemType = MemType;
-            oBSCommands.StartAddress = StartAddress;
-            oBSCommands.NofBytesToRead = NofBytesToRead;
+            var oBSRdMem = new BSRdMem();
+            oBSRdMem.MemType = MemType;
+            oBSRdMem.StartAddress = StartAddress;
+            oBSRdMem.NofBytesToRead = NofBytesToRead;
 
             byte reqID = 0;
-            var response = SendCommand(oBSCommands, ref reqID);
+            var response = SendCommand(oBSRdMem, ref reqID);
             for (int i = 0; i < response.Length; i++)
                 ByteData[i] = response.DataBytes[i];
             return true;
@@ -174,13 +174,13 @@ namespace InfraStructureCmdRsp
         public CommPackets.BSResponseFrame ReadMem(BS_MEMTYPE MemType, long StartAddress, long NofBytesToRead)
         {
             // create memory read command
-            var oBSCommands = new BSRdMem();
-            oBSCommands.MemType = MemType;
-            oBSCommands.StartAddress = StartAddress;
-            oBSCommands.NofBytesToRead = NofBytesToRead;
+            var oBSRdMem = new BSRdMem();
+            oBSRdMem.MemType = MemType;
+            oBSRdMem.StartAddress = StartAddress;
+            oBSRdMem.NofBytesToRead = NofBytesToRead;
 
             byte reqID = 0;
-            return SendCommand(oBSCommands, ref reqID);
+            return SendCommand(oBSRdMem, ref reqID);
         }
 
         public bool Go(int executionAddress)
@@ -533,11 +533,11 @@ namespace InfraStructureCmdRsp
         /// </summary>
         public int GetParameter(BS_PARAMIDENUM parameterID, ref byte[] parameterData)
         {
-            var oBSSetPar = new InfraStructureCmdRsp.BSGetPar();
-            oBSSetPar.ParamId = (BS_PARAMIDENUM)parameterID;
+            var oBSGetPar = new BSGetPar();
+            oBSGetPar.ParamId = parameterID;
 
             byte reqID = 0;
-            var retVal = SendCommand(oBSSetPar, ref reqID);
+            var retVal = SendCommand(oBSGetPar, ref reqID);
             if (retVal != null)
             {
                 if (retVal.Length > 0)

@@ -428,10 +428,10 @@ namespace InfraStructureCmdRsp
             var oBSIrTxMask = new BSIrTxMask();
             for (int i = 0; i < enabledPorts.Length; i++)
                 oBSIrTxMask[enabledPorts[i]] = false;
-            CommandQueue.Timeout = 4000L;
+            CommandQueue.Timeout = CommQueue.TIMEOUT_LONG;
             byte reqID = 0;
             var response = SendCommand(oBSIrTxMask, ref reqID);
-            CommandQueue.Timeout = 5000L;
+            CommandQueue.Timeout = CommQueue.TIMEOUT_DEFAULT;
             CheckException(response);
             return true;
         }
@@ -441,10 +441,10 @@ namespace InfraStructureCmdRsp
             var oBSIrTxMask = new BSIrTxIS2Mask();
             for (int i = 0; i < enabledPorts.Length; i++)
                 oBSIrTxMask[enabledPorts[i]] = false;
-            CommandQueue.Timeout = 4000L;
+            CommandQueue.Timeout = CommQueue.TIMEOUT_LONG;
             byte reqID = 0;
             var response = SendCommand(oBSIrTxMask, ref reqID);
-            CommandQueue.Timeout = 5000L;
+            CommandQueue.Timeout = CommQueue.TIMEOUT_DEFAULT;
             CheckException(response);
             return true;
         }
@@ -452,20 +452,20 @@ namespace InfraStructureCmdRsp
         public CommPackets.BSResponseFrame HwTest(byte testNumber)
         {
             var oBSHwTest = new BSHwTest(testNumber);
-            CommandQueue.Timeout = 4000L;
+            CommandQueue.Timeout = CommQueue.TIMEOUT_LONG;
             byte reqID = 0;
             var response = SendCommand(oBSHwTest, ref reqID);
-            CommandQueue.Timeout = 5000L;
+            CommandQueue.Timeout = CommQueue.TIMEOUT_DEFAULT;
             return response;
         }
 
         public CommPackets.BSResponseFrame HwTest(byte testNumber, byte testParameter)
         {
             var oBSHwTest = new BSHwTest(testNumber, testParameter);
-            CommandQueue.Timeout = 4000L;
+            CommandQueue.Timeout = CommQueue.TIMEOUT_LONG;
             byte reqID = 0;
             var response = SendCommand(oBSHwTest, ref reqID);
-            CommandQueue.Timeout = 5000L;
+            CommandQueue.Timeout = CommQueue.TIMEOUT_DEFAULT;
             return response;
         }
 
@@ -477,10 +477,10 @@ namespace InfraStructureCmdRsp
             var oBSIrRxMask = new InfraStructureCmdRsp.BSIrRxMask();
             for (int i = 0; i < enabledPorts.Length; i++)
                 oBSIrRxMask[enabledPorts[i]] = false;
-            CommandQueue.Timeout = 4000L;
+            CommandQueue.Timeout = CommQueue.TIMEOUT_LONG;
             byte reqID = 0;
             var response = SendCommand(oBSIrRxMask, ref reqID);
-            CommandQueue.Timeout = 5000L;
+            CommandQueue.Timeout = CommQueue.TIMEOUT_DEFAULT;
             CheckException(response);
             return true;
         }
@@ -506,14 +506,14 @@ namespace InfraStructureCmdRsp
                         CommandQueue.Timeout = 9000L;
                         break;
                     case BS_TESTCOMMANDS.HWTEST_10:
-                        CommandQueue.Timeout = 5500L;
-                        CommandQueue.Timeout = 7000L;
+                        CommandQueue.Timeout = CommQueue.TIMEOUT_5500;
+                        CommandQueue.Timeout = CommQueue.TIMEOUT_7000;
                         break;
                     case BS_TESTCOMMANDS.HWTEST_18:
                         WaitForResponse = false;
                         break;
                     default:
-                        CommandQueue.Timeout = 5000L;
+                        CommandQueue.Timeout = CommQueue.TIMEOUT_DEFAULT;
                         break;
                 }
             }
@@ -522,7 +522,7 @@ namespace InfraStructureCmdRsp
             var retVal = SendCommand(oBSSetPar, ref reqID);
 
             // reset wather
-            CommandQueue.Timeout = 5000L;
+            CommandQueue.Timeout = CommQueue.TIMEOUT_DEFAULT;
             ResponseFrame = retVal;
             return retVal;
         }

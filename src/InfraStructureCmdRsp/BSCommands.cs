@@ -223,7 +223,7 @@ namespace InfraStructureCmdRsp
             // Hold the settings that hiSpeed changes, so they can be put back after the loop.
             bool currentWaitForResponse = false;
             int oldCommandDepth = 1;
-            TraceLevel oldTraceLevel = TraceLevel.Off;
+            SourceLevels oldTraceLevel = SourceLevels.Off;
 
             // Wakeup
             if (wakeupFrame != null)
@@ -274,7 +274,7 @@ namespace InfraStructureCmdRsp
                 MyTrace.TraceEvent(TraceEventType.Warning, 1, "Minimizing trace output during IR TX");
                 MyTrace.Trace.Flush();
                 // Saved here and written back after the loop.
-                oldTraceLevel = (TraceLevel)MyTrace.Trace.Switch.Level;
+                oldTraceLevel = MyTrace.Trace.Switch.Level;
                 MyTrace.Trace.Switch.Level = SourceLevels.Error;
             }
             try
@@ -322,7 +322,7 @@ namespace InfraStructureCmdRsp
                     CommandQueue.CommandDepth = oldCommandDepth;
 
                     // reset trace level
-                    MyTrace.Trace.Switch.Level = (SourceLevels)oldTraceLevel;
+                    MyTrace.Trace.Switch.Level = oldTraceLevel;
                 }
             }
 

@@ -221,7 +221,7 @@ namespace InfraStructureCmdRsp
             int cmd_depth = 1)
         {
             // Hold the settings that hiSpeed changes, so they can be put back after the loop.
-            bool currentWaitForResponse = false;
+            bool oldWaitForResponse = false;
             int oldCommandDepth = 1;
             SourceLevels oldTraceLevel = SourceLevels.Off;
 
@@ -265,7 +265,7 @@ namespace InfraStructureCmdRsp
                 // Drain first, so earlier requests finish under the old wait and depth settings
                 // before replies stop being awaited.
                 CommandQueue.WaitForAllPendingOperations();
-                currentWaitForResponse = WaitForResponse;
+                oldWaitForResponse = WaitForResponse;
                 WaitForResponse = false;
                 oldCommandDepth = CommandQueue.CommandDepth;
                 CommandQueue.CommandDepth = cmd_depth;
@@ -318,7 +318,7 @@ namespace InfraStructureCmdRsp
                 // A send that throws still gets the settings put back.
                 if (hiSpeed)
                 {
-                    WaitForResponse = currentWaitForResponse;
+                    WaitForResponse = oldWaitForResponse;
                     CommandQueue.CommandDepth = oldCommandDepth;
 
                     // reset trace level

@@ -32,7 +32,7 @@ namespace InfraStructureCmdRsp
                 var request = new CommPackets.BSRequestFrame();
                 request.Command = (byte)Command;
                 // All 16 bytes are always sent, whatever was changed.
-                for (int i = 0; i <= 15; i++)
+                for (int i = 0; i < cmbMaskSize; i++)
                     request.AddDataByte(mbMask[i]);
                 return request;
             }

@@ -54,7 +54,7 @@ namespace InfraStructureCmdRsp
                 mbitMask[port] = value;
                 int intByteNumber = port / 8;
                 int intByteBit = port - intByteNumber * 8;
-                byte bytBitValue = (byte)Math.Round(Math.Pow(2d, intByteBit));
+                byte bytBitValue = (byte)(1 << intByteBit);
                 if (!value)
                 {
                     // Disable the port; reset bit
@@ -85,7 +85,7 @@ namespace InfraStructureCmdRsp
                     bool portVal = !mbitMask[i];
                     int intByteNumber = i / 8;
                     int intByteBit = i - intByteNumber * 8;
-                    byte bytBitValue = (byte)Math.Round(Math.Pow(2d, intByteBit));
+                    byte bytBitValue = (byte)(1 << intByteBit);
                     if (portVal)
                     {
                         // Disable the port; reset bit  

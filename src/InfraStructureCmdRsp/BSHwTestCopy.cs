@@ -1,5 +1,5 @@
 using Microsoft.VisualBasic;
-using Microsoft.VisualBasic.CompilerServices;
+using System;
 
 namespace InfraStructureCmdRsp
 {
@@ -25,7 +25,7 @@ namespace InfraStructureCmdRsp
             {
                 // HWTEST_1 and HWTEST_18 leave the frame open for TestParameter. Every other test
                 // is closed at once with a 0 byte and a checksum.
-                if (value == BS_TESTCOMMANDS.HWTEST_1 | value == BS_TESTCOMMANDS.HWTEST_18)
+                if (value == BS_TESTCOMMANDS.HWTEST_1 || value == BS_TESTCOMMANDS.HWTEST_18)
                 {
                     // no parameter added
                     Add((byte)value);
@@ -48,7 +48,7 @@ namespace InfraStructureCmdRsp
             {
                 // Only takes effect after TestNumber has set HWTEST_1 or HWTEST_18. It appends 1,
                 // the value and the checksum.
-                if (mbTestNumber == BS_TESTCOMMANDS.HWTEST_1 | mbTestNumber == BS_TESTCOMMANDS.HWTEST_18)
+                if (mbTestNumber == BS_TESTCOMMANDS.HWTEST_1 || mbTestNumber == BS_TESTCOMMANDS.HWTEST_18)
                 {
                     // add parameter
                     Add(1);
@@ -84,12 +84,11 @@ namespace InfraStructureCmdRsp
         /// <summary>
         /// Grows the array by one on each call. The length is a byte, so it wraps past 255.
         /// </summary>
-        private int Add(byte value)
+        private void Add(byte value)
         {
-            mbByteData = (byte[])Utils.CopyArray(mbByteData, new byte[mbDataLen + 1]);
+            Array.Resize(ref mbByteData, mbDataLen + 1);
             mbByteData[mbDataLen] = value;
             mbDataLen = (byte)(mbDataLen + 1);
-            return default;
         }
     }
 }

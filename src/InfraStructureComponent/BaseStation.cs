@@ -597,8 +597,8 @@ namespace InfraStructureComponent
 						buffer[i] = Conversions.ToByte(loLine[1 + i]);
 					}
 
-					int len = Conversions.ToInteger(loLine[0]);
-					moBSCommands.WriteMem(BS_MEMTYPE.MEM_RAM, len, loLine.Count - 1, buffer);
+					int address = Conversions.ToInteger(loLine[0]);
+					moBSCommands.WriteMem(BS_MEMTYPE.MEM_RAM, address, loLine.Count - 1, buffer);
 
 					lines = lines + 1;
 					charsWritten = charsWritten + (loLine.Count - 1);

@@ -116,7 +116,7 @@ namespace InfraStructureComponent
 
 		public void ConnectToSerial(string PortName, int BaudRate, int DataBits, StopBits StopBits, Parity Parity)
 		{
-			SerialCommInterface comm = new SerialCommInterface();
+			SerialCommInterface comm;
 
 			// Any previous queue and port are closed before the new port is opened.
 			this.Disconnect();
@@ -300,7 +300,7 @@ namespace InfraStructureComponent
 		/// </summary>
 		private void moQueue_FrameReceived(CommFrame aFrame)
 		{
-			BSResponseFrame BasecmdResult = new BSResponseFrame();
+			BSResponseFrame BasecmdResult;
 			MyTrace.TraceEvent(TraceEventType.Information, 1, "Got a comm packet from the queue");
 			// The cast assumes the queue was built with SerCommFrameParser, as both connect
 			// methods do.
@@ -388,7 +388,7 @@ namespace InfraStructureComponent
 					if (Generation == eBSGENERATION.IS2) {
 						cmdResult = this.SendTrxCommand(trxGetParam);
 					} else {
-						cmdResult = this.SendTrxCommand((TRXCommand)trxGetParam, i);
+						cmdResult = this.SendTrxCommand(trxGetParam, i);
 					}
 					string mess;
 					if (cmdResult.Exception == 0) {
@@ -487,7 +487,7 @@ namespace InfraStructureComponent
 
 					BSResponseFrame cmdResult;
 
-					cmdResult = this.SendTrxCommand((TRXCommand)trxGetParam, i);
+					cmdResult = this.SendTrxCommand(trxGetParam, i);
 
 					if (cmdResult.Exception == 0) {
 						MyTrace.TraceEvent(TraceEventType.Information, 1, "Scan for TRX: Found on port:" + Conversion.Str(i));
@@ -654,8 +654,7 @@ namespace InfraStructureComponent
 
 		public bool Reset()
 		{
-			bool ret = false;
-			return ret;
+			return false;
 		}
 	}
 }

@@ -114,7 +114,7 @@ namespace InfraStructureComponent
 			}
 		}
 		
-		public int [] get_NofAckStrengths(int port, int cableIndex)
+		public int [] NofAckStrengths(int port, int cableIndex)
 		{
 			int[] arr = new int[16]; //Size of Strength array is 16
 			int i = 0;
@@ -127,7 +127,7 @@ namespace InfraStructureComponent
 			return arr;
 		}
 		
-		public int[] get_NofNAckCodes(int port, int cableIndex)
+		public int[] NofNAckCodes(int port, int cableIndex)
 		{
 			int[] arr = new int[5]; //Size of codes array is 5
 			int i = 0;
@@ -140,7 +140,7 @@ namespace InfraStructureComponent
 			return arr;
 		}
 		
-		public int get_NofNAcks(int port, int cableIndex)
+		public int NofNAcks(int port, int cableIndex)
 		{
 			return this.miNacks[port, cableIndex];
 		}
@@ -315,7 +315,7 @@ namespace InfraStructureComponent
 		/// The returned struct shares its arrays with the listener, so later frames replace those
 		/// arrays, but changes made to the returned arrays show up until then.
 		/// </summary>
-		public AckRes get_GetAckRes(int port, int cableIndex)
+		public AckRes GetAckRes(int port, int cableIndex)
 		{
 			return mAckRes[port, cableIndex];
 		}

@@ -207,7 +207,7 @@ namespace RENRIREN
 			acks = 0;
 			for (int cable = 0; cable <= 3; cable++) {
 				acks += mAckListener[port, cable];
-				int[] strengths = mAckListener.get_NofAckStrengths(port, cable);
+				int[] strengths = mAckListener.NofAckStrengths(port, cable);
 				for (int s = 0; s <= 15; s++) {
 					sum += s * strengths[s];
 				}

@@ -86,11 +86,11 @@ namespace RENRIREN.Tests
                 listener.Listen = true;
                 CommPackets.BSResponseFrame response = null;
                 bs.Commands.IRTransmitSingle(new GenericDisplayPacket(), ref response);
-                Assert.True(SpinWait.SpinUntil(() => listener.get_NofNAcks(3, 0) == 1, 2000));
+                Assert.True(SpinWait.SpinUntil(() => listener.NofNAcks(3, 0) == 1, 2000));
                 Assert.Equal(2, listener[3, 1]);
-                Assert.Equal(1, listener.get_NofAckStrengths(3, 1)[9]);
-                Assert.Equal(1, listener.get_NofNAckCodes(3, 0)[2]);
-                Assert.Equal(new byte[] { 7, 9 }, listener.get_GetAckRes(3, 1).Ackstrength);
+                Assert.Equal(1, listener.NofAckStrengths(3, 1)[9]);
+                Assert.Equal(1, listener.NofNAckCodes(3, 0)[2]);
+                Assert.Equal(new byte[] { 7, 9 }, listener.GetAckRes(3, 1).Ackstrength);
             });
         }
 

@@ -2,10 +2,6 @@ using System;
 using CommPackets;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.CompilerServices;
-#pragma warning disable CS0219
-#pragma warning restore CS0219
-#pragma warning disable CS0169
-#pragma warning restore CS0169
 
 namespace InfraStructureComponent
 {
@@ -243,12 +239,10 @@ namespace InfraStructureComponent
 				// even under banker's rounding, so a length of 5 gives 2 pairs and a length of 7
 				// gives 4.
 				NofData = ((int) Math.Round(frame.Length / 2d));
-				int loopTo = NofData - 1;
-				for (i = 0; i <= loopTo; i++)
+				for (i = 0; i < NofData; i++)
 				{
 					data = frame[i * 2];
 					byte rspid = frame.ResponseID;
-					byte[] IRQFlagsArr = frame.DataBytes;
 					// Bits 0-4 of the first byte of each pair give the port (0-31), bits 5-6 give
 					// the cable index (0-3), and bit 7 set marks an ACK. For example, 0xA3 means
 					// an ACK on port 3, cable 1.

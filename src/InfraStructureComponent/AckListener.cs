@@ -251,7 +251,7 @@ namespace InfraStructureComponent
 					
 					this.mblnHasSentAckInfo[port, cableIndex] = true;
 					
-					int xx = 0;
+					int newIndex = 0;
 					//Extend Array...
 					if (mAckRes[port, cableIndex].RspID == null)
 					{
@@ -260,12 +260,12 @@ namespace InfraStructureComponent
 					}
 					else //Extend Arrays.. 
 					{
-						// Each response grows both history arrays by one slot, and xx becomes the
+						// Each response grows both history arrays by one slot, and newIndex becomes the
 						// index of the new slot. A NACK also grows them but writes nothing,
 						// leaving a zero in that slot.
-						xx = mAckRes[port, cableIndex].RspID.GetUpperBound(0) + 1;
-						mAckRes[port, cableIndex].Ackstrength = (byte[]) Utils.CopyArray(mAckRes[port, cableIndex].Ackstrength, new byte[xx+1]);
-						mAckRes[port, cableIndex].RspID = (byte[]) Utils.CopyArray(mAckRes[port, cableIndex].RspID, new byte[xx+1]);
+						newIndex = mAckRes[port, cableIndex].RspID.GetUpperBound(0) + 1;
+						mAckRes[port, cableIndex].Ackstrength = (byte[]) Utils.CopyArray(mAckRes[port, cableIndex].Ackstrength, new byte[newIndex+1]);
+						mAckRes[port, cableIndex].RspID = (byte[]) Utils.CopyArray(mAckRes[port, cableIndex].RspID, new byte[newIndex+1]);
 					}
 					
 					
@@ -281,8 +281,8 @@ namespace InfraStructureComponent
 						}
 						this.miLastAckStrength = ackstrength;
 						
-						mAckRes[port, cableIndex].Ackstrength[xx] = ackstrength;
-						mAckRes[port, cableIndex].RspID[xx] = rspid;
+						mAckRes[port, cableIndex].Ackstrength[newIndex] = ackstrength;
+						mAckRes[port, cableIndex].RspID[newIndex] = rspid;
 					}
 					else
 					{

@@ -41,16 +41,16 @@ namespace InfraStructureComponent
 		
 		public AckListener()
 		{
-			this.miAcks = new int[32, 4];
-			this.miAckStrength = new int[32, 4, 16];
-			this.miNacks = new int[32, 4];
-			this.miNackCodes = new int[32, 4, 5];
+			this.miAcks = new int[BaseStation.MAX_NOF_PORTS, BaseStation.MAX_NOF_CABLEINDEX];
+			this.miAckStrength = new int[BaseStation.MAX_NOF_PORTS, BaseStation.MAX_NOF_CABLEINDEX, 16];
+			this.miNacks = new int[BaseStation.MAX_NOF_PORTS, BaseStation.MAX_NOF_CABLEINDEX];
+			this.miNackCodes = new int[BaseStation.MAX_NOF_PORTS, BaseStation.MAX_NOF_CABLEINDEX, 5];
 			this.mblnHasSentAckInfo = new bool[32, 32];
 			
-			this.mAcksArr = new int[32, 4];
-			this.mAckStrengthArr = new int[32, 4, 16];
-			this.mNacksArr = new int[32, 4];
-			this.mAckRes = new AckRes[32, 4];
+			this.mAcksArr = new int[BaseStation.MAX_NOF_PORTS, BaseStation.MAX_NOF_CABLEINDEX];
+			this.mAckStrengthArr = new int[BaseStation.MAX_NOF_PORTS, BaseStation.MAX_NOF_CABLEINDEX, 16];
+			this.mNacksArr = new int[BaseStation.MAX_NOF_PORTS, BaseStation.MAX_NOF_CABLEINDEX];
+			this.mAckRes = new AckRes[BaseStation.MAX_NOF_PORTS, BaseStation.MAX_NOF_CABLEINDEX];
 		}
 		
 		public BaseStation ListeningTo
@@ -172,10 +172,10 @@ namespace InfraStructureComponent
 					while (j <= 4);
 					cableIndex += 1;
 				}
-				while (cableIndex <= 3);
+				while (cableIndex <= BaseStation.MAX_NOF_CABLEINDEX - 1);
 				port += 1;
 			}
-			while (port <= 31);
+			while (port <= BaseStation.MAX_NOF_PORTS - 1);
 		}
 		
 		public string SummaryReport
@@ -220,10 +220,10 @@ namespace InfraStructureComponent
 						}
 						cableIndex += 1;
 					}
-					while (cableIndex <= 3);
+					while (cableIndex <= BaseStation.MAX_NOF_CABLEINDEX - 1);
 					port += 1;
 				}
-				while (port <= 31);
+				while (port <= BaseStation.MAX_NOF_PORTS - 1);
 				return report;
 			}
 		}

@@ -88,7 +88,7 @@ namespace InfraStructureComponent
                     // 0xFF marks that no reply came, as opposed to a reply carrying an exception
                     // code.
                     trxR.Exception = 0xFF;
-                    trxR.DataBytes = new byte[] { (byte)0 }; ;
+                    trxR.DataBytes = new byte[] { 0 };
                 }
                 retList.Add(trxR);
             }
@@ -108,7 +108,7 @@ namespace InfraStructureComponent
                     {
                         trxR = new TRXResponse();
                         trxR.Exception = 0xFF;
-                        trxR.DataBytes = new byte[] { (byte)0 }; ;
+                        trxR.DataBytes = new byte[] { 0 };
                         retList.Add(trxR);
                     }
                 }
@@ -175,7 +175,7 @@ namespace InfraStructureComponent
                 {
                     // Each segment holds its start address at index 0 and its data bytes after it,
                     // so there are Count - 1 data bytes.
-                    byte[] dataBytes = new byte[seg.Count - 2 + 1];
+                    byte[] dataBytes = new byte[seg.Count - 1];
                     for (int i = 0; i <= seg.Count - 2; i++)
                     {
                         dataBytes[i] = Convert.ToByte(seg[1 + i]);
@@ -231,7 +231,6 @@ namespace InfraStructureComponent
         public bool RecalibrateAll(GenericDisplayPacket calibPacket, BaseStation bs)
         {
             int cntBs = 0;
-            bool retVal = false;
 
             // Get Current settings 
             PpmProtValueBS bsp = BaseStationParameters.DefaultD1Protocol;
@@ -265,7 +264,7 @@ namespace InfraStructureComponent
                 {
                     addrCount = cntTrx;
                 }
-                int[] addr = new int[addrCount - 1 + 1];
+                int[] addr = new int[addrCount];
                 for (int m = 0; m < addrCount; m++)
                 {
                     // cntBs carries on across groups, so each group takes the next addrCount
@@ -309,9 +308,8 @@ namespace InfraStructureComponent
                 bs.Parameters.PpmProtBsE32 = BaseStationParameters.DefaultPP16Protocol;
             }
             Commands.SetParam(TRX_PARAM_ID.TRXPAR_PROT, trxp.AsByteBuffer);
-            retVal = true;
 
-            return retVal;
+            return true;
         }
     }
 }

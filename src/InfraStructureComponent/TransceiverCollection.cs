@@ -230,7 +230,7 @@ namespace InfraStructureComponent
         /// </summary>
         public bool RecalibrateAll(GenericDisplayPacket calibPacket, BaseStation bs)
         {
-            int cntBs = 0;
+            int trxIndex = 0;
 
             // Get Current settings 
             PpmProtValueBS bsp = BaseStationParameters.DefaultD1Protocol;
@@ -267,11 +267,11 @@ namespace InfraStructureComponent
                 int[] addr = new int[addrCount];
                 for (int m = 0; m < addrCount; m++)
                 {
-                    // cntBs carries on across groups, so each group takes the next addrCount
+                    // trxIndex carries on across groups, so each group takes the next addrCount
                     // transceivers in list order.
-                    Transceiver TRX = (Transceiver)List[cntBs];
+                    Transceiver TRX = (Transceiver)List[trxIndex];
                     addr[m] = TRX.Address;
-                    cntBs++;
+                    trxIndex++;
                 }
                 if (bs.Generation == eBSGENERATION.IS2)
                 {

@@ -213,8 +213,7 @@ namespace InfraStructureComponent
                 byte[] buf = null;
 
                 MyTransceiver.Commmands.GetParam(TRX_PARAM_ID.TRXPAR_IRRXCOEFF, ref buf);
-                string strRet = Utility.ToHexString(ref buf);
-                return strRet;
+                return Utility.ToHexString(ref buf);
             }
         }
 
@@ -226,10 +225,9 @@ namespace InfraStructureComponent
                 byte[] buf = null;
                 UInt64 ull = 0;
                 MyTransceiver.Commmands.GetParam(TRX_PARAM_ID.TRXPAR_IRRXCOEFF, ref buf);
-                string ss = Utility.ToHexString(ref buf);
                 for (int i = 0; i <= 7; i++)
                 {
-                    ull = ull + (uint)buf[i] * (ulong)Math.Pow(256, 7 - i);
+                    ull = ull + buf[i] * (ulong)Math.Pow(256, 7 - i);
                 }
                 return ull;
             }

@@ -88,7 +88,7 @@ namespace InfraStructureComponent
             uint uRet;
             unchecked
             {
-                uRet = (uint)ToUInteger(buf, start);
+                uRet = ToUInteger(buf, start);
 
                 if ((uRet & 0x80000000) == 0x80000000)
                 {
@@ -186,8 +186,7 @@ namespace InfraStructureComponent
                     throw new Exception("GetParam(TRXPAR_NOISE) did not return 4 bytes of data (rsp.length = " + buf.Length + ")");
                 }
 
-                UInt32 strRet = ToUInteger(buf, 0);
-                return strRet;
+                return ToUInteger(buf, 0);
             }
         }
 
@@ -240,16 +239,16 @@ namespace InfraStructureComponent
                     strRet.Ack = true;
                 strRet.Position = buf[1];
                 strRet.Value = buf[2];
-                strRet.Strength = (uint)ToUInteger(buf, 3);
-                strRet.NoiseStrength = (uint)ToUInteger(buf, 7);
-                strRet.NoSignalStrength = (uint)ToUInteger(buf, 11);
-                strRet.I = (int)ToShort(buf, 15);
-                strRet.Q = (int)ToShort(buf, 17);
+                strRet.Strength = ToUInteger(buf, 3);
+                strRet.NoiseStrength = ToUInteger(buf, 7);
+                strRet.NoSignalStrength = ToUInteger(buf, 11);
+                strRet.I = ToShort(buf, 15);
+                strRet.Q = ToShort(buf, 17);
                 // The spread is unsigned, so it is decoded as such.
-                strRet.PhaseAngleSpread = (uint)ToUShort(buf, 19);
-                strRet.Length = (uint)buf[21];
-                strRet.FirstHalf = (uint)ToUInteger(buf, 22);
-                strRet.SecondHalf = (uint)ToUInteger(buf, 26);
+                strRet.PhaseAngleSpread = ToUShort(buf, 19);
+                strRet.Length = buf[21];
+                strRet.FirstHalf = ToUInteger(buf, 22);
+                strRet.SecondHalf = ToUInteger(buf, 26);
                 
                 return strRet;
             }

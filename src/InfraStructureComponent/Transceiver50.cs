@@ -41,7 +41,7 @@ namespace InfraStructureComponent
             int blockLen = cMAX_PAYLOAD;
             int currentAddress = address;
             int currentPtr = 0;
-            byte[] retBuf = new byte[length - 1 + 1];
+            byte[] retBuf = new byte[length];
 
             InfraStructureCmdRsp.TRXReadMem rm = new InfraStructureCmdRsp.TRXReadMem();
 

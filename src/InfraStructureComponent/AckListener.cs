@@ -172,10 +172,10 @@ namespace InfraStructureComponent
 					while (j <= 4);
 					cableIndex += 1;
 				}
-				while (cableIndex <= BaseStation.MAX_NOF_CABLEINDEX - 1);
+				while (cableIndex < BaseStation.MAX_NOF_CABLEINDEX);
 				port += 1;
 			}
-			while (port <= BaseStation.MAX_NOF_PORTS - 1);
+			while (port < BaseStation.MAX_NOF_PORTS);
 		}
 		
 		public string SummaryReport
@@ -220,10 +220,10 @@ namespace InfraStructureComponent
 						}
 						cableIndex += 1;
 					}
-					while (cableIndex <= BaseStation.MAX_NOF_CABLEINDEX - 1);
+					while (cableIndex < BaseStation.MAX_NOF_CABLEINDEX);
 					port += 1;
 				}
-				while (port <= BaseStation.MAX_NOF_PORTS - 1);
+				while (port < BaseStation.MAX_NOF_PORTS);
 				return report;
 			}
 		}

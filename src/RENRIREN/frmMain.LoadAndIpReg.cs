@@ -486,9 +486,7 @@ namespace RENRIREN
 			try
 			{
 				this.mUser = new frmUser();
-				DialogResult dialogResult = this.mUser.ShowDialog(this);
-				DialogResult dialogResult2 = dialogResult;
-				if (dialogResult2 != DialogResult.OK)
+				if (this.mUser.ShowDialog(this) != DialogResult.OK)
 				{
 					base.Close();
 				}
@@ -516,12 +514,9 @@ namespace RENRIREN
 			this.IRLTE5ToolStripMenuItem_Click(this, null);
 			this.gbIRLTspeed.Visible = false;
 
-			var trxLocalCommandToolStripMenuItem = this.TRXLocalCommandToolStripMenuItem;
-			trxLocalCommandToolStripMenuItem.Visible = false;
-			var tRX50DumpEEPROMToolStripMenuItem = this.TRX50DumpEEPROMToolStripMenuItem;
-			tRX50DumpEEPROMToolStripMenuItem.Visible = false;
-			var bSCommandToolStripMenuItem = this.BSCommandToolStripMenuItem;
-			bSCommandToolStripMenuItem.Visible = false;
+			this.TRXLocalCommandToolStripMenuItem.Visible = false;
+			this.TRX50DumpEEPROMToolStripMenuItem.Visible = false;
+			this.BSCommandToolStripMenuItem.Visible = false;
 
 			this.cbTrx[0] = this.cbTrx1;
 			this.cbTrx[1] = this.cbTrx2;
@@ -725,21 +720,20 @@ namespace RENRIREN
 		private void Main_FormClosing(object sender, FormClosingEventArgs e)
 		{
 			this.exitReq = true;
-			Common.App_Status app_Status = Common.mStatus;
-			Common.App_Status app_Status2 = app_Status;
-			if (app_Status2 != Common.App_Status.READY)
+			Common.App_Status status = Common.mStatus;
+			if (status != Common.App_Status.READY)
 			{
 				e.Cancel = true;
 				this.exitTimer.Start();
 				this.StatusBar.Text = "User close request. Terminating running processes...";
-				app_Status2 = Common.mStatus;
+				status = Common.mStatus;
 				// Only FAT, IRLT and LED toggle get an explicit stop here; other busy states just
 				// wait for the timer.
-				if (app_Status2 != Common.App_Status.FAT_RUNNING)
+				if (status != Common.App_Status.FAT_RUNNING)
 				{
-					if (app_Status2 != Common.App_Status.IRLT_RUNNING)
+					if (status != Common.App_Status.IRLT_RUNNING)
 					{
-						if (app_Status2 == Common.App_Status.TRXLEDTOGGLE_RUNNING)
+						if (status == Common.App_Status.TRXLEDTOGGLE_RUNNING)
 						{
 							modLED.StopLEDtoggleTRX();
 						}
@@ -1068,16 +1062,15 @@ namespace RENRIREN
 		{
 			// The sender is read late-bound by name, so any control wired here must expose Name
 			// and Checked properties.
-			var newLateBinding = NewLateBinding.LateGet(sender, null, "Name", new object[0], null, null, null);
-			int num = Conversions.ToInteger(newLateBinding);
+			int groupIndex = Conversions.ToInteger(NewLateBinding.LateGet(sender, null, "Name", new object[0], null, null, null));
 			int i = 0;
 			do
 			{
 				// Only enabled transceivers follow the group box, so a group toggle never checks a
 				// transceiver that is disabled.
-				if (this.cbTrx[checked((num * 8) + i)].Enabled)
+				if (this.cbTrx[checked((groupIndex * 8) + i)].Enabled)
 				{
-					this.cbTrx[checked((num * 8) + i)].Checked = Conversions.ToBoolean(NewLateBinding.LateGet(sender, null, "Checked", new object[0], null, null, null));
+					this.cbTrx[checked((groupIndex * 8) + i)].Checked = Conversions.ToBoolean(NewLateBinding.LateGet(sender, null, "Checked", new object[0], null, null, null));
 				}
 				i++;
 			}

@@ -631,7 +631,7 @@ namespace RENRIREN
 			{
 				try
 				{
-					int num = 0;
+					int portCount = 0;
 					// Item 0 is always the saved IP address and serial ports follow it, sorted;
 					// the default selection below relies on this order.
 					this.cbBsConnection.Items.Clear();
@@ -642,21 +642,17 @@ namespace RENRIREN
 					string[] array = new string[1];
 					foreach (string text2 in RENRIREN.My.MyProject.Computer.Ports.SerialPortNames)
 					{
-						array[num] = text2;
-						num++;
-						array = (string[])Utils.CopyArray(array, new string[num + 1]);
+						array[portCount] = text2;
+						portCount++;
+						array = (string[])Utils.CopyArray(array, new string[portCount + 1]);
 					}
 					// Trims the spare slot: with three ports the array has four entries, and this
 					// keeps the first three before sorting.
-					array = (string[])Utils.CopyArray(array, new string[num - 1 + 1]);
+					array = (string[])Utils.CopyArray(array, new string[portCount]);
 					Array.Sort(array);
-					int num2 = 0;
-					int num3 = array.Length - 1;
-					int j = num2;
-					while (j <= num3)
+					for (int j = 0; j < array.Length; j++)
 					{
 						this.cbBsConnection.Items.Add(array[j]);
-						j++;
 					}
 					text = RENRIREN.My.MySettingsProperty.Settings.DefaultCom;
 					// "COMdefault" means no port was saved; the first serial port (item 1) is then
@@ -769,26 +765,22 @@ namespace RENRIREN
 		{
 			try
 			{
-				int num = 0;
+				int portCount = 0;
 				this.cbBsConnection.Items.Clear();
 				string item = RENRIREN.My.MySettingsProperty.Settings.IPAddress;
 				this.cbBsConnection.Items.Add(item);
 				string[] array = new string[1];
 				foreach (string text in RENRIREN.My.MyProject.Computer.Ports.SerialPortNames)
 				{
-					array[num] = text;
-					num++;
-					array = (string[])Utils.CopyArray(array, new string[num + 1]);
+					array[portCount] = text;
+					portCount++;
+					array = (string[])Utils.CopyArray(array, new string[portCount + 1]);
 				}
-				array = (string[])Utils.CopyArray(array, new string[num - 1 + 1]);
+				array = (string[])Utils.CopyArray(array, new string[portCount]);
 				Array.Sort(array);
-				int num2 = 0;
-				int num3 = array.Length - 1;
-				int i = num2;
-				while (i <= num3)
+				for (int i = 0; i < array.Length; i++)
 				{
 					this.cbBsConnection.Items.Add(array[i]);
-					i++;
 				}
 			}
 			catch (Exception ex)

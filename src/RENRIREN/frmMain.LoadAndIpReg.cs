@@ -494,9 +494,7 @@ namespace RENRIREN
 			catch (Exception ex)
 			{
 				ProjectData.SetProjectError(ex);
-				Exception ex2 = ex;
-				string text = "RENRIREN exception: " + ex2.Message;
-				Common.AppendStatus(text, true);
+				Common.AppendStatus("RENRIREN exception: " + ex.Message, true);
 				base.Close();
 				ProjectData.ClearProjectError();
 			}
@@ -685,8 +683,7 @@ namespace RENRIREN
 					catch (Exception ex)
 					{
 						ProjectData.SetProjectError(ex);
-						Exception ex2 = ex;
-						Interaction.MsgBox(ex2.Message, MsgBoxStyle.Critical, null);
+						Interaction.MsgBox(ex.Message, MsgBoxStyle.Critical, null);
 						base.Close();
 						ProjectData.ClearProjectError();
 					}
@@ -695,8 +692,7 @@ namespace RENRIREN
 				catch (Exception ex3)
 				{
 					ProjectData.SetProjectError(ex3);
-					Exception ex4 = ex3;
-					Interaction.MsgBox(ex4.Message, MsgBoxStyle.Critical, null);
+					Interaction.MsgBox(ex3.Message, MsgBoxStyle.Critical, null);
 					ProjectData.ClearProjectError();
 				}
 			}
@@ -786,9 +782,7 @@ namespace RENRIREN
 			catch (Exception ex)
 			{
 				ProjectData.SetProjectError(ex);
-				Exception ex2 = ex;
-				string text2 = "Exception occured when rescanning COM ports: " + ex2.Message;
-				Common.AppendStatus(text2, true);
+				Common.AppendStatus("Exception occured when rescanning COM ports: " + ex.Message, true);
 				ProjectData.ClearProjectError();
 			}
 		}
@@ -814,9 +808,7 @@ namespace RENRIREN
 				catch (Exception ex)
 				{
 					ProjectData.SetProjectError(ex);
-					Exception ex2 = ex;
-					string text = "IP reg thread stopped with exception: " + ex2.Message;
-					Common.AppendStatus(text, true);
+					Common.AppendStatus("IP reg thread stopped with exception: " + ex.Message, true);
 					// Any exception from the IP registration helper is treated as that helper
 					// having stopped, and the helper is restarted rather than left broken.
 					this.RestartIpRegThread();
@@ -846,9 +838,7 @@ namespace RENRIREN
 				catch (Exception ex)
 				{
 					ProjectData.SetProjectError(ex);
-					Exception ex2 = ex;
-					string text = "IP reg thread stopped with exception: " + ex2.Message;
-					Common.AppendStatus(text, true);
+					Common.AppendStatus("IP reg thread stopped with exception: " + ex.Message, true);
 					this.RestartIpRegThread();
 					ProjectData.ClearProjectError();
 				}
@@ -876,9 +866,7 @@ namespace RENRIREN
 				catch (Exception ex)
 				{
 					ProjectData.SetProjectError(ex);
-					Exception ex2 = ex;
-					string text = "IP reg thread stopped with exception: " + ex2.Message;
-					Common.AppendStatus(text, true);
+					Common.AppendStatus("IP reg thread stopped with exception: " + ex.Message, true);
 					this.RestartIpRegThread();
 					ProjectData.ClearProjectError();
 				}
@@ -920,9 +908,7 @@ namespace RENRIREN
 				catch (Exception ex)
 				{
 					ProjectData.SetProjectError(ex);
-					Exception ex2 = ex;
-					string text = "IP reg thread stopped with exception: " + ex2.Message;
-					Common.AppendStatus(text, true);
+					Common.AppendStatus("IP reg thread stopped with exception: " + ex.Message, true);
 					this.RestartIpRegThread();
 					ProjectData.ClearProjectError();
 				}
@@ -950,9 +936,7 @@ namespace RENRIREN
 				catch (Exception ex)
 				{
 					ProjectData.SetProjectError(ex);
-					Exception ex2 = ex;
-					string text = "IP reg thread stopped with exception: " + ex2.Message;
-					Common.AppendStatus(text, true);
+					Common.AppendStatus("IP reg thread stopped with exception: " + ex.Message, true);
 					this.RestartIpRegThread();
 					ProjectData.ClearProjectError();
 				}
@@ -982,9 +966,7 @@ namespace RENRIREN
 				catch (Exception ex)
 				{
 					ProjectData.SetProjectError(ex);
-					Exception ex2 = ex;
-					string text = "IP reg thread stopped with exception: " + ex2.Message;
-					Common.AppendStatus(text, true);
+					Common.AppendStatus("IP reg thread stopped with exception: " + ex.Message, true);
 					this.RestartIpRegThread();
 					ProjectData.ClearProjectError();
 				}

@@ -93,8 +93,7 @@ namespace RENRIREN
 			catch (Exception ex)
 			{
 				ProjectData.SetProjectError(ex);
-				Exception ex2 = ex;
-				Interaction.MsgBox(ex2.Message, MsgBoxStyle.Critical, null);
+				Interaction.MsgBox(ex.Message, MsgBoxStyle.Critical, null);
 				ProjectData.ClearProjectError();
 			}
 		}
@@ -143,8 +142,7 @@ namespace RENRIREN
 			catch (Exception ex)
 			{
 				ProjectData.SetProjectError(ex);
-				Exception ex2 = ex;
-				Interaction.MsgBox(ex2.Message, MsgBoxStyle.Critical, null);
+				Interaction.MsgBox(ex.Message, MsgBoxStyle.Critical, null);
 				ProjectData.ClearProjectError();
 			}
 		}
@@ -317,8 +315,7 @@ namespace RENRIREN
 			catch (Exception ex)
 			{
 				ProjectData.SetProjectError(ex);
-				Exception ex2 = ex;
-				MessageBox.Show("Open user manual exception: " + ex2.Message, "RENRIREN", MessageBoxButtons.OK);
+				MessageBox.Show("Open user manual exception: " + ex.Message, "RENRIREN", MessageBoxButtons.OK);
 				ProjectData.ClearProjectError();
 			}
 		}

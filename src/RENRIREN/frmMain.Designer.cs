@@ -15,7 +15,7 @@ namespace RENRIREN
 		private frmTrxDetails mTrxDetails;
 		private string mCurrentConnection;
 		internal bool exitReq;
-		private int de;
+		private int activationCount;
 		private const string cUseManualPath = "\\UserManual.html";
 
 		public frmMain()

@@ -474,7 +474,7 @@ namespace RENRIREN
 				base.WindowState = FormWindowState.Normal;
 			}
 			// Counts how many times the form has been activated.
-			this.de++;
+			this.activationCount++;
 		}
 
 		/// <summary>

@@ -891,11 +891,11 @@ namespace RENRIREN
 				{
 					// Null-checked because selection can change during startup before mIpReg
 					// exists. Acts only while the IP registration tab (index 3) is selected.
-					if (Common.mIpReg != null && Common.mIpReg.CellSelectionChanged() && this.tabTrxAndConn.SelectedIndex == 3)
+					if (Common.mIpReg != null && Common.mIpReg.CellSelectionChanged() && this.tabTrxAndConn.SelectedIndex == (int)TABS.IPREG)
 					{
 						// Selecting a cell in column 3 copies that row's IP into the connection
 						// box; any other column restores the saved connection.
-						if (this.dgvIpReg.CurrentCell.ColumnIndex == 3)
+						if (this.dgvIpReg.CurrentCell.ColumnIndex == (int)IpReg.COL.IPADDR)
 						{
 							this.CopyIpRegIpToBsConn();
 						}

@@ -79,7 +79,7 @@ namespace RENRIREN
 		{
 			// Tab 5 holds the connection log. Moving the caret to the end keeps the newest entries
 			// in view.
-			if (tabTrxAndConn.SelectedIndex == 5 && txtConnectionStatus.Text.Length > 0) {
+			if (tabTrxAndConn.SelectedIndex == (int)TABS.LOG && txtConnectionStatus.Text.Length > 0) {
 				txtConnectionStatus.Select(txtConnectionStatus.Text.Length - 1, 0);
 				txtConnectionStatus.ScrollToCaret();
 			}
@@ -89,12 +89,12 @@ namespace RENRIREN
 			}
 			// Tab 3 is the IP registration tab. The typed connection is saved before a grid cell
 			// may overwrite cbBsConnection, and it is restored when the user leaves the tab.
-			if (tabTrxAndConn.SelectedIndex == 3) {
+			if (tabTrxAndConn.SelectedIndex == (int)TABS.IPREG) {
 				mCurrentConnection = cbBsConnection.Text;
 				if (!(dgvIpReg.CurrentCell == null)) {
 					// Column 3 of the IP registration grid holds the address that is copied into
 					// the connection box.
-					if (dgvIpReg.CurrentCell.ColumnIndex == 3) {
+					if (dgvIpReg.CurrentCell.ColumnIndex == (int)IpReg.COL.IPADDR) {
 						CopyIpRegIpToBsConn();
 					} else {
 						cbBsConnection.Text = mCurrentConnection;
@@ -615,9 +615,9 @@ namespace RENRIREN
 		private void CopyIpRegIpToBsConn()
 		{
 			try {
-				if (Common.mStatus == Common.App_Status.READY & cbBsConnection.Visible & tabTrxAndConn.SelectedIndex == 3 & dgvIpReg.SelectedCells.Count > 0) {
+				if (Common.mStatus == Common.App_Status.READY & cbBsConnection.Visible & tabTrxAndConn.SelectedIndex == (int)TABS.IPREG & dgvIpReg.SelectedCells.Count > 0) {
 					int row = dgvIpReg.CurrentRow.Index;
-					cbBsConnection.Text = Convert.ToString(dgvIpReg[3, dgvIpReg.CurrentRow.Index].Value);
+					cbBsConnection.Text = Convert.ToString(dgvIpReg[(int)IpReg.COL.IPADDR, dgvIpReg.CurrentRow.Index].Value);
 				}
 			} catch (Exception ex) {
 				Common.AppendStatus("IP reg exception: " + ex.Message, true);

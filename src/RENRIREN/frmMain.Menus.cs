@@ -60,10 +60,10 @@ namespace RENRIREN
 			CommPackets.TRXRequestFrame tRXRequestFrame = new CommPackets.TRXRequestFrame();
 			try
 			{
-				bSRequestFrame.Command = 14;
-				tRXRequestFrame.Command = 0;
+				bSRequestFrame.Command = (byte)InfraStructureCmdRsp.BS_COMMANDS.TD_TRXLOCCMD;
+				tRXRequestFrame.Command = (byte)InfraStructureCmdRsp.TRX_COMMANDS.TRXCMD_SETPARAM;
 				tRXRequestFrame.Broadcast = true;
-				tRXRequestFrame.AddDataByte(89);
+				tRXRequestFrame.AddDataByte((byte)InfraStructureCmdRsp.TRX_PARAM_ID.TRXPAR_C3MODE);
 				if (enable)
 				{
 					tRXRequestFrame.AddDataByte(1);
@@ -114,10 +114,10 @@ namespace RENRIREN
 			CommPackets.TRXRequestFrame tRXRequestFrame = new CommPackets.TRXRequestFrame();
 			try
 			{
-				bSRequestFrame.Command = 14;
-				tRXRequestFrame.Command = 0;
+				bSRequestFrame.Command = (byte)InfraStructureCmdRsp.BS_COMMANDS.TD_TRXLOCCMD;
+				tRXRequestFrame.Command = (byte)InfraStructureCmdRsp.TRX_COMMANDS.TRXCMD_SETPARAM;
 				tRXRequestFrame.Broadcast = true;
-				tRXRequestFrame.AddDataByte(92);
+				tRXRequestFrame.AddDataByte((byte)InfraStructureCmdRsp.TRX_PARAM_ID.TRXPAR_OLDDMMODE);
 				if (enable)
 				{
 					tRXRequestFrame.AddDataByte(1);

@@ -78,9 +78,7 @@ namespace RENRIREN
 				// checksum byte is inside Length and gets copied.
 				bSRequestFrame.AddDataByte(255);
 				bSRequestFrame.AddDataByte(tRXRequestFrame.Command);
-				int num = 0;
-				int num2 = tRXRequestFrame.Length - 1;
-				for (int i = num; i <= num2; i++)
+				for (int i = 0; i < tRXRequestFrame.Length; i++)
 				{
 					bSRequestFrame.AddDataByte(tRXRequestFrame[i]);
 				}
@@ -129,9 +127,7 @@ namespace RENRIREN
 				tRXRequestFrame.AddChecksum();
 				bSRequestFrame.AddDataByte(255);
 				bSRequestFrame.AddDataByte(tRXRequestFrame.Command);
-				int num = 0;
-				int num2 = tRXRequestFrame.Length - 1;
-				for (int i = num; i <= num2; i++)
+				for (int i = 0; i < tRXRequestFrame.Length; i++)
 				{
 					bSRequestFrame.AddDataByte(tRXRequestFrame[i]);
 				}

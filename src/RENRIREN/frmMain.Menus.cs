@@ -82,10 +82,10 @@ namespace RENRIREN
 				{
 					bSRequestFrame.AddDataByte(tRXRequestFrame[i]);
 				}
-				byte rSPretries = 0;
-				// The retry count is passed by reference and may be changed by the call. The
+				byte reqID = 0;
+				// The request id is passed by reference and set by the call. The
 				// parameters are re-read only after a send that did not throw.
-				Common.mInfra.mBasestation.Commands.SendCommand(bSRequestFrame, ref rSPretries);
+				Common.mInfra.mBasestation.Commands.SendCommand(bSRequestFrame, ref reqID);
 				this.RefreshTrxParameters();
 			}
 			catch (Exception ex)
@@ -131,8 +131,8 @@ namespace RENRIREN
 				{
 					bSRequestFrame.AddDataByte(tRXRequestFrame[i]);
 				}
-				byte rSPretries = 0;
-				Common.mInfra.mBasestation.Commands.SendCommand(bSRequestFrame, ref rSPretries);
+				byte reqID = 0;
+				Common.mInfra.mBasestation.Commands.SendCommand(bSRequestFrame, ref reqID);
 				this.RefreshTrxParameters();
 			}
 			catch (Exception ex)

@@ -483,13 +483,13 @@ namespace RENRIREN
 					239
 				};
 				// 0x07beef
-				byte rspcode = 0;
+				byte reqID = 0;
 				// Errors from this send are swallowed on purpose. The transceivers reset while the
 				// command is in flight, so a failed or negative reply is expected.
 				try {
 					Common.AppendStatus("Resetting transceivers...", true);
-					rspcode = 0;
-					CommPackets.BSResponseFrame response = Common.mInfra.mBasestation.Commands.SendCommand(bsSetTrxPar, ref rspcode);
+					reqID = 0;
+					CommPackets.BSResponseFrame response = Common.mInfra.mBasestation.Commands.SendCommand(bsSetTrxPar, ref reqID);
 				} catch (Exception ex) {
 					//Just trigger enumeration without caring for errors, since TRXs will be reset and NACK is probably received   
 				}
@@ -499,8 +499,8 @@ namespace RENRIREN
 					//Trigger TRX enumeration again after TRX startup
 					try {
 						Common.AppendStatus("Trigger TRX enumeration in BSE3...", true);
-						rspcode = 0;
-						Common.mInfra.mBasestation.Commands.SendCommand(bsSetTrxPar, ref rspcode);
+						reqID = 0;
+						Common.mInfra.mBasestation.Commands.SendCommand(bsSetTrxPar, ref reqID);
 					} catch (Exception ex) {
 						//Do nothing, just trigger without caring for errors
 					}

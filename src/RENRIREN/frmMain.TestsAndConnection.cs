@@ -323,8 +323,7 @@ namespace RENRIREN
 						Port = Port.Substring(0, Port.Length - 4);
 						cbBsConnection.Text = Port;
 					}
-					IPAddress IP = IPAddress.Any;
-					IP = IPAddress.Parse(Port);
+					IPAddress.Parse(Port);
 					My.MySettingsProperty.Settings.IPAddress = Port;
 				}
 				// The port setting is saved before the connect attempt, so a failed connection is
@@ -489,7 +488,7 @@ namespace RENRIREN
 				try {
 					Common.AppendStatus("Resetting transceivers...", true);
 					reqID = 0;
-					CommPackets.BSResponseFrame response = Common.mInfra.mBasestation.Commands.SendCommand(bsSetTrxPar, ref reqID);
+					Common.mInfra.mBasestation.Commands.SendCommand(bsSetTrxPar, ref reqID);
 				} catch (Exception ex) {
 					//Just trigger enumeration without caring for errors, since TRXs will be reset and NACK is probably received   
 				}
@@ -616,7 +615,6 @@ namespace RENRIREN
 		{
 			try {
 				if (Common.mStatus == Common.App_Status.READY & cbBsConnection.Visible & tabTrxAndConn.SelectedIndex == (int)TABS.IPREG & dgvIpReg.SelectedCells.Count > 0) {
-					int row = dgvIpReg.CurrentRow.Index;
 					cbBsConnection.Text = Convert.ToString(dgvIpReg[(int)IpReg.COL.IPADDR, dgvIpReg.CurrentRow.Index].Value);
 				}
 			} catch (Exception ex) {

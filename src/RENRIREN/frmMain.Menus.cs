@@ -210,8 +210,7 @@ namespace RENRIREN
 				MessageBox.Show("Report directory does not exist: " + text, "RENRIREN", MessageBoxButtons.OK);
 			}
 			this.ReportsRootDialog.SelectedPath = text;
-			DialogResult dialogResult = this.ReportsRootDialog.ShowDialog();
-			if (dialogResult == DialogResult.OK)
+			if (this.ReportsRootDialog.ShowDialog() == DialogResult.OK)
 			{
 				// The stored path always ends in a backslash so callers can append file names
 				// directly.
@@ -283,8 +282,7 @@ namespace RENRIREN
 			// twelve, so no second message is shown.
 			if (num > 12)
 			{
-				object obj = sender;
-				NewLateBinding.LateSet(obj, null, "Checked", new object[1]
+				NewLateBinding.LateSet(sender, null, "Checked", new object[1]
 				{
 					false
 				}, null, null);
@@ -292,7 +290,7 @@ namespace RENRIREN
 				// shown as the port. This assumes every transceiver checkbox name has a
 				// five-character prefix; a shorter name makes Substring throw.
 				string text = NewLateBinding.LateGet(sender, null, "Name", new object[0], null, null, null).ToString().Substring(5, checked(NewLateBinding.LateGet(sender, null, "Name", new object[0], null, null, null).ToString().Length - 5));
-				Interaction.MsgBox((object)("Max. 12 transceivers per subcell is allowed!\r\nTRX on port " + text + " is not added to subcell."), MsgBoxStyle.Information);
+				Interaction.MsgBox("Max. 12 transceivers per subcell is allowed!\r\nTRX on port " + text + " is not added to subcell.", MsgBoxStyle.Information);
 			}
 		}
 

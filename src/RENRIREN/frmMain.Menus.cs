@@ -266,21 +266,21 @@ namespace RENRIREN
 
 		private void TrxCheckedChangedHandler(object sender, EventArgs e)
 		{
-			int num = 0;
-			int num2 = 0;
+			int checkedCount = 0;
+			int i = 0;
 			do
 			{
-				if (this.cbTrx[num2].Checked)
+				if (this.cbTrx[i].Checked)
 				{
-					num = checked(num + 1);
+					checkedCount = checked(checkedCount + 1);
 				}
-				num2 = checked(num2 + 1);
+				i = checked(i + 1);
 			}
-			while (num2 <= 31);
+			while (i <= 31);
 			// Caps a subcell at twelve transceivers. The change that pushed the count over is
 			// undone by unchecking the sender, which raises this handler again with a count of
 			// twelve, so no second message is shown.
-			if (num > 12)
+			if (checkedCount > 12)
 			{
 				NewLateBinding.LateSet(sender, null, "Checked", new object[1]
 				{

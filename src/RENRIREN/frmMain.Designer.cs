@@ -16,7 +16,7 @@ namespace RENRIREN
 		private string mCurrentConnection;
 		internal bool exitReq;
 		private int activationCount;
-		private const string cUseManualPath = "\\UserManual.html";
+		private const string cUserManualPath = "\\UserManual.html";
 
 		public frmMain()
 		{

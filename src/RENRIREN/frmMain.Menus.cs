@@ -304,7 +304,7 @@ namespace RENRIREN
 		{
 			try
 			{
-				Process.Start(My.MyProject.Application.Info.DirectoryPath + cUseManualPath);
+				Process.Start(My.MyProject.Application.Info.DirectoryPath + cUserManualPath);
 			}
 			catch (Exception ex)
 			{

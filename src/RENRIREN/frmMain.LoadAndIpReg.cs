@@ -638,9 +638,9 @@ namespace RENRIREN
 					// The array starts with one slot and grows by one after each port, so it
 					// always holds one spare empty slot at the end.
 					string[] array = new string[1];
-					foreach (string text2 in RENRIREN.My.MyProject.Computer.Ports.SerialPortNames)
+					foreach (string portName in RENRIREN.My.MyProject.Computer.Ports.SerialPortNames)
 					{
-						array[portCount] = text2;
+						array[portCount] = portName;
 						portCount++;
 						array = (string[])Utils.CopyArray(array, new string[portCount + 1]);
 					}
@@ -766,9 +766,9 @@ namespace RENRIREN
 				string item = RENRIREN.My.MySettingsProperty.Settings.IPAddress;
 				this.cbBsConnection.Items.Add(item);
 				string[] array = new string[1];
-				foreach (string text in RENRIREN.My.MyProject.Computer.Ports.SerialPortNames)
+				foreach (string portName in RENRIREN.My.MyProject.Computer.Ports.SerialPortNames)
 				{
-					array[portCount] = text;
+					array[portCount] = portName;
 					portCount++;
 					array = (string[])Utils.CopyArray(array, new string[portCount + 1]);
 				}

@@ -221,47 +221,47 @@ namespace RENRIREN
 
 		private void ComboBoxSubcell_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			int num = 0;
+			int i = 0;
 			// Clears the four group checkboxes, indexes 0 to 3, so none of them shows as ticked
 			// for a subcell it was not applied to.
 			do
 			{
-				this.cbTrxGroup[num].Checked = false;
-				num = checked(num + 1);
+				this.cbTrxGroup[i].Checked = false;
+				i = checked(i + 1);
 			}
-			while (num <= 3);
-			num = 0;
+			while (i <= 3);
+			i = 0;
 			do
 			{
 				// Unticks every port first, so the ticks of the previous subcell do not count
 				// against the twelve while the chosen subcell's ticks are loaded below.
-				this.cbTrx[num].Checked = false;
-				num = checked(num + 1);
+				this.cbTrx[i].Checked = false;
+				i = checked(i + 1);
 			}
-			while (num <= 31);
-			num = 0;
+			while (i <= 31);
+			i = 0;
 			do
 			{
 				// Loads all 32 port states for the chosen subcell. This assumes SelectedIndex is
 				// never -1, because a negative row index would throw.
-				this.cbTrx[num].Checked = this.mSubcell[this.ComboBoxSubcell.SelectedIndex, num];
-				num = checked(num + 1);
+				this.cbTrx[i].Checked = this.mSubcell[this.ComboBoxSubcell.SelectedIndex, i];
+				i = checked(i + 1);
 			}
-			while (num <= 31);
+			while (i <= 31);
 		}
 
 		private void ComboBoxSubcell_DropDown(object sender, EventArgs e)
 		{
-			int num = 0;
+			int i = 0;
 			do
 			{
 				// Saves the current checkbox states into the row of the still-selected subcell
 				// before the list opens. SelectedIndexChanged then loads the new row, so the order
 				// of these two handlers keeps edits from being lost.
-				this.mSubcell[this.ComboBoxSubcell.SelectedIndex, num] = this.cbTrx[num].Checked;
-				num = checked(num + 1);
+				this.mSubcell[this.ComboBoxSubcell.SelectedIndex, i] = this.cbTrx[i].Checked;
+				i = checked(i + 1);
 			}
-			while (num <= 31);
+			while (i <= 31);
 		}
 
 		private void TrxCheckedChangedHandler(object sender, EventArgs e)

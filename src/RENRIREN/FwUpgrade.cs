@@ -164,15 +164,12 @@ namespace RENRIREN
                     ptr = ptr + 1;
                 }
             }
-            {
-                var withBlock = RENRIREN.My.MyProject.Forms.frmMain;
-                ListViewItem lvitem = new ListViewItem(Common.GetTimeStamp());
-                lvitem.SubItems.Add("Firmware size is " + mFw.Length.ToString() + " bytes");
-                withBlock.lvFwUpgrade.Items.Add(lvitem);
-                lvitem = new ListViewItem(Common.GetTimeStamp());
-                lvitem.SubItems.Add("Downloading firmware to " + target);
-                withBlock.lvFwUpgrade.Items.Add(lvitem);
-            }
+            ListViewItem lvitem = new ListViewItem(Common.GetTimeStamp());
+            lvitem.SubItems.Add("Firmware size is " + mFw.Length.ToString() + " bytes");
+            RENRIREN.My.MyProject.Forms.frmMain.lvFwUpgrade.Items.Add(lvitem);
+            lvitem = new ListViewItem(Common.GetTimeStamp());
+            lvitem.SubItems.Add("Downloading firmware to " + target);
+            RENRIREN.My.MyProject.Forms.frmMain.lvFwUpgrade.Items.Add(lvitem);
         }
 
         void GetKernelAndRamdisk()
@@ -341,7 +338,7 @@ namespace RENRIREN
                     // bytes.
                     if ((bytesSent + mPacketSize) < totalBytes)
                     {
-                        ia = new byte[mPacketSize - 1 + 1];
+                        ia = new byte[mPacketSize];
                     }
                     else
                     {

@@ -253,185 +253,183 @@ namespace RENRIREN
 
         void UpgradeE32(eBSE32ImageType ImageType)
         {
+            int bytesSent = 0;
+            byte frame = 1;
+            // One random byte is drawn per image and sent in the header and in every packet of
+            // that image. The ramdisk gets a fresh one.
+            Random rand = new Random();
+            byte[] bytes = new byte[1];
+            rand.NextBytes(bytes);
+            byte chksum = bytes[0];
+            CommPackets.BSRequestFrame req = new CommPackets.BSRequestFrame();
+
+            mBasestation.CommandQueue.Timeout = 5000;
+
+            if (ImageType == eBSE32ImageType.KERNEL)
+                mWorker.ReportProgress(0, "Downloading kernel");
+            else
+                mWorker.ReportProgress(0, "Downloading ramdisk");
+
+            // Same value as eBSE32Cmd.TD_IMAGE. The header carries the image type, the tag
+            // byte, a 4-byte length and a 2-byte CRC.
+            req.Command = 0x20;
+            req.AddDataByte((byte)ImageType);
+            req.AddDataByte(chksum);
+            int totalBytes;
+            int crc;
+            if (ImageType == eBSE32ImageType.KERNEL)
             {
-                int bytesSent = 0;
-                byte frame = 1;
-                // One random byte is drawn per image and sent in the header and in every packet of
-                // that image. The ramdisk gets a fresh one.
-                Random rand = new Random();
-                byte[] bytes = new byte[1];
-                rand.NextBytes(bytes);
-                byte chksum = bytes[0];
-                CommPackets.BSRequestFrame req = new CommPackets.BSRequestFrame();
+                totalBytes = (int)mKernel.Length - 1;
+                mKernel.Position = 0;
+                crc = InfraStructureUtility.CrcCalc.CCITT_crc(ref mKernel);
+                // Extract leaves the stream at its end, hence the rewind before the CRC. The
+                // packet loop reads from the current position, hence the rewind after it.
+                mKernel.Position = 0;
+            }
+            else
+            {
+                totalBytes = (int)(mRamdisk.Length - 1);
+                mRamdisk.Position = 0;
+                crc = InfraStructureUtility.CrcCalc.CCITT_crc(ref mRamdisk);
+                mRamdisk.Position = 0;
+            }
 
-                mBasestation.CommandQueue.Timeout = 5000;
+            // totalBytes is one less than the length, so the header carries the full image
+            // length.
+            byte[] ia = InfraStructureUtility.Utility.U32AsByteArray(totalBytes + 1);
+            req.AddDataByte(ia[0]);
+            req.AddDataByte(ia[1]);
+            req.AddDataByte(ia[2]);
+            req.AddDataByte(ia[3]);
 
-                if (ImageType == eBSE32ImageType.KERNEL)
-                    mWorker.ReportProgress(0, "Downloading kernel");
-                else
-                    mWorker.ReportProgress(0, "Downloading ramdisk");
+            ia = InfraStructureUtility.Utility.U16AsByteArray(crc);
+            req.AddDataByte(ia[0]);
+            req.AddDataByte(ia[1]);
+            byte cmdException = 0;
+            CommPackets.BSResponseFrame resp;
+            try
+            {
+                resp = Common.mInfra.mBasestation.Commands.SendCommand(req, ref cmdException);
+                if (resp.Exception != 0)
+                {
+                    throw new Exception("Base station response exception " + InfraStructureUtility.Utility.ToBHex(resp.Exception));
+                }
+            }
+            catch (Exception ex)
+            {
+                mException = ex;
+                Cancel();
+                return;
+            }
 
-                // Same value as eBSE32Cmd.TD_IMAGE. The header carries the image type, the tag
-                // byte, a 4-byte length and a 2-byte CRC.
-                req.Command = 0x20;
-                req.AddDataByte((byte)ImageType);
+            while (bytesSent < totalBytes)
+            {
+                req = new CommPackets.BSRequestFrame();
+                req.Command = 0x21;
+                req.AddDataByte((frame));
+                // The frame number restarts at 1 for each image and, being a byte, wraps from
+                // 255 to 0.
+                frame = (byte)(frame + 1);
                 req.AddDataByte(chksum);
-                int totalBytes;
-                int crc;
-                if (ImageType == eBSE32ImageType.KERNEL)
+
+                // Packets are mPacketSize bytes and the last one takes the rest. A 20000-byte
+                // image (totalBytes 19999) goes as 8192, 8192 and 19999 - 16384 + 1 = 3616
+                // bytes.
+                if ((bytesSent + mPacketSize) < totalBytes)
                 {
-                    totalBytes = (int)mKernel.Length - 1;
-                    mKernel.Position = 0;
-                    crc = InfraStructureUtility.CrcCalc.CCITT_crc(ref mKernel);
-                    // Extract leaves the stream at its end, hence the rewind before the CRC. The
-                    // packet loop reads from the current position, hence the rewind after it.
-                    mKernel.Position = 0;
+                    ia = new byte[mPacketSize];
                 }
                 else
                 {
-                    totalBytes = (int)(mRamdisk.Length - 1);
-                    mRamdisk.Position = 0;
-                    crc = InfraStructureUtility.CrcCalc.CCITT_crc(ref mRamdisk);
-                    mRamdisk.Position = 0;
+                    ia = new byte[totalBytes - bytesSent + 1];
                 }
 
-                // totalBytes is one less than the length, so the header carries the full image
-                // length.
-                byte[] ia = InfraStructureUtility.Utility.U32AsByteArray(totalBytes + 1);
-                req.AddDataByte(ia[0]);
-                req.AddDataByte(ia[1]);
-                req.AddDataByte(ia[2]);
-                req.AddDataByte(ia[3]);
+                // The length field is 16 bits, so mPacketSize must stay at or below 65535;
+                // 8192 fits.
+                byte[] lenrev = InfraStructureUtility.Utility.U16AsByteArray(ia.Length);
+                req.AddDataByte(lenrev[0]);
+                req.AddDataByte(lenrev[1]);
 
-                ia = InfraStructureUtility.Utility.U16AsByteArray(crc);
-                req.AddDataByte(ia[0]);
-                req.AddDataByte(ia[1]);
-                byte cmdException = 0;
-                CommPackets.BSResponseFrame resp;
+                if (ImageType == eBSE32ImageType.KERNEL)
+                {
+                    mKernel.Read(ia, 0, ia.Length);
+                }
+                else
+                {
+                    mRamdisk.Read(ia, 0, ia.Length);
+                }
+
+                for (int k = 0; k <= (ia.Length - 1); k++)
+                {
+                    req.AddDataByte(ia[k]);
+                }
+                // The minus one and the clamp keep loop progress between 0 and 98, leaving 99
+                // for completion and 100 for the switch. 16384 of 19999 reports 81.
+                int progress = (int)(Math.Round((bytesSent / (double)totalBytes) * 100.0 - 1));
+                if (progress < 0)
+                {
+                    progress = 0;
+                }
+                mWorker.ReportProgress(progress);
+
+                //If the user has canceled the operation, exit the loop
+                if (mWorker.CancellationPending)
+                {
+                    // Checked before sending, so the packet just built is dropped and
+                    // bytesSent stays at the last confirmed offset.
+                    break;
+                }
+
                 try
                 {
+                    // Only the last packet waits for the flash write, so only it gets the 60 s
+                    // timeout. The timeout stays there until the next image or the switch sets
+                    // 5000 again.
+                    if ((bytesSent + mPacketSize) >= totalBytes)
+                    {
+                        // increase timeout before 
+                        mBasestation.CommandQueue.Timeout = 60000;
+                        mWorker.ReportProgress(progress, "Waiting for writing to flash");
+                    }
+
+                    cmdException = 0;
                     resp = Common.mInfra.mBasestation.Commands.SendCommand(req, ref cmdException);
+
                     if (resp.Exception != 0)
                     {
-                        throw new Exception("Base station response exception " + InfraStructureUtility.Utility.ToBHex(resp.Exception));
+                        if (resp.Exception == 0x22)
+                        {
+                            throw new Exception("CRC error, exception: 0x" + InfraStructureUtility.Utility.ToBHex(resp.Exception));
+                        }
+                        else if (resp.Exception == 0x23)
+                        {
+                            throw new Exception("Flash failure, exception: 0x" + InfraStructureUtility.Utility.ToBHex(resp.Exception));
+                        }
+                        else
+                        {
+                            throw new Exception("Base station response exception: 0x" + InfraStructureUtility.Utility.ToBHex(resp.Exception));
+                        }
                     }
                 }
                 catch (Exception ex)
                 {
+                    // Restores the normal timeout, since the failure may have come on the last
+                    // packet.
+                    mBasestation.CommandQueue.Timeout = 5000;
                     mException = ex;
                     Cancel();
-                    return;
+                    break;
                 }
 
-                while (bytesSent < totalBytes)
-                {
-                    req = new CommPackets.BSRequestFrame();
-                    req.Command = 0x21;
-                    req.AddDataByte((frame));
-                    // The frame number restarts at 1 for each image and, being a byte, wraps from
-                    // 255 to 0.
-                    frame = (byte)(frame + 1);
-                    req.AddDataByte(chksum);
+                bytesSent = bytesSent + ia.Length;
+            }
 
-                    // Packets are mPacketSize bytes and the last one takes the rest. A 20000-byte
-                    // image (totalBytes 19999) goes as 8192, 8192 and 19999 - 16384 + 1 = 3616
-                    // bytes.
-                    if ((bytesSent + mPacketSize) < totalBytes)
-                    {
-                        ia = new byte[mPacketSize];
-                    }
-                    else
-                    {
-                        ia = new byte[totalBytes - bytesSent + 1];
-                    }
-
-                    // The length field is 16 bits, so mPacketSize must stay at or below 65535;
-                    // 8192 fits.
-                    byte[] lenrev = InfraStructureUtility.Utility.U16AsByteArray(ia.Length);
-                    req.AddDataByte(lenrev[0]);
-                    req.AddDataByte(lenrev[1]);
-
-                    if (ImageType == eBSE32ImageType.KERNEL)
-                    {
-                        mKernel.Read(ia, 0, ia.Length);
-                    }
-                    else
-                    {
-                        mRamdisk.Read(ia, 0, ia.Length);
-                    }
-
-                    for (int k = 0; k <= (ia.Length - 1); k++)
-                    {
-                        req.AddDataByte(ia[k]);
-                    }
-                    // The minus one and the clamp keep loop progress between 0 and 98, leaving 99
-                    // for completion and 100 for the switch. 16384 of 19999 reports 81.
-                    int progress = (int)(Math.Round((bytesSent / (double)totalBytes) * 100.0 - 1));
-                    if (progress < 0)
-                    {
-                        progress = 0;
-                    }
-                    mWorker.ReportProgress(progress);
-
-                    //If the user has canceled the operation, exit the loop
-                    if (mWorker.CancellationPending)
-                    {
-                        // Checked before sending, so the packet just built is dropped and
-                        // bytesSent stays at the last confirmed offset.
-                        break;
-                    }
-
-                    try
-                    {
-                        // Only the last packet waits for the flash write, so only it gets the 60 s
-                        // timeout. The timeout stays there until the next image or the switch sets
-                        // 5000 again.
-                        if ((bytesSent + mPacketSize) >= totalBytes)
-                        {
-                            // increase timeout before 
-                            mBasestation.CommandQueue.Timeout = 60000;
-                            mWorker.ReportProgress(progress, "Waiting for writing to flash");
-                        }
-
-                        cmdException = 0;
-                        resp = Common.mInfra.mBasestation.Commands.SendCommand(req, ref cmdException);
-
-                        if (resp.Exception != 0)
-                        {
-                            if (resp.Exception == 0x22)
-                            {
-                                throw new Exception("CRC error, exception: 0x" + InfraStructureUtility.Utility.ToBHex(resp.Exception));
-                            }
-                            else if (resp.Exception == 0x23)
-                            {
-                                throw new Exception("Flash failure, exception: 0x" + InfraStructureUtility.Utility.ToBHex(resp.Exception));
-                            }
-                            else
-                            {
-                                throw new Exception("Base station response exception: 0x" + InfraStructureUtility.Utility.ToBHex(resp.Exception));
-                            }
-                        }
-                    }
-                    catch (Exception ex)
-                    {
-                        // Restores the normal timeout, since the failure may have come on the last
-                        // packet.
-                        mBasestation.CommandQueue.Timeout = 5000;
-                        mException = ex;
-                        Cancel();
-                        break;
-                    }
-
-                    bytesSent = bytesSent + ia.Length;
-                }
-
-                if (!mCancelled)
-                {
-                    if (ImageType == eBSE32ImageType.KERNEL)
-                        mWorker.ReportProgress(99, "Kernel download complete");
-                    else
-                        mWorker.ReportProgress(99, "Ramdisk download complete");
-                }
+            if (!mCancelled)
+            {
+                if (ImageType == eBSE32ImageType.KERNEL)
+                    mWorker.ReportProgress(99, "Kernel download complete");
+                else
+                    mWorker.ReportProgress(99, "Ramdisk download complete");
             }
         }
 

@@ -68,11 +68,10 @@ namespace RENRIREN
             }
             catch (System.Exception ex)
             {
-            	var errorMessage = ex;
             	// A calibration that fails to start is passed on as EXCEPTION without disconnect,
             	// so the connection is kept and the state returns to READY.
-            	TrxCalibrationCompleted(Common.Test_Status.EXCEPTION, errorMessage.Message);
-            	Interaction.MsgBox(errorMessage.Message, MsgBoxStyle.Exclamation);
+            	TrxCalibrationCompleted(Common.Test_Status.EXCEPTION, ex.Message);
+            	Interaction.MsgBox(ex.Message, MsgBoxStyle.Exclamation);
             	Common.AppendStatus("TRX Calibration failed...", false);
             }
         }

@@ -142,9 +142,8 @@ namespace RENRIREN
             }
             catch (System.Exception ex)
             {
-            	var errorMessage = ex;
-            	Common.AppendStatus("False ACK test exception: " + errorMessage.Message, true);
-            	Interaction.MsgBox(errorMessage.Message, MsgBoxStyle.Exclamation);
+            	Common.AppendStatus("False ACK test exception: " + ex.Message, true);
+            	Interaction.MsgBox(ex.Message, MsgBoxStyle.Exclamation);
             	Common.AppendStatus("False ACK test failed...", false);
             	if (mFATresult == Common.Test_Status.NOT_STARTED)
             	{

@@ -55,10 +55,9 @@ namespace RENRIREN
             }
             catch (System.Exception ex)
             {
-                var errorMessage = ex;
                 // A failure to start is reported as EXCEPTION without disconnect, so the link
                 // stays up.
-                FwUpgradeCompleted(Common.Test_Status.EXCEPTION, errorMessage.Message);
+                FwUpgradeCompleted(Common.Test_Status.EXCEPTION, ex.Message);
                 Common.AppendStatus("FW upgrade failed...", false);
             }
         }

@@ -117,12 +117,11 @@ namespace RENRIREN
             }
             catch (System.Exception ex)
             {
-            	var errorMessage = ex;
             	// The test did not start, so the completion handler, which runs before the
             	// dialog, adds no log to the report.
             	mIrltLog = null;
-            	IrLinkTestCompleted(Common.Test_Status.EXCEPTION, errorMessage.Message);
-            	Interaction.MsgBox(errorMessage.Message, MsgBoxStyle.Exclamation, null);
+            	IrLinkTestCompleted(Common.Test_Status.EXCEPTION, ex.Message);
+            	Interaction.MsgBox(ex.Message, MsgBoxStyle.Exclamation, null);
             	Common.AppendStatus("IR linkt test failed...", false);
             }
         }
@@ -233,8 +232,7 @@ namespace RENRIREN
             	}
             	catch (System.Exception ex)
             	{
-            		var errorMessage = ex;
-            		Interaction.MsgBox(errorMessage.Message, MsgBoxStyle.OkOnly);
+            		Interaction.MsgBox(ex.Message, MsgBoxStyle.OkOnly);
             		foreach (ListViewItem Item in My.MyProject.Forms.frmMain.lvTestLabels.Items.Cast<ListViewItem>().ToList())
             		{
             			Item.Remove();

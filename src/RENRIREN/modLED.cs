@@ -59,8 +59,7 @@ namespace RENRIREN
             }
             catch (System.Exception ex)
             {
-            	var errorMessage = ex;
-            	TrxLedToggleCompleted(Common.Test_Status.EXCEPTION, errorMessage.Message);
+            	TrxLedToggleCompleted(Common.Test_Status.EXCEPTION, ex.Message);
             	Common.AppendStatus("TRX LED toggle failed...", false);
             }
         }

@@ -295,8 +295,7 @@ namespace RENRIREN
             My.MyProject.Forms.frmMain.bntLEDtoggle.Text = "Toggle transceiver LED";
 
             // Resets all 32 transceivers, indexes 0 to 31, and the five subcell flags of each.
-            int i = 0;
-            do
+            for (int i = 0; i <= 31; i++)
             {
                 My.MyProject.Forms.frmMain.cbTrx[i].Enabled = false;
                 My.MyProject.Forms.frmMain.cbTrx[i].Checked = false;
@@ -306,18 +305,15 @@ namespace RENRIREN
                 My.MyProject.Forms.frmMain.mSubcell[2, i] = false;
                 My.MyProject.Forms.frmMain.mSubcell[3, i] = false;
                 My.MyProject.Forms.frmMain.mSubcell[4, i] = false;
-                i++;
-            } while ((i <= 31));
+            }
 
             // Four transceiver groups, indexes 0 to 3.
-            int i2 = 0;
-            do
+            for (int i = 0; i <= 3; i++)
             {
-                My.MyProject.Forms.frmMain.cbTrxGroup[i2].Checked = false;
-                My.MyProject.Forms.frmMain.cbTrxGroup[i2].Enabled = false;
-                My.MyProject.Forms.frmMain.gbTrxGroup[i2].Enabled = false;
-                i2++;
-            } while ((i2 <= 3));
+                My.MyProject.Forms.frmMain.cbTrxGroup[i].Checked = false;
+                My.MyProject.Forms.frmMain.cbTrxGroup[i].Enabled = false;
+                My.MyProject.Forms.frmMain.gbTrxGroup[i].Enabled = false;
+            }
 
             My.MyProject.Forms.frmMain.gbFalseAckTest.Enabled = false;
             My.MyProject.Forms.frmMain.btnFalseAckTest.Text = "Start test";

@@ -25,16 +25,14 @@ namespace RENRIREN
             	var lT_id = new bool[32];
             try
             {
-            	int i = 0;
-            	do
+            	for (int i = 0; i <= 31; i++)
             	{
             		lT_id[i] = My.MyProject.Forms.frmMain.cbTrx[i].Checked;
             		if (lT_id[i])
             		{
             			lGo = true;
             		}
-            		i = checked(i + 1);
-            	} while (i <= 31);
+            	}
             	
             	// Controls are disabled before the empty selection check, so even a "No TRX
             	// selected" failure goes through TrxCalibrationCompleted, which restores the
@@ -139,8 +137,7 @@ namespace RENRIREN
             else
             {
             	My.MyProject.Forms.frmMain.StatusBar.Text =  "Reading transceiver parameters...";
-            	int i = 0;
-            	do
+            	for (int i = 0; i <= 31; i++)
             	{
             		if (My.MyProject.Forms.frmMain.cbTrx[i].Checked)
             		{
@@ -148,8 +145,7 @@ namespace RENRIREN
             			// calibration completes, not for those checked when it started.
             			Common.mInfra.ReadTRXparams(0, i);
             		}
-            		i = checked(i + 1);
-            	} while (i <= 31);
+            	}
             	
             	Common.AppendStatusDelimiter();
             	Common.AppendStatus("Calibration completed...", true);

@@ -44,12 +44,10 @@ namespace RENRIREN
             	
             	
             	// Get TRX numbers from from GUI
-            	int i = 0;
-            	do
+            	for (int i = 0; i <= 31; i++)
             	{
             		lT_id[i] = My.MyProject.Forms.frmMain.cbTrx[i].Checked;
-            		i = checked(i + 1);
-            	} while (i <= 31);
+            	}
             	
             	// Update GUI
             	Common.DisableControls();
@@ -103,8 +101,7 @@ namespace RENRIREN
             	
             	
             	// TRX mask for IR frames
-            	i = 0;
-            	do
+            	for (int i = 0; i <= 31; i++)
             	{
             		if (lT_id[i])
             		{
@@ -113,8 +110,7 @@ namespace RENRIREN
             			lTRXmask[i] = false; // mask TRX
             			lTrxCount = checked(lTrxCount + 1);
             		}
-            		i = checked(i + 1);
-            	} while (i <= 31);
+            	}
             	
             	if (lTrxCount == 0)
             	{

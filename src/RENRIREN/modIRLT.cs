@@ -36,12 +36,10 @@ namespace RENRIREN
             	Common.SetProgressValue(0, 100);
             	
             	// get TRX nro from form
-            	int i = 0;
-            	do
+            	for (int i = 0; i <= 31; i++)
             	{
             		lT_id[i] = My.MyProject.Forms.frmMain.cbTrx[i].Checked;
-            		i = checked(i + 1);
-            	} while (i <= 31);
+            	}
             	
             	// Update GUI
             	Common.DisableControls();
@@ -62,16 +60,14 @@ namespace RENRIREN
             	
             	
             	// get lIR_TrxMask and lTrxCount
-            	i = 0;
-            	do
+            	for (int i = 0; i <= 31; i++)
             	{
             		if (lT_id[i])
             		{
             			lTRXmask[i] = false; // mask TRX
             			lTrxCount = checked(lTrxCount + 1);
             		}
-            		i = checked(i + 1);
-            	} while (i <= 31);
+            	}
             	
             	if (lTrxCount == 0)
             	{
@@ -211,8 +207,7 @@ namespace RENRIREN
             		}
             		if (My.MyProject.Forms.frmMain.mBatch.BatchSize > 0)
             		{
-            			int i = 0;
-            			do
+            			for (int i = 0; i < My.MyProject.Forms.frmMain.mBatch.BatchSize; i++)
             			{
             				mTestLabels.Add(new TestLabel_1536(My.MyProject.Forms.frmMain.mBatch.Batch[i]));
             				// The row number is 1-based, followed by the batch entry.
@@ -221,8 +216,7 @@ namespace RENRIREN
                                 (i + 1).ToString(),
                                 My.MyProject.Forms.frmMain.mBatch.Batch[i]
                             })));
-            				i = checked(i + 1);
-            			} while (i <= checked(My.MyProject.Forms.frmMain.mBatch.BatchSize - 1));
+            			}
             			My.MyProject.Forms.frmMain.btnIrLinkTest_Rel.Enabled = true;
             		}
             		else

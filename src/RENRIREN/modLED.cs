@@ -31,16 +31,14 @@ namespace RENRIREN
             	
             	// Get TRX numbers from GUI
             	int lTrxCount = 0;
-            	int i = 0;
-            	do
+            	for (int i = 0; i <= 31; i++)
             	{
             		lT_id[i] = My.MyProject.Forms.frmMain.cbTrx[i].Checked;
             		if (My.MyProject.Forms.frmMain.cbTrx[i].Checked)
             		{
             			lTrxCount = checked(lTrxCount + 1);
             		}
-            		i = checked(i + 1);
-            	} while (i <= 31);
+            	}
             	
             	Common.AppendStatusDelimiter();
             	

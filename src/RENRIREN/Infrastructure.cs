@@ -825,7 +825,7 @@ namespace RENRIREN
 				foreach (ArrayList line in hexFile) {
 					// The array holds line.Count - 1 data bytes. The first element of each hex
 					// line is its address.
-					byte[] byteLine = new byte[line.Count - 2 + 1];
+					byte[] byteLine = new byte[line.Count - 1];
 					for (int i = 0; i <= line.Count - 2; i++) {
 						byteLine[i] = Conversions.ToByte(line[1 + i]);
 					}
@@ -1120,7 +1120,7 @@ namespace RENRIREN
 					if (mTrxParams[index].TypeAsEnum == TrxParams.eType.TRX50) {
 						// The TRX50 extras are read through a Transceiver50 cast. Any failure
 						// there sets them to 0 or false instead of failing the row.
-						InfraStructureComponent.Transceiver50 Trx50 = (InfraStructureComponent.Transceiver50)(object)trx;
+						InfraStructureComponent.Transceiver50 Trx50 = (InfraStructureComponent.Transceiver50)trx;
 						try {
 							mTrxParams[index].Noise = Trx50.Parameters.Noise;
 							mTrxParams[index].SNRMult = Trx50.Parameters.SNRMult;

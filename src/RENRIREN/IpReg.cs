@@ -188,7 +188,7 @@ namespace RENRIREN
                             toolStripMenuItem.Click += new EventHandler(HandleNIC_Click);
                             if (NICmenuItems[0] != null)
                             {
-                                NICmenuItems = (ToolStripMenuItem[])Utils.CopyArray((Array)NICmenuItems, (Array)new ToolStripMenuItem[checked(nicCount + 1)]);
+                                NICmenuItems = (ToolStripMenuItem[])Utils.CopyArray(NICmenuItems, new ToolStripMenuItem[checked(nicCount + 1)]);
                             }
                             NICmenuItems[nicCount] = toolStripMenuItem;
                             checked { nicCount++; }
@@ -238,8 +238,8 @@ namespace RENRIREN
             {
                 if (mDHCPPackets[0] != null)
                 {
-                    mDHCPPackets = (DHCPpacket[])Utils.CopyArray((Array)mDHCPPackets, (Array)new DHCPpacket[idx + 1]);
-                    mTableValues = (TableValues[])Utils.CopyArray((Array)mTableValues, (Array)new TableValues[idx + 1]);
+                    mDHCPPackets = (DHCPpacket[])Utils.CopyArray(mDHCPPackets, new DHCPpacket[idx + 1]);
+                    mTableValues = (TableValues[])Utils.CopyArray(mTableValues, new TableValues[idx + 1]);
                     // A fresh slot would default to NORMAL anyway, because NORMAL is the zero
                     // value of eStatus. Setting it here makes the default branch below explicit.
                     mTableValues[idx].status = IpReg.eStatus.NORMAL;

@@ -218,7 +218,7 @@ namespace RENRIREN
         	{
         		lvi.BackColor = Color.Orange;
         	}
-        	My.MyProject.Forms.frmMain.lvFAT.Items.Add((ListViewItem)lvi);
+        	My.MyProject.Forms.frmMain.lvFAT.Items.Add(lvi);
         	// Update / scroll down the display
         	My.MyProject.Forms.frmMain.lvFAT.EnsureVisible(checked(My.MyProject.Forms.frmMain.lvFAT.Items.Count - 1));
         	My.MyProject.Forms.frmMain.lvFAT.Update();

@@ -91,7 +91,7 @@ namespace RENRIREN
                 // Write the data to statuslist
                 lvi = new ListViewItem(FW_time);
                 lvi.SubItems.Add(FW_status);
-                My.MyProject.Forms.frmMain.lvFwUpgrade.Items.Add((ListViewItem)lvi);
+                My.MyProject.Forms.frmMain.lvFwUpgrade.Items.Add(lvi);
                 Common.AppendStatus(FW_status, true);
                 // Only the disconnect case skips the connected-state reset at the end.
                 if (disconnect)
@@ -111,7 +111,7 @@ namespace RENRIREN
                 // Write the data to statuslist
                 lvi = new ListViewItem(FW_time);
                 lvi.SubItems.Add(FW_status);
-                My.MyProject.Forms.frmMain.lvFwUpgrade.Items.Add((ListViewItem)lvi);
+                My.MyProject.Forms.frmMain.lvFwUpgrade.Items.Add(lvi);
                 Common.AppendStatus(FW_status, true);
 
             }
@@ -123,7 +123,7 @@ namespace RENRIREN
                 // Insert lginfo to list
                 lvi = new ListViewItem(FW_time);
                 lvi.SubItems.Add(FW_status);
-                My.MyProject.Forms.frmMain.lvFwUpgrade.Items.Add((ListViewItem)lvi);
+                My.MyProject.Forms.frmMain.lvFwUpgrade.Items.Add(lvi);
                 // Update / scroll down the display
                 My.MyProject.Forms.frmMain.lvFwUpgrade.EnsureVisible(checked(My.MyProject.Forms.frmMain.lvFwUpgrade.Items.Count - 1));
                 My.MyProject.Forms.frmMain.lvFwUpgrade.Update();
@@ -148,7 +148,7 @@ namespace RENRIREN
                 // Insert lginfo to list
                 lvi = new ListViewItem(FW_time);
                 lvi.SubItems.Add(FW_status);
-                My.MyProject.Forms.frmMain.lvFwUpgrade.Items.Add((ListViewItem)lvi);
+                My.MyProject.Forms.frmMain.lvFwUpgrade.Items.Add(lvi);
 
             }
 

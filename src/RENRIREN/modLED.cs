@@ -81,7 +81,7 @@ namespace RENRIREN
         	System.DateTime lTimeNow = DateTime.Now;
         	My.MyProject.Forms.frmMain.testTimeoutTimer.Enabled = false;
             
-            string IRLT_time= lTimeNow.ToLongTimeString() + "." + lTimeNow.Millisecond.ToString("000");
+            string LED_time= lTimeNow.ToLongTimeString() + "." + lTimeNow.Millisecond.ToString("000");
             
             if (reason == Common.Test_Status.EXCEPTION)
             {
@@ -107,8 +107,8 @@ namespace RENRIREN
             }
             else
             {
-            	string IRLT_status = "TRX LED toggle stopped...";
-            	Common.AppendStatus(IRLT_status, true);
+            	string LED_status = "TRX LED toggle stopped...";
+            	Common.AppendStatus(LED_status, true);
             }
             
             Common.SetConnectedState();

@@ -54,21 +54,19 @@ namespace RENRIREN
                 ProgressChangedEventHandler ev1 = new ProgressChangedEventHandler(ProgressChanged);
                 DoWorkEventHandler ev2 = new DoWorkEventHandler(mWorker_DoWork);
                 RunWorkerCompletedEventHandler ev3 = new RunWorkerCompletedEventHandler(RunWorkerCompleted);
-                var mWorker = _mWorker;
-                if (mWorker != null)
+                if (_mWorker != null)
                 {
-                    mWorker.ProgressChanged -= ev1;
-                    mWorker.DoWork -= ev2;
-                    mWorker.RunWorkerCompleted -= ev3;
+                    _mWorker.ProgressChanged -= ev1;
+                    _mWorker.DoWork -= ev2;
+                    _mWorker.RunWorkerCompleted -= ev3;
                 }
 
                 _mWorker = value;
-                var value2 =  _mWorker;
-                if (value2 != null)
+                if (_mWorker != null)
                 {
-                    value2.ProgressChanged += ev1;
-                    value2.DoWork += ev2;
-                    value2.RunWorkerCompleted += ev3;
+                    _mWorker.ProgressChanged += ev1;
+                    _mWorker.DoWork += ev2;
+                    _mWorker.RunWorkerCompleted += ev3;
                 }
             }
         }

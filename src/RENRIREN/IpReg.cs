@@ -122,10 +122,8 @@ namespace RENRIREN
             }
             catch (Exception ex)
             {
-                ProjectData.SetProjectError(ex);
-                Exception ex2 = ex;
                 this._UDPClient?.Close();
-                throw ex2;
+                throw ex;
             }
         }
 
@@ -454,16 +452,13 @@ namespace RENRIREN
             }
             catch (Exception ex)
             {
-                ProjectData.SetProjectError(ex);
-                Exception ex2 = ex;
                 // The exception is kept so RunWorkerCompleted can report it and restart the
                 // thread.
-                this.mException = ex2;
+                this.mException = ex;
                 if (this.mWorker != null)
                 {
                     this.mWorker.CancelAsync();
                 }
-                ProjectData.ClearProjectError();
             }
         }
 
@@ -609,11 +604,8 @@ namespace RENRIREN
             }
             catch (Exception ex)
             {
-                ProjectData.SetProjectError(ex);
-                Exception ex2 = ex;
-                this.mException = ex2;
+                this.mException = ex;
                 this.mWorker.CancelAsync();
-                ProjectData.ClearProjectError();
             }
         }
 
@@ -791,14 +783,11 @@ namespace RENRIREN
                             }
                             this.mTableValues[idx].usrIpaddr = text;
                         }
-                        catch (Exception ex)
+                        catch (Exception)
                         {
-                            ProjectData.SetProjectError(ex);
-                            Exception ex2 = ex;
                             this.mTableValues[idx].usrIpaddr = this.mTableValues[idx].bsIpaddr;
                             this.mEditedCell.col = column;
                             this.mEditedCell.row = row;
-                            ProjectData.ClearProjectError();
                         }
                         if (Operators.CompareString(this.mTableValues[idx].usrIpaddr, this.mTableValues[idx].bsIpaddr, false) == 0)
                         {
@@ -823,14 +812,11 @@ namespace RENRIREN
                             }
                             this.mTableValues[idx].usrSubnetmask = text;
                         }
-                        catch (Exception ex3)
+                        catch (Exception)
                         {
-                            ProjectData.SetProjectError(ex3);
-                            Exception ex4 = ex3;
                             this.mTableValues[idx].usrSubnetmask = this.mTableValues[idx].bsSubnetmask;
                             this.mEditedCell.col = column;
                             this.mEditedCell.row = row;
-                            ProjectData.ClearProjectError();
                         }
                         if (Operators.CompareString(this.mTableValues[idx].usrSubnetmask, this.mTableValues[idx].bsSubnetmask, false) == 0)
                         {
@@ -855,14 +841,11 @@ namespace RENRIREN
                             }
                             this.mTableValues[idx].usrGateway = text;
                         }
-                        catch (Exception ex5)
+                        catch (Exception)
                         {
-                            ProjectData.SetProjectError(ex5);
-                            Exception ex6 = ex5;
                             this.mTableValues[idx].usrGateway = this.mTableValues[idx].bsGateway;
                             this.mEditedCell.col = column;
                             this.mEditedCell.row = row;
-                            ProjectData.ClearProjectError();
                         }
                         if (Operators.CompareString(this.mTableValues[idx].usrGateway, this.mTableValues[idx].bsGateway, false) == 0)
                         {
@@ -1149,11 +1132,8 @@ namespace RENRIREN
                             seconds = checked(seconds + 15);
                         }
                     }
-                    catch (Exception ex)
+                    catch (Exception)
                     {
-                        ProjectData.SetProjectError(ex);
-                        Exception ex2 = ex;
-                        ProjectData.ClearProjectError();
                     }
                     if (seconds > maxSeconds)
                     {
@@ -1207,36 +1187,27 @@ namespace RENRIREN
                 {
                     IPAddress iPAddress = IPAddress.Parse(this.mTableValues[index].usrIpaddr);
                 }
-                catch (Exception ex)
+                catch (Exception)
                 {
-                    ProjectData.SetProjectError(ex);
-                    Exception ex2 = ex;
                     Interaction.MsgBox("Invalid IP address.", MsgBoxStyle.OkOnly, null);
-                    ProjectData.ClearProjectError();
                     return false;
                 }
                 try
                 {
                     IPAddress iPAddress2 = IPAddress.Parse(this.mTableValues[index].usrGateway);
                 }
-                catch (Exception ex3)
+                catch (Exception)
                 {
-                    ProjectData.SetProjectError(ex3);
-                    Exception ex4 = ex3;
                     Interaction.MsgBox("Invalid gateway.", MsgBoxStyle.OkOnly, null);
-                    ProjectData.ClearProjectError();
                     return false;
                 }
                 try
                 {
                     IPAddress iPAddress3 = IPAddress.Parse(this.mTableValues[index].usrSubnetmask);
                 }
-                catch (Exception ex5)
+                catch (Exception)
                 {
-                    ProjectData.SetProjectError(ex5);
-                    Exception ex6 = ex5;
                     Interaction.MsgBox("Invalid subnet mask.", MsgBoxStyle.OkOnly, null);
-                    ProjectData.ClearProjectError();
                     return false;
                 }
             }

@@ -123,7 +123,6 @@ namespace RENRIREN
 			catch (Exception ex)
 			{
 				// Exception
-				ProjectData.SetProjectError(ex);
 				throw new Exception(ex.Message);
 			}
 		}
@@ -253,12 +252,10 @@ namespace RENRIREN
 			catch (Exception ex)
 			{
 				// Store the failure
-				ProjectData.SetProjectError(ex);
 				mException = ex;
 				// Sets the pending flag too, matching the cancel path; the loop has already exited
 				// here.
 				mWorker.CancelAsync();
-				ProjectData.ClearProjectError();
 			}
 		}
 

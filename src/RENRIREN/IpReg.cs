@@ -468,22 +468,20 @@ namespace RENRIREN
         /// </summary>
         private void ProgressChanged(object sender, ProgressChangedEventArgs e)
         {
-            IpReg.TableValues tableValues = default(IpReg.TableValues);
             object currentCellValue = null;
             try
             {
-                int idx = Conversions.ToInteger(RuntimeHelpers.GetObjectValue(NewLateBinding.LateIndexGet(e.UserState, new object[] { 0 }, (string[])null)).ToString());
-                TableValues rowValues;
-                object userValues = NewLateBinding.LateIndexGet(e.UserState, new object[] { 1 }, (string[])null);
+                int idx = Conversions.ToInteger(((object[])e.UserState)[0].ToString());
+                TableValues tableValues;
+                object userValues = ((object[])e.UserState)[1];
                 if (userValues != null)
                 {
-                    rowValues = (IpReg.TableValues)userValues;
+                    tableValues = (IpReg.TableValues)userValues;
                 }
                 else
                 {
-                    rowValues = tableValues;
+                    tableValues = default(IpReg.TableValues);
                 }
-                TableValues tableValues2 = rowValues;
                 DataGridView grid = RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg;
                 Monitor.Enter(grid);
                 try
@@ -508,18 +506,18 @@ namespace RENRIREN
                                 break;
                             }
                         }
-                        RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg[1, row].Value = tableValues2.applied;
-                        RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg[2, row].Value = tableValues2.bsHostname;
-                        RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg[3, row].Value = tableValues2.usrIpaddr;
-                        RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg[4, row].Value = tableValues2.usrSubnetmask;
-                        RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg[5, row].Value = tableValues2.usrGateway;
-                        RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg[6, row].Value = tableValues2.bsMacaddr;
-                        RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg[7, row].Value = tableValues2.usrInterval;
-                        RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg[8, row].Value = tableValues2.usrStatic;
+                        RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg[1, row].Value = tableValues.applied;
+                        RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg[2, row].Value = tableValues.bsHostname;
+                        RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg[3, row].Value = tableValues.usrIpaddr;
+                        RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg[4, row].Value = tableValues.usrSubnetmask;
+                        RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg[5, row].Value = tableValues.usrGateway;
+                        RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg[6, row].Value = tableValues.bsMacaddr;
+                        RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg[7, row].Value = tableValues.usrInterval;
+                        RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg[8, row].Value = tableValues.usrStatic;
                         // bsLastcomm holds at least two strings: element 1 is shown in the cell,
                         // and elements 0 and 1 together form the tooltip.
-                        RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg[9, row].Value = tableValues2.bsLastcomm[1];
-                        RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg[9, row].ToolTipText = tableValues2.bsLastcomm[0] + "  " + tableValues2.bsLastcomm[1];
+                        RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg[9, row].Value = tableValues.bsLastcomm[1];
+                        RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg[9, row].ToolTipText = tableValues.bsLastcomm[0] + "  " + tableValues.bsLastcomm[1];
                     }
                     else
                     {
@@ -529,18 +527,18 @@ namespace RENRIREN
                         object[] cellValues = new object[]
                         {
                             row,
-                            tableValues2.applied,
-                            tableValues2.bsHostname,
-                            tableValues2.usrIpaddr,
-                            tableValues2.usrSubnetmask,
-                            tableValues2.usrGateway,
-                            tableValues2.bsMacaddr,
-                            tableValues2.usrInterval,
-                            tableValues2.usrStatic,
-                            tableValues2.bsLastcomm[1]
+                            tableValues.applied,
+                            tableValues.bsHostname,
+                            tableValues.usrIpaddr,
+                            tableValues.usrSubnetmask,
+                            tableValues.usrGateway,
+                            tableValues.bsMacaddr,
+                            tableValues.usrInterval,
+                            tableValues.usrStatic,
+                            tableValues.bsLastcomm[1]
                         };
                         RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg.Rows.Add(cellValues);
-                        RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg[9, row].ToolTipText = tableValues2.bsLastcomm[0] + "  " + tableValues2.bsLastcomm[1];
+                        RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg[9, row].ToolTipText = tableValues.bsLastcomm[0] + "  " + tableValues.bsLastcomm[1];
                     }
                     FormatRow(row);
                     // Row updates do not re-sort by themselves, so the current sort column and

@@ -491,7 +491,7 @@ namespace RENRIREN
                     if (RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg.IsCurrentCellInEditMode)
                     {
                         RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg.CommitEdit(DataGridViewDataErrorContexts.Commit);
-                        currentCellValue = RuntimeHelpers.GetObjectValue(RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg.CurrentCell.Value);
+                        currentCellValue = RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg.CurrentCell.Value;
                     }
                     int row;
                     // Rows are appended in slot order but may be re-sorted. A known slot is
@@ -725,7 +725,7 @@ namespace RENRIREN
             for (int i = 0; i <= this.NICmenuItems.Length - 1; i++)
             {
                 this.NICmenuItems[i].Checked = false;
-                if (Operators.ConditionalCompareObjectEqual(this.NICmenuItems[i].Name, NewLateBinding.LateGet(sender, null, "Name", new object[0], null, null, null), false))
+                if (Operators.ConditionalCompareObjectEqual(this.NICmenuItems[i].Name, ((ToolStripMenuItem)sender).Name, false))
                 {
                     NICmenuItems[i].Checked = true;
                     RENRIREN.My.MySettingsProperty.Settings.NIC = NICmenuItems[i].Name;
@@ -860,8 +860,8 @@ namespace RENRIREN
                     break;
                 case 7:
                     {
-                        object value = RuntimeHelpers.GetObjectValue(RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg.Rows[row].Cells[7].Value);
-                        if (Versioned.IsNumeric(RuntimeHelpers.GetObjectValue(value)))
+                        object value = RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg.Rows[row].Cells[7].Value;
+                        if (Versioned.IsNumeric(value))
                         {
                             if (Conversions.ToInteger(value) < IpReg.INTERVAL_MIN || Conversions.ToInteger(value) > INTERVAL_MAX)
                             {

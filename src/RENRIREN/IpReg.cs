@@ -1218,12 +1218,12 @@ namespace RENRIREN
         /// </summary>
         private void FormatRow(int row)
         {
-            bool ellatia_static = Conversions.ToBoolean(Operators.NotObject(RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg[8, row].Value));
+            bool notStatic = Conversions.ToBoolean(Operators.NotObject(RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg[8, row].Value));
             RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg[1, row].Style.SelectionBackColor = System.Drawing.SystemColors.Window;
             int col = 3;
             do
             {
-                if (ellatia_static)
+                if (notStatic)
                 {
                     RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg[col, row].ReadOnly = true;
                     RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg[col, row].Style.ForeColor = System.Drawing.SystemColors.ControlDarkDark;

@@ -1220,8 +1220,7 @@ namespace RENRIREN
         {
             bool notStatic = Conversions.ToBoolean(Operators.NotObject(RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg[8, row].Value));
             RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg[1, row].Style.SelectionBackColor = System.Drawing.SystemColors.Window;
-            int col = 3;
-            do
+            for (int col = 3; col <= 4; col++)
             {
                 if (notStatic)
                 {
@@ -1233,9 +1232,7 @@ namespace RENRIREN
                     RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg[col, row].ReadOnly = false;
                     RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg[col, row].Style.ForeColor = System.Drawing.SystemColors.ControlText;
                 }
-                col++;
             }
-            while (col <= 4);
         }
 
         /// <summary>

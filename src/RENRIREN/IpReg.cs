@@ -1036,8 +1036,6 @@ namespace RENRIREN
         public void SaveSettings()
         {
             bool invalidRows = false;
-            int num = -100;
-            DateTime now = DateTime.Now;
 
             int lastRow = RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg.RowCount - 1;
             for (int idx = 0; idx <= lastRow; idx++)

@@ -548,7 +548,7 @@ namespace RENRIREN
 			bool trxPortDetected = false;
 			// Display head line
 
-			byte cnt2 = 0;
+			byte port = 0;
 
 			try {
 				mAllTrxBooted = true;
@@ -578,7 +578,7 @@ namespace RENRIREN
 				byte all = 0;
 				// This loop only sets all to mTrxPortCount. It is the divisor for the progress
 				// value, for example port 3 of 4 gives 75 percent.
-				for (cnt2 = 0; cnt2 <= mTrxPortCount - 1; cnt2++) {
+				for (port = 0; port <= mTrxPortCount - 1; port++) {
 					all += 1;
 				}
 
@@ -602,12 +602,12 @@ namespace RENRIREN
 
 				// Loop through all ports
 				byte max = (byte)(mTrxPortCount - 1);
-				for (cnt2 = 0; cnt2 <= max; cnt2++) {
+				for (port = 0; port <= max; port++) {
 					// Check if port is connected, try to ping
 					InfraStructureCmdRsp.TRXGetParam getParam1 = new InfraStructureCmdRsp.TRXGetParam();
 					getParam1.ParamID = InfraStructureCmdRsp.TRX_PARAM_ID.TRXPAR_STATUS;
 					getParam1.Broadcast = false;
-					getParam1.Address = cnt2;
+					getParam1.Address = port;
 
 					InfraStructureCmdRsp.TRXGetParam getParam2 = new InfraStructureCmdRsp.TRXGetParam();
 					getParam2.ParamID = InfraStructureCmdRsp.TRX_PARAM_ID.TRXPAR_TYPE;
@@ -693,11 +693,11 @@ namespace RENRIREN
 						}
 
 						if (trxType == TrxParams.eType.TRX40) {
-							mBasestation.AddTransceiver(cnt2, cnt2);
+							mBasestation.AddTransceiver(port, port);
 						} else if (trxType == TrxParams.eType.TRX45) {
-							mBasestation.AddTransceiver45(cnt2, cnt2);
+							mBasestation.AddTransceiver45(port, port);
 						} else if (trxType == TrxParams.eType.TRX50) {
-							mBasestation.AddTransceiver50(cnt2, cnt2);
+							mBasestation.AddTransceiver50(port, port);
 						}
 
 						// Header
@@ -705,10 +705,10 @@ namespace RENRIREN
 							trxPortDetected = true;
 							Common.AppendStatusDelimiter();
 						}
-						Common.AppendStatus("TRX found on port:" + Conversion.Str(cnt2 + 1), false);
-						ReadTRXparams(u8Item, cnt2, trxHWID, trxDtt, Conversions.ToString(swStatus));
+						Common.AppendStatus("TRX found on port:" + Conversion.Str(port + 1), false);
+						ReadTRXparams(u8Item, port, trxHWID, trxDtt, Conversions.ToString(swStatus));
 
-						mConnectedTrx[cnt2] = true;
+						mConnectedTrx[port] = true;
 						Common.AppendStatus("HWID = " + mTrxParams[u8Item].Hwid, false);
 						Common.AppendStatus("SWID = " + mTrxParams[u8Item].Swid, false);
 						Common.AppendStatus("TYPE = " + mTrxParams[u8Item].Type, false);
@@ -725,39 +725,39 @@ namespace RENRIREN
 						}
 						// Add to collection
 						u8Item += 1;
-						My.MyProject.Forms.frmMain.cbTrx[cnt2].Enabled = true;
-						My.MyProject.Forms.frmMain.lblTrx[cnt2].Enabled = true;
+						My.MyProject.Forms.frmMain.cbTrx[port].Enabled = true;
+						My.MyProject.Forms.frmMain.lblTrx[port].Enabled = true;
 						// this overrides the calibrate trx checkbox state to unchecked
-						My.MyProject.Forms.frmMain.cbTrx[cnt2].Checked = false;
+						My.MyProject.Forms.frmMain.cbTrx[port].Checked = false;
 
 						// enable and uncheck the group checkbox
-						if (cnt2 <= 7) {
+						if (port <= 7) {
 							My.MyProject.Forms.frmMain.cbTrxGroup[0].Enabled = true;
 							My.MyProject.Forms.frmMain.gbTrxGroup[0].Enabled = true;
 							My.MyProject.Forms.frmMain.cbTrxGroup[0].Checked = false;
-						} else if (cnt2 <= 15) {
+						} else if (port <= 15) {
 							My.MyProject.Forms.frmMain.cbTrxGroup[1].Enabled = true;
 							My.MyProject.Forms.frmMain.gbTrxGroup[1].Enabled = true;
 							My.MyProject.Forms.frmMain.cbTrxGroup[1].Checked = false;
-						} else if (cnt2 <= 23) {
+						} else if (port <= 23) {
 							My.MyProject.Forms.frmMain.cbTrxGroup[2].Enabled = true;
 							My.MyProject.Forms.frmMain.gbTrxGroup[2].Enabled = true;
 							My.MyProject.Forms.frmMain.cbTrxGroup[2].Checked = false;
-						} else if (cnt2 <= 31) {
+						} else if (port <= 31) {
 							My.MyProject.Forms.frmMain.cbTrxGroup[3].Enabled = true;
 							My.MyProject.Forms.frmMain.gbTrxGroup[3].Enabled = true;
 							My.MyProject.Forms.frmMain.cbTrxGroup[3].Checked = false;
 						}
 
 					} else {
-						Common.AppendStatus("No TRX found on port:" + Conversion.Str(cnt2 + 1), false);
-						mConnectedTrx[cnt2] = false;
+						Common.AppendStatus("No TRX found on port:" + Conversion.Str(port + 1), false);
+						mConnectedTrx[port] = false;
 						// This resets the flag that controls the delimiter, so the next found port
 						// prints a new delimiter before its lines.
 						trxPortDetected = false;
 					}
-					Common.SetProgressValue((int)Round(((double)cnt2 + 1) / all * 100));
-					My.MyProject.Forms.frmMain.StatusBar.Text = "Scanning for transceiver on port " + (cnt2 + 1).ToString() + "...";
+					Common.SetProgressValue((int)Round(((double)port + 1) / all * 100));
+					My.MyProject.Forms.frmMain.StatusBar.Text = "Scanning for transceiver on port " + (port + 1).ToString() + "...";
                     if (My.MyProject.Forms.frmMain.exitReq) {
 						return false;
 					}
@@ -770,7 +770,7 @@ namespace RENRIREN
 				}
 			} catch (Exception err) {
 				My.MyProject.Forms.frmMain.dgvTrx.Enabled = true;
-				Common.AppendStatus("Scan for TRX on port " + (cnt2 + 1).ToString() + ": " + err.Message);
+				Common.AppendStatus("Scan for TRX on port " + (port + 1).ToString() + ": " + err.Message);
 				return false;
 			}
 

@@ -152,10 +152,8 @@ namespace RENRIREN
             {
             null
             };
-            NetworkInterface[] allNetworkInterfaces2 = NetworkInterface.GetAllNetworkInterfaces();
-            for (int i = 0; i < allNetworkInterfaces2.Length; i++)
+            foreach (NetworkInterface networkInterface in NetworkInterface.GetAllNetworkInterfaces())
             {
-                NetworkInterface networkInterface = allNetworkInterfaces2[i];
                 if (networkInterface.OperationalStatus == OperationalStatus.Up && networkInterface.NetworkInterfaceType != NetworkInterfaceType.Loopback)
                 {
                     int lastAddress = networkInterface.GetIPProperties().UnicastAddresses.Count - 1;

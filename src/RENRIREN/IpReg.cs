@@ -499,23 +499,23 @@ namespace RENRIREN
                         int lastRow = RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg.RowCount - 1;
                         for (row = 0; row <= lastRow; row++)
                         {
-                            if (Operators.ConditionalCompareObjectEqual(idx, RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg[0, row].Value, false))
+                            if (Operators.ConditionalCompareObjectEqual(idx, RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg[(int)COL.INDEX, row].Value, false))
                             {
                                 break;
                             }
                         }
-                        RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg[1, row].Value = tableValues.applied;
-                        RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg[2, row].Value = tableValues.bsHostname;
-                        RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg[3, row].Value = tableValues.usrIpaddr;
-                        RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg[4, row].Value = tableValues.usrSubnetmask;
-                        RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg[5, row].Value = tableValues.usrGateway;
-                        RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg[6, row].Value = tableValues.bsMacaddr;
-                        RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg[7, row].Value = tableValues.usrInterval;
-                        RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg[8, row].Value = tableValues.usrStatic;
+                        RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg[(int)COL.APPLIED, row].Value = tableValues.applied;
+                        RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg[(int)COL.HOSTNAME, row].Value = tableValues.bsHostname;
+                        RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg[(int)COL.IPADDR, row].Value = tableValues.usrIpaddr;
+                        RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg[(int)COL.SUBMASK, row].Value = tableValues.usrSubnetmask;
+                        RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg[(int)COL.GATEWAY, row].Value = tableValues.usrGateway;
+                        RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg[(int)COL.MACADDR, row].Value = tableValues.bsMacaddr;
+                        RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg[(int)COL.INTERVAL, row].Value = tableValues.usrInterval;
+                        RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg[(int)COL.ELLATIA_STATIC, row].Value = tableValues.usrStatic;
                         // bsLastcomm holds at least two strings: element 1 is shown in the cell,
                         // and elements 0 and 1 together form the tooltip.
-                        RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg[9, row].Value = tableValues.bsLastcomm[1];
-                        RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg[9, row].ToolTipText = tableValues.bsLastcomm[0] + "  " + tableValues.bsLastcomm[1];
+                        RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg[(int)COL.LASTCOMM, row].Value = tableValues.bsLastcomm[1];
+                        RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg[(int)COL.LASTCOMM, row].ToolTipText = tableValues.bsLastcomm[0] + "  " + tableValues.bsLastcomm[1];
                     }
                     else
                     {
@@ -536,7 +536,7 @@ namespace RENRIREN
                             tableValues.bsLastcomm[1]
                         };
                         RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg.Rows.Add(cellValues);
-                        RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg[9, row].ToolTipText = tableValues.bsLastcomm[0] + "  " + tableValues.bsLastcomm[1];
+                        RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg[(int)COL.LASTCOMM, row].ToolTipText = tableValues.bsLastcomm[0] + "  " + tableValues.bsLastcomm[1];
                     }
                     FormatRow(row);
                     // Row updates do not re-sort by themselves, so the current sort column and
@@ -743,7 +743,7 @@ namespace RENRIREN
             Monitor.Enter(tableValues);
             try
             {
-                int idx = Conversions.ToInteger(RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg[0, RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg.CurrentCell.RowIndex].Value);
+                int idx = Conversions.ToInteger(RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg[(int)COL.INDEX, RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg.CurrentCell.RowIndex].Value);
                 this.mTableValues[idx].status = IpReg.eStatus.EDITING;
             }
             finally
@@ -761,11 +761,11 @@ namespace RENRIREN
         {
             int column = RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg.CurrentCell.ColumnIndex;
             int row = RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg.CurrentCell.RowIndex;
-            int idx = Conversions.ToInteger(RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg[0, RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg.CurrentCell.RowIndex].Value);
+            int idx = Conversions.ToInteger(RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg[(int)COL.INDEX, RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg.CurrentCell.RowIndex].Value);
             this.mEditedCell = default(IpReg.TableCell);
             switch (column)
             {
-                case 3:
+                case (int)COL.IPADDR:
                     {
                         string text;
                         try
@@ -796,7 +796,7 @@ namespace RENRIREN
                         RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg[column, row].Value = this.mTableValues[idx].usrIpaddr;
                         break;
                     }
-                case 4:
+                case (int)COL.SUBMASK:
                     {
                         string text;
                         try
@@ -825,7 +825,7 @@ namespace RENRIREN
                         RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg[column, row].Value = this.mTableValues[idx].usrSubnetmask;
                         break;
                     }
-                case 5:
+                case (int)COL.GATEWAY:
                     {
                         string text;
                         try
@@ -854,11 +854,11 @@ namespace RENRIREN
                         RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg[column, row].Value = this.mTableValues[idx].usrGateway;
                         break;
                     }
-                case 6:
+                case (int)COL.MACADDR:
                     break;
-                case 7:
+                case (int)COL.INTERVAL:
                     {
-                        object value = RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg.Rows[row].Cells[7].Value;
+                        object value = RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg.Rows[row].Cells[(int)COL.INTERVAL].Value;
                         if (Versioned.IsNumeric(value))
                         {
                             if (Conversions.ToInteger(value) < IpReg.INTERVAL_MIN || Conversions.ToInteger(value) > INTERVAL_MAX)
@@ -891,7 +891,7 @@ namespace RENRIREN
                         RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg[column, row].Value = this.mTableValues[idx].usrInterval;
                         break;
                     }
-                case 8:
+                case (int)COL.ELLATIA_STATIC:
                     {
                         this.mTableValues[idx].usrStatic = Conversions.ToBoolean(RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg[column, row].Value);
                         if (this.mTableValues[idx].usrStatic == this.mTableValues[idx].bsStatic)
@@ -953,7 +953,7 @@ namespace RENRIREN
             {
                 mTableValues[idx].applied = Resources.svn_conflicted;
             }
-            RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg.Rows[row].Cells[1].Value = mTableValues[idx].applied;
+            RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg.Rows[row].Cells[(int)COL.APPLIED].Value = mTableValues[idx].applied;
             mTableValues[idx].status = status;
             bool uncommittedChanges = false;
             int lastRow = RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg.RowCount - 1;
@@ -966,12 +966,12 @@ namespace RENRIREN
                     int lastSearchRow = RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg.RowCount - 1;
                     for (row = 0; row <= lastSearchRow; row++)
                     {
-                        if (Operators.ConditionalCompareObjectEqual(RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg[0, row].Value, valueIdx, false))
+                        if (Operators.ConditionalCompareObjectEqual(RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg[(int)COL.INDEX, row].Value, valueIdx, false))
                         {
                             break;
                         }
                     }
-                    RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg[1, row].ToolTipText = "Uncommited changes made.\r\nClick <Save settings> button to apply!";
+                    RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg[(int)COL.APPLIED, row].ToolTipText = "Uncommited changes made.\r\nClick <Save settings> button to apply!";
                     uncommittedChanges = true;
                 }
                 else if (mTableValues[valueIdx].status != IpReg.eStatus.COMMITED)
@@ -979,12 +979,12 @@ namespace RENRIREN
                     int lastSearchRow = RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg.RowCount - 1;
                     for (row = 0; row <= lastSearchRow; row++)
                     {
-                        if (Operators.ConditionalCompareObjectEqual(RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg[0, row].Value, valueIdx, false))
+                        if (Operators.ConditionalCompareObjectEqual(RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg[(int)COL.INDEX, row].Value, valueIdx, false))
                         {
                             break;
                         }
                     }
-                    RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg[1, row].ToolTipText = null;
+                    RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg[(int)COL.APPLIED, row].ToolTipText = null;
                 }
             }
             RENRIREN.My.MyProject.Forms.frmMain.btnIpRegApply.Enabled = uncommittedChanges;
@@ -996,9 +996,9 @@ namespace RENRIREN
         /// </summary>
         public void FireCheckboxCellEndEditEvent()
         {
-            if (RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg.CurrentCell.ColumnIndex == 8 && RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg.IsCurrentCellDirty)
+            if (RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg.CurrentCell.ColumnIndex == (int)COL.ELLATIA_STATIC && RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg.IsCurrentCellDirty)
             {
-                RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg[1, RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg.CurrentCell.RowIndex].Selected = true;
+                RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg[(int)COL.APPLIED, RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg.CurrentCell.RowIndex].Selected = true;
             }
         }
 
@@ -1047,13 +1047,13 @@ namespace RENRIREN
                         int row;
                         for (row = 0; row <= lastSearchRow; row++)
                         {
-                            if (Operators.ConditionalCompareObjectEqual(RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg[0, row].Value, idx, false))
+                            if (Operators.ConditionalCompareObjectEqual(RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg[(int)COL.INDEX, row].Value, idx, false))
                             {
                                 break;
                             }
                         }
-                        RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg[1, row].Value = RENRIREN.My.Resources.Resources.svn_conflicted;
-                        RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg[1, row].ToolTipText = "Settings committed.\r\nPlease wait until the icon turns green before closing the application.";
+                        RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg[(int)COL.APPLIED, row].Value = RENRIREN.My.Resources.Resources.svn_conflicted;
+                        RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg[(int)COL.APPLIED, row].ToolTipText = "Settings committed.\r\nPlease wait until the icon turns green before closing the application.";
                     }
                     else
                     {
@@ -1110,7 +1110,7 @@ namespace RENRIREN
                     int row;
                     for (row = 0; row <= lastSearchRow; row++)
                     {
-                        if (Operators.ConditionalCompareObjectEqual(RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg[0, row].Value, idx, false))
+                        if (Operators.ConditionalCompareObjectEqual(RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg[(int)COL.INDEX, row].Value, idx, false))
                         {
                             break;
                         }
@@ -1214,9 +1214,9 @@ namespace RENRIREN
         /// </summary>
         private void FormatRow(int row)
         {
-            bool notStatic = Conversions.ToBoolean(Operators.NotObject(RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg[8, row].Value));
-            RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg[1, row].Style.SelectionBackColor = System.Drawing.SystemColors.Window;
-            for (int col = 3; col <= 4; col++)
+            bool notStatic = Conversions.ToBoolean(Operators.NotObject(RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg[(int)COL.ELLATIA_STATIC, row].Value));
+            RENRIREN.My.MyProject.Forms.frmMain.dgvIpReg[(int)COL.APPLIED, row].Style.SelectionBackColor = System.Drawing.SystemColors.Window;
+            for (int col = (int)COL.IPADDR; col <= (int)COL.SUBMASK; col++)
             {
                 if (notStatic)
                 {
@@ -1530,8 +1530,7 @@ namespace RENRIREN
         }
 
         /// <summary>
-        /// Grid column indexes. The code uses the numbers directly, so these must match the grid
-        /// layout.
+        /// Grid column indexes. These must match the grid layout.
         /// </summary>
         public enum COL : int
         {

@@ -377,7 +377,7 @@ namespace RENRIREN
 					// The hostname is only read from BSE3 at software version 29 or later and from
 					// BSE32 at 161 or later. Older firmware, or an empty or "ÿ" answer, uses the
 					// trimmed HWID instead.
-					if (int.Parse(swVersion) >= 29) {
+					if (int.Parse(swVersion) >= Common.MinFwHostnameBSE3) {
 						hostname = mBasestation.Parameters.Hostname;
 						// set "ÿ"=Empty hostname that means hostname does not exist (should exist in BSW informtion)
 						if (string.CompareOrdinal(hostname, "") == 0 | string.CompareOrdinal(hostname, "ÿ") == 0) {
@@ -387,7 +387,7 @@ namespace RENRIREN
 						hostname = hwid.Trim();
 					}
 				} else if (string.CompareOrdinal(type, "BSE32") == 0) {
-					if (int.Parse(swVersion) >= 161) {
+					if (int.Parse(swVersion) >= Common.MinFwHostnameBSE32) {
 						hostname = mBasestation.Parameters.Hostname;
 						if (string.CompareOrdinal(hostname, "") == 0 | string.CompareOrdinal(hostname, "ÿ") == 0)
 							hostname = hwid.Trim();

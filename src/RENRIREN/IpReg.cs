@@ -346,7 +346,7 @@ namespace RENRIREN
 
         private bool valsChanged(int index)
         {
-            bool flag = false;
+            bool changed = false;
             if (Operators.CompareString(this.mTableValues[index].usrIpaddr, this.mTableValues[index].bsIpaddr, false) == 0)
             {
                 this.mTableValues[index].changedIpaddr = false;
@@ -354,7 +354,7 @@ namespace RENRIREN
             else
             {
                 this.mTableValues[index].changedIpaddr = true;
-                flag = true;
+                changed = true;
             }
             if (Operators.CompareString(this.mTableValues[index].usrSubnetmask, this.mTableValues[index].bsSubnetmask, false) == 0)
             {
@@ -363,7 +363,7 @@ namespace RENRIREN
             else
             {
                 this.mTableValues[index].changedSubnetmask = true;
-                flag = true;
+                changed = true;
             }
             if (Operators.CompareString(this.mTableValues[index].usrGateway, this.mTableValues[index].bsGateway, false) == 0)
             {
@@ -372,7 +372,7 @@ namespace RENRIREN
             else
             {
                 this.mTableValues[index].changedGateway = true;
-                flag = true;
+                changed = true;
             }
             if (this.mTableValues[index].usrInterval == this.mTableValues[index].bsInterval)
             {
@@ -381,7 +381,7 @@ namespace RENRIREN
             else
             {
                 this.mTableValues[index].changedInterval = true;
-                flag = true;
+                changed = true;
             }
             if (this.mTableValues[index].usrStatic == this.mTableValues[index].bsStatic)
             {
@@ -390,9 +390,9 @@ namespace RENRIREN
             else
             {
                 this.mTableValues[index].changedStatic = true;
-                flag = true;
+                changed = true;
             }
-            return flag;
+            return changed;
         }
 
         /// <summary>

@@ -677,10 +677,10 @@ namespace RENRIREN
             // The checked cast throws above 65535. The UI limits the interval to
             // INTERVAL_MIN..INTERVAL_MAX, 1 to 255. The helper's two output bytes are written into
             // option 252 in reverse order.
-            byte[] array = InfraStructureUtility.Utility.U16AsByteArray((uint)checked((ushort)mTableValues[index].usrInterval));
+            byte[] interval = InfraStructureUtility.Utility.U16AsByteArray((uint)checked((ushort)mTableValues[index].usrInterval));
             mAnswerDHCPPacket[252] = new byte[] {
-            array[1],
-            array[0]
+            interval[1],
+            interval[0]
         };
             // base station key
             mAnswerDHCPPacket[254] = new byte[] {

@@ -1179,7 +1179,7 @@ namespace RENRIREN
             {
                 try
                 {
-                    IPAddress iPAddress = IPAddress.Parse(this.mTableValues[index].usrIpaddr);
+                    IPAddress.Parse(this.mTableValues[index].usrIpaddr);
                 }
                 catch (Exception)
                 {
@@ -1188,7 +1188,7 @@ namespace RENRIREN
                 }
                 try
                 {
-                    IPAddress iPAddress2 = IPAddress.Parse(this.mTableValues[index].usrGateway);
+                    IPAddress.Parse(this.mTableValues[index].usrGateway);
                 }
                 catch (Exception)
                 {
@@ -1197,7 +1197,7 @@ namespace RENRIREN
                 }
                 try
                 {
-                    IPAddress iPAddress3 = IPAddress.Parse(this.mTableValues[index].usrSubnetmask);
+                    IPAddress.Parse(this.mTableValues[index].usrSubnetmask);
                 }
                 catch (Exception)
                 {

@@ -1,6 +1,5 @@
 // Stand-in for the base station: every number the wire protocol uses, in one place.
-// BsCmd and the fixed TRX numbers come from shared/DESIGN.md ("Wire protocol"); the others
-// match the program's enums in src/InfraStructureCmdRsp/Enums.cs.
+// They match the program's enums in src/InfraStructureCmdRsp/Enums.cs.
 
 namespace BaseStationStandIn
 {

@@ -210,7 +210,7 @@ namespace RENRIREN
             PLPacket.set_PLXfield((byte)InfraStructureCmdRsp.IrCalibrate.IrCalSubCommands.IrCalSubMask, 0);         // NOT REACHABLE IR SUB MASK 
             //Display message
             string s = "";
-            int num = 0;
+            int portCount = 0;
             // This lists the 1-based numbers of the cleared ports; for example, cleared ports 0
             // and 5 give "1, 6".
             for (byte i = 0; i <= 31; i++)
@@ -218,14 +218,14 @@ namespace RENRIREN
                 if (!mTxMask[i])
                 {
                     s += i + 1 + ", ";
-                    num += 1;
+                    portCount += 1;
                 }
             }
             // Drops the trailing ", ". This needs at least one cleared port, which holds because
             // SetTxMask is only called when a batch has one or more ports.
             s = s.Substring(0, s.Length - 2);
             string msg;
-            if (num == 1)
+            if (portCount == 1)
             {
                 msg = "Calibrating TRX on port: " + s;
             }

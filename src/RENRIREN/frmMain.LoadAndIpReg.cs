@@ -633,8 +633,8 @@ namespace RENRIREN
 					// Item 0 is always the saved IP address and serial ports follow it, sorted;
 					// the default selection below relies on this order.
 					this.cbBsConnection.Items.Clear();
-					string text = RENRIREN.My.MySettingsProperty.Settings.IPAddress;
-					this.cbBsConnection.Items.Add(text);
+					string connection = RENRIREN.My.MySettingsProperty.Settings.IPAddress;
+					this.cbBsConnection.Items.Add(connection);
 					// The array starts with one slot and grows by one after each port, so it
 					// always holds one spare empty slot at the end.
 					string[] array = new string[1];
@@ -652,22 +652,22 @@ namespace RENRIREN
 					{
 						this.cbBsConnection.Items.Add(array[j]);
 					}
-					text = RENRIREN.My.MySettingsProperty.Settings.DefaultCom;
+					connection = RENRIREN.My.MySettingsProperty.Settings.DefaultCom;
 					// "COMdefault" means no port was saved; the first serial port (item 1) is then
 					// preferred, and the IP entry (item 0) is used only when no serial port
 					// exists.
-					if (Operators.CompareString(text, "COMdefault", false) == 0)
+					if (Operators.CompareString(connection, "COMdefault", false) == 0)
 					{
 						if (this.cbBsConnection.Items.Count > 1)
 						{
-							text = Conversions.ToString(this.cbBsConnection.Items[1]);
+							connection = Conversions.ToString(this.cbBsConnection.Items[1]);
 						}
 						else
 						{
-							text = Conversions.ToString(this.cbBsConnection.Items[0]);
+							connection = Conversions.ToString(this.cbBsConnection.Items[0]);
 						}
 					}
-					this.cbBsConnection.Text = text;
+					this.cbBsConnection.Text = connection;
 					// The chosen connection is remembered so the IP registration grid can put it
 					// back after it temporarily shows a row's address.
 					this.mCurrentConnection = this.cbBsConnection.Text;

@@ -196,20 +196,20 @@ namespace RENRIREN
 			// An empty setting falls back to a Reports folder under the application directory,
 			// which is created if needed. A saved folder that is missing is only reported, and the
 			// dialog still opens on that path.
-			string text = My.MySettingsProperty.Settings.ReportRootDir;
-			if (Operators.CompareString(text, "", false) == 0)
+			string reportDir = My.MySettingsProperty.Settings.ReportRootDir;
+			if (Operators.CompareString(reportDir, "", false) == 0)
 			{
-				text = My.MyProject.Application.Info.DirectoryPath + "\\Reports\\";
-				if (!My.MyProject.Computer.FileSystem.DirectoryExists(text))
+				reportDir = My.MyProject.Application.Info.DirectoryPath + "\\Reports\\";
+				if (!My.MyProject.Computer.FileSystem.DirectoryExists(reportDir))
 				{
-					My.MyProject.Computer.FileSystem.CreateDirectory(text);
+					My.MyProject.Computer.FileSystem.CreateDirectory(reportDir);
 				}
 			}
-			else if (!My.MyProject.Computer.FileSystem.DirectoryExists(text))
+			else if (!My.MyProject.Computer.FileSystem.DirectoryExists(reportDir))
 			{
-				MessageBox.Show("Report directory does not exist: " + text, "RENRIREN", MessageBoxButtons.OK);
+				MessageBox.Show("Report directory does not exist: " + reportDir, "RENRIREN", MessageBoxButtons.OK);
 			}
-			this.ReportsRootDialog.SelectedPath = text;
+			this.ReportsRootDialog.SelectedPath = reportDir;
 			if (this.ReportsRootDialog.ShowDialog() == DialogResult.OK)
 			{
 				// The stored path always ends in a backslash so callers can append file names
@@ -289,8 +289,8 @@ namespace RENRIREN
 				// Strips the first five characters of the sender's control name, and the rest is
 				// shown as the port. This assumes every transceiver checkbox name has a
 				// five-character prefix; a shorter name makes Substring throw.
-				string text = NewLateBinding.LateGet(sender, null, "Name", new object[0], null, null, null).ToString().Substring(5, checked(NewLateBinding.LateGet(sender, null, "Name", new object[0], null, null, null).ToString().Length - 5));
-				Interaction.MsgBox("Max. 12 transceivers per subcell is allowed!\r\nTRX on port " + text + " is not added to subcell.", MsgBoxStyle.Information);
+				string port = NewLateBinding.LateGet(sender, null, "Name", new object[0], null, null, null).ToString().Substring(5, checked(NewLateBinding.LateGet(sender, null, "Name", new object[0], null, null, null).ToString().Length - 5));
+				Interaction.MsgBox("Max. 12 transceivers per subcell is allowed!\r\nTRX on port " + port + " is not added to subcell.", MsgBoxStyle.Information);
 			}
 		}
 

@@ -372,18 +372,18 @@ namespace RENRIREN
 
         public static short ToShort(byte[] buf, int start)
         {
-          ushort num = Common.ToUShort(buf, start);
+          ushort value = Common.ToUShort(buf, start);
           // When the sign bit is set, the two's complement is negated to get the magnitude.
           // Example: 0xFFFE inverts to 0x0001, plus one is 2, so the result is -2.
-          if ((num & 0x8000) == 0x8000)
+          if ((value & 0x8000) == 0x8000)
           {
-            num = (ushort)~num;
-            num++;
+            value = (ushort)~value;
+            value++;
             // For 0x8000 the magnitude is 32768, which fits only after widening to int. Negated,
             // it is -32768, so the checked cast does not throw.
-            return checked((short)(-(int)num));
+            return checked((short)(-(int)value));
           }
-          return checked((short)num);
+          return checked((short)value);
         }
 
         public static uint ToUInteger(byte[] buf, int start)
@@ -395,18 +395,18 @@ namespace RENRIREN
 
         public static int ToInteger(byte[] buf, int start)
         {
-          uint num = Common.ToUInteger(buf, start);
+          uint value = Common.ToUInteger(buf, start);
           // Same two's complement handling as ToShort. Example: 0xFFFFFFFF inverts to 0, plus one
           // is 1, so the result is -1.
-          if ((num & 0x80000000u) == 0x80000000u)
+          if ((value & 0x80000000u) == 0x80000000u)
           {
-            num = ~num;
-            num++;
+            value = ~value;
+            value++;
             // Widening to long keeps 0x80000000 as 2147483648. Its negation, -2147483648, still
             // fits int, so the checked cast does not throw.
-            return checked((int)(-(long)num));
+            return checked((int)(-(long)value));
           }
-          return checked((int)num);
+          return checked((int)value);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining | MethodImplOptions.NoOptimization)]
